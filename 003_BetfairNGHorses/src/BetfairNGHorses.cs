@@ -836,7 +836,7 @@ namespace BetfairNGHorses
             JSONLog = jsonLogger;
             PriceLog = priceLogger;
 
-            Logger.DefaultFormatterClass = typeof(LogEntryDateAndMessageFormatter);
+            Logger.DefaultFormatterClass = typeof(MIVEFEN.Utils.LogEntryDateAndMessageFormatter);
 
             TheClient = new JSONRPCClient(AppKey, ref SessionID, debugLogger, errorLogger, jsonLogger, priceLogger, logData);
         }
@@ -1532,7 +1532,8 @@ namespace BetfairNGHorses
                 GeneralCommsFailureCount = 0;
 
                 filter.TextQuery = null;
-                HashSet<MarketProjection> marketProjections = new HashSet<MarketProjection> { MarketProjection.EVENT, MarketProjection.RUNNER_METADATA, MarketProjection.MARKET_DESCRIPTION, MarketProjection.RUNNER_DESCRIPTION, MarketProjection.MARKET_START_TIME };
+                // EVENT_TYPE too, since CreateMarket reads the catalogue's event type.
+                HashSet<MarketProjection> marketProjections = new HashSet<MarketProjection> { MarketProjection.EVENT, MarketProjection.EVENT_TYPE, MarketProjection.RUNNER_METADATA, MarketProjection.MARKET_DESCRIPTION, MarketProjection.RUNNER_DESCRIPTION, MarketProjection.MARKET_START_TIME };
                 foreach (EventResult theEvent in events)
                 {
                     try
@@ -1671,6 +1672,8 @@ namespace BetfairNGHorses
                     apiUrl = "https://identitysso.betfair.com/api/login";
                     break;
             }
+            // A BetfairIdentityUrl setting (e.g. a stand-in) takes the place of the country's host.
+            if (JSONRPCClient.IdentityUrl != null) apiUrl = JSONRPCClient.IdentityUrl + "login";
 
             try
             {
@@ -2924,9 +2927,7 @@ namespace BetfairNGHorses
                                                         cancelInstruction.BetId = report.InstructionReports[0].BetId;
                                                         cancelInstruction.SizeReduction = null;            // Complete cancellation
                                                         // SizeReduction null cancels the whole remaining
-                                                        // bet. The same instruction object is added to the
-                                                        // list a second time.
-                                                        cancelInstructions.Add(cancelInstruction);
+                                                        // bet. The list already holds this instruction.
 
                                                         customerRef = customerRef == null ? null : Guid.NewGuid().ToString("N");
                                                         try
@@ -3044,7 +3045,6 @@ namespace BetfairNGHorses
                                         {
                                             cancelInstruction.BetId = report.InstructionReports[0].BetId;
                                             cancelInstruction.SizeReduction = null;            // Complete cancellation
-                                            cancelInstructions.Add(cancelInstruction);
 
                                             customerRef = customerRef == null ? null : Guid.NewGuid().ToString("N");
                                             cancelReport = TheClient.cancelOrders(theBet.Exchange, theBet.MarketId, cancelInstructions, customerRef);

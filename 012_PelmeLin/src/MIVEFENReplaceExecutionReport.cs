@@ -7,13 +7,13 @@ namespace PelmeLin
     /// Overall outcome of one replace request against a single market, with one report per
     /// instruction.
     /// </summary>
-    public class MIVEFENReplaceExecutionReport 
+    public class TBEReplaceExecutionReport 
     {
-        public string MIVEFENReference { get; set; }
-        public MIVEFENExecutionReportStatus Status { get; set; }
-        public MIVEFENExecutionReportErrorCode ErrorCode { get; set; }
+        public string TBEReference { get; set; }
+        public TBEExecutionReportStatus Status { get; set; }
+        public TBEExecutionReportErrorCode ErrorCode { get; set; }
         public string MarketId { get; set; }
-        public IList<MIVEFENReplaceInstructionReport> InstructionReports { get; set; }
+        public IList<TBEReplaceInstructionReport> InstructionReports { get; set; }
 
         /// <summary>
         /// ToString covers the header fields only; InstructionReports is left out, so
@@ -22,7 +22,7 @@ namespace PelmeLin
         public override string ToString()
         {
             return new StringBuilder()
-                .AppendFormat("MIVEFENReference={0}", this.MIVEFENReference)
+                .AppendFormat("MIVEFENReference={0}", this.TBEReference)
                 .AppendFormat(" : Status={0}", this.Status)
                 .AppendFormat(" : ErrorCode={0}", this.ErrorCode)
                 .AppendFormat(" : MarketID={0}", this.MarketId)

@@ -8,12 +8,12 @@ namespace PelmeLin
     /// Result of one replace instruction, carrying the cancel report and the place report it
     /// produced.
     /// </summary>
-    public class MIVEFENReplaceInstructionReport
+    public class TBEReplaceInstructionReport
     {
-        public MIVEFENInstructionReportStatus Status { get; set; }
-        public MIVEFENInstructionReportErrorCode ErrorCode { get; set; }
-        public MIVEFENCancelInstructionReport CancelInstructionReport { get; set; }
-        public MIVEFENPlaceInstructionReport PlaceInstructionReport { get; set; }
+        public TBEInstructionReportStatus Status { get; set; }
+        public TBEInstructionReportErrorCode ErrorCode { get; set; }
+        public TBECancelInstructionReport CancelInstructionReport { get; set; }
+        public TBEPlaceInstructionReport PlaceInstructionReport { get; set; }
 
         /// <summary>
         /// Returns the same fixed text for every instance, so logging it shows no field values.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace PelmeLin
 {
-    public class MIVEFENRunner
+    public class TBERunner
     {
         public long SelectionId { get; set; }
         public string SelectionName { get; set; }
@@ -16,7 +16,7 @@ namespace PelmeLin
         public double? ReductionFactor { get; set; }
         public double? LastPriceTraded { get; set; }
         public double? TotalMatched { get; set; }
-        public MIVEFENRunnerStatus Status { get; set; }
+        public TBERunnerStatus Status { get; set; }
         public DateTime? RemovalDate { get; set; }
         public MIVEFENExchangePrices Prices { get; set; }
         public MIVEFENStartingPrices StartingPrices { get; set; }

@@ -16,7 +16,7 @@ namespace PelmeLin
         public object UserReference2 { get; set; }
 
         public string MIVEFENReference { get; set; }
-        public MIVEFENBetSide Side { get; set; }
+        public TBEBetSide Side { get; set; }
         /// <summary>
         /// Size in pounds
         /// </summary>

@@ -6,6 +6,19 @@ namespace MIVEFEN.Data
 	/// </summary>
 	public class BetCriteria
 	{
+		/// <summary>
+		/// The field a race's runners were ranked on (negated when the ranking came from the
+		/// associated market). Same numbers as TBEInterfaces.eRankingFields: Odds is Win, BackOdds
+		/// Live, LayOdds Lay, ProjBSP BSP1, LTT BSP2 (actual BSP), FCOdds FC, FI FCIndex, RI Rating,
+		/// TI FCRating.
+		/// </summary>
+		public enum SortType { Odds = 1, BackOdds = 2, LayOdds = 3, ProjBSP = 4, LTT = 5, Volume = 6, FCOdds = 7, FI = 8, RI = 9, TI = 10, Alphabetical = 11 }
+
+		/// <summary>
+		/// Race.Sport numbers: 1 horse racing, 2 greyhounds.
+		/// </summary>
+		public enum SportType { Horses = 1, Dogs = 2 }
+
 		public BetCriteria() { }
 
 		public string Title { get; set; }

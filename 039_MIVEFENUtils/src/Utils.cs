@@ -10,6 +10,10 @@ namespace MIVEFEN.Utils
 {
     public class Utils
     {
+        /// <summary>
+        /// The field separator setting of selection and race files: 1 is '|', anything else ','.
+        /// </summary>
+        public enum FieldSeparatorType { Comma = 0, Pipe = 1 }
 
         /// <summary>
         /// The non-recovery lists below must stay in step with these full lists.
@@ -245,7 +249,7 @@ namespace MIVEFEN.Utils
 
         public bool IsValidURL(string URL)
         {
-            string Pattern = @"^(ht|f)tp(s?)\:\/\/[0-9a-zA-Z]([-.\w]*[0-9a-zA-Z])*(:(0-9)*)*(\/?)([a-zA-Z0-9\-\.\?\,\'\/\\\+&amp;%\$#_]*)?$";
+            string Pattern = @"^(ht|f)tp(s?)\:\/\/[0-9a-zA-Z]([-.\w]*[0-9a-zA-Z])*(:[0-9]*)*(\/?)([a-zA-Z0-9\-\.\?\,\'\/\\\+&amp;%\$#_]*)?$";
             Regex Rgx = new Regex(Pattern);
             return Rgx.IsMatch(URL);
         }
