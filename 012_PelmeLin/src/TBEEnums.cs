@@ -295,13 +295,14 @@ namespace PelmeLin
     }
 
     /// <summary>
-    /// Unmatched action list: Cancel 0 (Default), Keep 1 (Ignore), BSP/in play 2.
+    /// Unmatched action list: Cancel 0 (Ignore: the bet lapses), Keep 1 (InPlay: persists in
+    /// play), BSP 2 (Default: taken at SP, market on close).
     /// </summary>
     public enum TBEUnmatchedAction
     {
-        Default = 0,
-        Ignore = 1,
-        InPlay = 2
+        Ignore = 0,
+        InPlay = 1,
+        Default = 2
     }
 
     /// <summary>
@@ -345,28 +346,42 @@ namespace PelmeLin
         RealTime = 1
     }
 
+    /// <summary>
+    /// Race.Country numbers, in the order of the program's country lists: UK 1, IRE 2, USA 3,
+    /// RSA 4, AUS 5, NZ 6, UAE 7.
+    /// </summary>
     public enum TBERegionCode
     {
-        GB = 0,
-        IRE = 1,
-        USA = 2,
-        AUS = 3,
-        NZ = 4
+        GB = 1,
+        IRE = 2,
+        USA = 3,
+        RSA = 4,
+        AUS = 5,
+        NZ = 6,
+        UAE = 7
     }
 
+    /// <summary>
+    /// Same numbers as TBERegionCode.
+    /// </summary>
     public enum TBECountryCode
     {
-        GB = 0,
-        IRE = 1,
-        USA = 2,
-        AUS = 3,
-        NZL = 4
+        GB = 1,
+        IRE = 2,
+        USA = 3,
+        RSA = 4,
+        AUS = 5,
+        NZL = 6,
+        UAE = 7
     }
 
+    /// <summary>
+    /// The sport a placement runs for, as race Sport numbers: 1 horses, 2 greyhounds.
+    /// </summary>
     public enum TBEProcess
     {
-        Horses = 0,
-        Dogs = 1
+        Horses = 1,
+        Dogs = 2
     }
 
     public enum TBERatchetType
@@ -375,10 +390,13 @@ namespace PelmeLin
         Previous = 1
     }
 
+    /// <summary>
+    /// Retirement stake type list: 0 a fixed stake, 1 a percentage of the current bank.
+    /// </summary>
     public enum TBEBackRetirementStakeType
     {
-        Current = 0,
-        Previous = 1
+        Fixed = 0,
+        Current = 1
     }
 
     public enum TBEBackPlatinumQualification
@@ -399,9 +417,12 @@ namespace PelmeLin
     public static class TBEConstants
     {
         public const int TBE_NO_ERROR = 0;
-        public const int SPORT_HORSES = 0;
-        public const int SPORT_DOGS = 1;
+        // Race Sport numbers.
+        public const int SPORT_HORSES = 1;
+        public const int SPORT_DOGS = 2;
+        // Result type 2 (the default of BettingSystem.GetResultType): settle from the exchange.
         public const int BLUE = 2;
+        // Field separator setting: 1 is '|', anything else ','.
         public const int SEPARATOR_PIPE = 1;
 
         public enum MARKET_TYPES

@@ -16,7 +16,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using MIVEFEN.Data;
 using PelmeLin;
-using TBETypes;
 using Timer = System.Windows.Forms.Timer;
 
 namespace SyveVo
@@ -72,11 +71,11 @@ namespace SyveVo
         {
             switch (status)
             {
-                case (int)SyveVo.TABStatus.ACTIVE:
+                case (int)Status.ACTIVE:
                     return "ACTIVE";
-                case (int)SyveVo.TABStatus.INACTIVE:
+                case (int)Status.INACTIVE:
                     return "INACTIVE";
-                case (int)SyveVo.TABStatus.STOPPED:
+                case (int)Status.STOPPED:
                     return "STOPPED";
                 default:
                     return "UNKNOWN";

@@ -1,5 +1,3 @@
-using BetfairNG;
-using BetfairNGDataTypes;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -16,7 +14,6 @@ using System.Web.Mail;
 using System.Web.Services;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using TheBetEngine.Properties;
 using BitFactory.Logging;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -27,7 +24,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraSplashScreen;
 using HtmlAgilityPack;
 using Ionic.Zip;
-using TBE.Plugins;
 using MIVEFEN.Utils;
 using PelmeLin;
 using TBEInterfaces;
@@ -36,7 +32,6 @@ using Control = System.Windows.Forms.Control;
 using Graphics = System.Drawing.Graphics;
 using Image = System.Drawing.Image;
 using Timer = System.Timers.Timer;
-using TBE.EventArguments;
 
 namespace SyveVo
 {

@@ -301,8 +301,8 @@ namespace SyveVo
 				int raceIndexByRaceNo = GetRaceIndexByRaceNo(raceNo);
 				if (raceIndexByRaceNo >= 0)
 				{
-					LogDebug(DebugLog, $"{raceIndexByRaceNo} : Updated local start time from {Races[raceIndexByRaceNo].StartTime:HH:mm} to {GlobalModule.TodaysBetfairRaces[raceNo].StartTime:HH:mm}");
-					LogDebug(DebugLog, $"{raceIndexByRaceNo} : Updated sort name from {Races[raceIndexByRaceNo].SortName} to {GlobalModule.TodaysBetfairRaces[raceNo].SortName}");
+					Utils.LogDebug(DebugLog, $"{raceIndexByRaceNo} : Updated local start time from {Races[raceIndexByRaceNo].StartTime:HH:mm} to {GlobalModule.TodaysBetfairRaces[raceNo].StartTime:HH:mm}");
+					Utils.LogDebug(DebugLog, $"{raceIndexByRaceNo} : Updated sort name from {Races[raceIndexByRaceNo].SortName} to {GlobalModule.TodaysBetfairRaces[raceNo].SortName}");
 					Races[raceIndexByRaceNo].StartTime = GlobalModule.TodaysBetfairRaces[raceNo].StartTime;
 					Races[raceIndexByRaceNo].UTCStartTime = GlobalModule.TodaysBetfairRaces[raceNo].UTCStartTime;
 					Races[raceIndexByRaceNo].DisplayStartTime = (GlobalModule.UKTimeOnRaceGrid ? ConvertToUKTime(Races[raceIndexByRaceNo].StartTime) : Races[raceIndexByRaceNo].StartTime);
@@ -402,7 +402,7 @@ namespace SyveVo
 		{
 			double num2 = 0.0;
 			double num3 = 0.0;
-			if (!IsBlank(txtQualifyingRaceSeq.Text))
+			if (!Utils.IsBlank(txtQualifyingRaceSeq.Text))
 			{
 				string[] array = txtQualifyingRaceSeq.Text.Trim().Split('|');
 				QualifyingRaces = new List<double>();
@@ -462,7 +462,7 @@ namespace SyveVo
 		{
 			int num = (int)Math.Pow(2.0, GlobalModule.currentDay);
 			int num2 = (int)Math.Pow(2.0, GlobalModule.currentMonth - 1);
-			if (Criteria.AutoInclude <= 1 || (Criteria.RaceDays & num) != num || (Criteria.RaceMonths & num2) != num2 || IsBlank(Criteria.CustomAutoInclude))
+			if (Criteria.AutoInclude <= 1 || (Criteria.RaceDays & num) != num || (Criteria.RaceMonths & num2) != num2 || Utils.IsBlank(Criteria.CustomAutoInclude))
 			{
 				return;
 			}

@@ -1,7 +1,5 @@
 using System.Security.Cryptography;
 using System.Windows.Forms;
-using BetfairNG;
-using BetfairNG.Data;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BFLibrary;
 using PelmeLin;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -10,7 +9,6 @@ using System.Drawing;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using TBE.SessionData;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Popup;
 

@@ -10,7 +10,6 @@ using DevExpress.Data;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 
-using BetFairNGHorses;
 using TBEInterfaces;
 using PelmeLin;
 using MIVEFEN.Data;
@@ -19,13 +18,11 @@ using BitFactory.Logging;
 
 namespace SyveVo
 {
-    using DFC = DataFactoryConstants;
 
     public partial class BettingSystem : DevExpress.XtraEditors.XtraUserControl
     {
         #region Global Variables
 
-        public BetParameters Parameters { get; set; }
         #region Debug
 
         public AsyncLogger DebugLog;

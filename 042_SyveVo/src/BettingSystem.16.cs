@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using SyveVo;
 
-using Utils;
 
 using DevExpress.Utils;
 using DevExpress.XtraBars;
@@ -18,7 +17,6 @@ using Ionic.Zip;
 using PelmeLin;
 
 using MIVEFEN.Data;
-using TBE.Interfaces;
 using TBE.PluginsInterface;
 using MIVEFEN.Utils;
 

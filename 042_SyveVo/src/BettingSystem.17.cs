@@ -6,7 +6,6 @@ using BitFactory.Logging;
 
 using MIVEFEN.Data;
 
-using Utils = BitFactory.Logging.Utils;
 
 namespace SyveVo
 {
@@ -297,7 +296,7 @@ namespace SyveVo
 
             // For dogs and horses, LiveOddsType 1 means First Show prices only. Any other value
             // means either trackside or bookie prices are enough.
-            if (GlobalModule.TodaysBetfairRaces[nRace].Sport == (int)BetCriteria.SportType.Dogs)
+            if (GlobalModule.TodaysBetfairRaces[nRace].Sport == (int)Sports.Dogs)
             {
                 switch (Criteria.Dogs.LiveOddsType)
                 {

@@ -6,44 +6,19 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
 using BitFactory.Logging;
-using PriceSource = MIVEFEN.Data.PriceSources;
 using MIVEFEN.Data;
 using PelmeLin;
 using static TelteDex.Enumerations;
 
-using TBE_API;
-using TBE_API.Models;
-using TBE_API.Responses;
-using TBE_API.Requests;
-using TBE_API.Interfaces;
-using TBE_API.Orders;
-using static TBE_API.Orders.Order;
 
-using Betting.BettingOperations;
 
-using BetMarket = TBE_API.Models.MarketCatalogue;
-using BetPriceSize = TBE_API.Models.PriceSize;
-using BasePlugin = TBEPlugin.BasePlugin;
 
-using CustomListBox = TBEControlTypes.CustomListBox;
-using ControlUtils = TBEControlTypes.CustomListBox.Utils;
 
 //Primary Source
-using BetTypes = PelmeLin.TBE_DataStructures.BetTypes;
-using BFRunner = PelmeLin.TBE_DataStructures.BFRunner;
-using BFMarket = PelmeLin.TBE_DataStructures.BFMarket;
-using BFRunnerPrices = PelmeLin.TBE_DataStructures.BFRunnerPrices;
 
 //New Source
-using BetResult = Betting.BettingInterfaces.BetResult;
-using BetEventArgs = Betting.BettingInterfaces.BetEventArgs;
-using RaceFormInfo = TBEInterfaces.TBE_DataStructures_Interface.RaceFormInfo;
-using FeedRunnerInfo = TBEInterfaces.TBE_DataStructures_Interface.FeedRunnerInfo;
 
 using static System.Windows.Forms.DialogResult;
-using static Betting.BettingOperations.WebBetting;
-using static SyveVo.Utilities.Skins;
-using static TBEControlTypes.CustomListBox;
 
 namespace SyveVo
 {

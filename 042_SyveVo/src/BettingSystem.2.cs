@@ -15,13 +15,14 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using BitFactory.Logging;
-using BetfairNG;
 using TBE.Common;
 using MIVEFEN.Utils;
-using GlobalModule = TheBetEngine.Module;
 using PelmeLin;
 using TBEInterfaces;
 using HtmlAgilityPack;
+using SystemStatus = SyveVo.BettingSystem.Status;
+using UseOdds = SyveVo.BettingSystem.SystemOdds;
+using BettingTypes = SyveVo.BettingSystem.BetTypes;
 
 namespace SyveVo
 {
@@ -193,7 +194,7 @@ namespace SyveVo
                                 chkDogEWBet.Enabled = false;
                             }
 
-                            if (cbMode.SelectedIndex == (int)BettingModes.Test)
+                            if (cbMode.SelectedIndex == (int)Mode.TEST)
                             {
                                 // TEST mode
                                 if (chkHorses.Checked && cbHorseUseOdds.SelectedIndex == (int)UseOdds.BSP ||
@@ -258,7 +259,7 @@ namespace SyveVo
                                     checkedOut = false;
                                 }
                             }
-                            else if (cbMode.SelectedIndex == (int)BettingModes.Place)
+                            else if (cbMode.SelectedIndex == (int)Mode.LIVE)
                             {
                                 // PLACE mode
                                 if ((chkHorses.Checked && cbHorseUseOdds.SelectedIndex == (int)UseOdds.BSP && chkHorseDutch.Checked) ||
@@ -314,8 +315,8 @@ namespace SyveVo
                                             // With Unlimited Liability unticked, 0 is below the
                                             // currency minimum and blocks activation for any lay
                                             // BSP system.
-                                            double hmlim = MIVEFEN.Utils.Utils.ConvertStringToDouble(txtHorseBSPMaxLiability.Text, 0d);
-                                            double dmlim = MIVEFEN.Utils.Utils.ConvertStringToDouble(txtDogBSPMaxLiability.Text, 0d);
+                                            double hmlim = Utils.ConvertStringToDouble(txtHorseBSPMaxLiability.Text, 0d);
+                                            double dmlim = Utils.ConvertStringToDouble(txtDogBSPMaxLiability.Text, 0d);
 
                                             if (cbBetType.SelectedIndex == (int)BettingTypes.Lay && !chkUnlimitedLiability.Checked &&
                                                 ((chkHorses.Checked && cbHorseUseOdds.SelectedIndex == (int)UseOdds.BSP &&
@@ -514,8 +515,8 @@ namespace SyveVo
                                 }
 
                                 // log the criteria and parameters
-                                Utils.LogDebug(DebugLog, String.Format("Criteria:\r\n{0}", MIVEFEN.Utils.StringCompressor.CompressString(MIVEFEN.Utils.Utils.BetCriteriaToString(Criteria))));
-                                Utils.LogDebug(DebugLog, String.Format("Parameters:\r\n{0}", MIVEFEN.Utils.StringCompressor.CompressString(MIVEFEN.Utils.Utils.BetParametersToString(Parameters))));
+                                Utils.LogDebug(DebugLog, String.Format("Criteria:\r\n{0}", StringCompressor.CompressString(Utils.BetCriteriaToString(Criteria))));
+                                Utils.LogDebug(DebugLog, String.Format("Parameters:\r\n{0}", StringCompressor.CompressString(Utils.BetParametersToString(Parameters))));
                             }
 
                             // _NoSave lasts for a single activation only, so the next activation

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using System.Timers;
 using System.Drawing.Drawing2D;
-using BetfairAPI;
 using MIVEFEN.Data;
 
 namespace SyveVo

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BetfairNG;
 using DevExpress.XtraEditors;
 using MIVEFEN.Data;
 

@@ -10,14 +10,7 @@ using System.Linq;
 using System.Windows.Forms;
 using TBE.Common;
 using MIVEFEN.Data;
-using TBE.Interfaces;
 using TBE.PluginsInterface;
-using TBDataTypes;
-using TheBetEngine.AIOTeamData;
-using TheBetEngine.RaceTableData;
-using TheBetEngine.STOTeamData;
-using TheBetEngine.SubBrands;
-using Utils = MIVEFEN.Utils.Utils;
 
 namespace SyveVo
 {

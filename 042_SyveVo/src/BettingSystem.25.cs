@@ -21,6 +21,8 @@ using HtmlAgilityPack;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
 using System.Web;
+using BetTypeValues = SyveVo.BettingSystem.BetTypes;
+using SportType = SyveVo.Sports;
 
 
 

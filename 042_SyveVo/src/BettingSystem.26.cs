@@ -15,14 +15,8 @@ namespace SyveVo
     /// User control that carries the selection rules in Criteria and fills the dog and horse
     /// sections with default values.
     /// </summary>
-    public class BettingSystem : XtraUserControl
+    public partial class BettingSystem : XtraUserControl
     {
-        /// <summary>
-        /// Set from outside, and must be non-null before either initialise method runs, because
-        /// both assign into it.
-        /// </summary>
-        public BetCriteria Criteria { get; set; }
-
         /// <summary>
         /// Replaces Criteria.Dogs with a fresh object filled with defaults, discarding any earlier
         /// dog settings. Criteria itself must already be non-null, or the first assignment throws.

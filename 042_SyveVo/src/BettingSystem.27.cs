@@ -1,5 +1,3 @@
-using BetfairAPI;
-using BetfairService;
 using BitFactory.Logging;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
@@ -12,6 +10,7 @@ using System.IO;
 using System.Windows.Forms;
 using PelmeLin;
 using TBEInterfaces;
+using EnumBetfairSport = SyveVo.Sports;
 
 namespace SyveVo {
     public partial class BettingSystem : XtraUserControl {

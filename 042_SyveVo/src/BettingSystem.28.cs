@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BetFunctions;
 using DevExpress.XtraBars;
 using MIVEFEN.Data;
 using System.Windows.Forms;

@@ -482,7 +482,7 @@ namespace SyveVo
 
             for (int i = 0; i < GlobalModule.TodaysBetfairRaces.Count; i++)
             {
-                int index = this.GetRunnerIndexByName(i, theSelection.Name);
+                int index = GetRunnerIndexByName(i, theSelection.Name);
                 if (index >= 0)
                 {
                     bool add = true;

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Timers;
 using System.Windows.Forms;
-using BetfairNG;
-using BetfairNG.Data;
 using DevExpress.Data;
 using DevExpress.Skins;
 using DevExpress.XtraBars;
@@ -22,10 +20,8 @@ using MIVEFEN.Data;
 using MIVEFEN.Utils;
 using PelmeLin;
 using TBEInterfaces;
-using Bfair = BetfairNG.BetfairAPI;
-using LogWriter = MIVEFEN.Utils.LogWriter;
 using Process = System.Diagnostics.Process;
-using Utils = MIVEFEN.Utils.Utils;
+using BetType = SyveVo.BettingSystem.BetTypes;
 
 namespace SyveVo
 {
@@ -143,7 +139,7 @@ namespace SyveVo
 
                                 // BSP is only possible on live BSP markets. Bets-only mode, or a
                                 // market without BSP, always falls back to an exact price (1).
-                                if (Parameters.Mode == Mode.BetsOnly || (!GlobalModule.TodaysBetfairRaces[nRace].BSPMarket && nUseOdds == 0))
+                                if (Parameters.Mode == (int)Mode.BetsOnly || (!GlobalModule.TodaysBetfairRaces[nRace].BSPMarket && nUseOdds == 0))
                                     nUseOdds = 1;
 
                                 if (nUseOdds == 0) // BSP selected
@@ -618,7 +614,7 @@ namespace SyveVo
                                             // away, at dOdds for dStake, and is added to the AUS
                                             // or UK exposure totals. Live bets start with nothing
                                             // matched and add only to CurrentExposure.
-                                            if (Parameters.Mode == Mode.BetsOnly)
+                                            if (Parameters.Mode == (int)Mode.BetsOnly)
                                             {
                                                 newBet.TestMode = true;
 
@@ -693,7 +689,7 @@ namespace SyveVo
                                             // Keeping the bet at SP also needs a non-BSP bet on a
                                             // BSP market, and keeping it in play needs a market
                                             // that goes in play. Anything else lapses.
-                                            if (Parameters.Mode == Mode.BetsOnly && nBetAction > (int) UnmatchedAction.CANCEL)
+                                            if (Parameters.Mode == (int)Mode.BetsOnly && nBetAction > (int) UnmatchedAction.CANCEL)
                                                 nBetAction = (int) UnmatchedAction.CANCEL;
                                             if (Criteria.Horses.AllowInPlayBets && nBetAction > (int) UnmatchedAction.CANCEL)
                                                 nBetAction = (int) UnmatchedAction.CANCEL;
@@ -814,7 +810,7 @@ namespace SyveVo
                                                         newBet.BetDateTime = DateTime.Now;
                                                         newBet.BetDateTimeUTC = DateTime.UtcNow;
 
-                                                        if (Parameters.Mode == Mode.BetsOnly)
+                                                        if (Parameters.Mode == (int)Mode.BetsOnly)
                                                         {
                                                             newBet.TestMode = true;
 
@@ -878,7 +874,7 @@ namespace SyveVo
 
                                                         var nBetAction = Criteria.Horses.UnmatchedAction;
 
-                                                        if (Parameters.Mode == Mode.BetsOnly && nBetAction > (int) UnmatchedAction.CANCEL)
+                                                        if (Parameters.Mode == (int)Mode.BetsOnly && nBetAction > (int) UnmatchedAction.CANCEL)
                                                             nBetAction = (int) UnmatchedAction.CANCEL;
                                                         if (Criteria.Horses.AllowInPlayBets && nBetAction > (int) UnmatchedAction.CANCEL)
                                                             nBetAction = (int) UnmatchedAction.CANCEL;
@@ -986,7 +982,7 @@ namespace SyveVo
 
                         Races[nIndex].Commentary = string.Format("% selections too great ({0}) [Max:{1}]", nPct, nMaxPct);
                     }
-                    else if (Parameters.Mode == Mode.Live && GlobalModule.BettingSuspended)
+                    else if (Parameters.Mode == (int)Mode.Live && GlobalModule.BettingSuspended)
                     {
                         bFailedOK = false;
                         RewindAllExposureOnRace(nRace, Races[nIndex]);
@@ -1084,7 +1080,7 @@ namespace SyveVo
                             Races[nPlaceIndex].Commentary = string.Format("% selections too great ({0}) [Max:{1}]",
                                 nPct, nMaxPct);
                         }
-                        else if (Parameters.Mode == Mode.Live && GlobalModule.BettingSuspended)
+                        else if (Parameters.Mode == (int)Mode.Live && GlobalModule.BettingSuspended)
                         {
                             bFailedOK = false;
                             RewindAllExposureOnRace(nPlaceRace, Races[nPlaceIndex]);
@@ -1156,7 +1152,7 @@ namespace SyveVo
                         // Bets-only mode records the attempt, marks the bets matched and releases
                         // the lock right away. Live mode keeps the lock held while PlacingLiveBets
                         // runs.
-                        if (Parameters.Mode == Mode.BetsOnly)
+                        if (Parameters.Mode == (int)Mode.BetsOnly)
                         {
                             Utils.StoreAttemptedBets(Races[nIndex]);
                             MarkTestBetsAsMatchedOK(Races[nIndex]);

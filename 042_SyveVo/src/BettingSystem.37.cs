@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using TheBetEngineTest;
 using MIVEFEN.Data;
 
 using BitFactory.Logging;
@@ -23,7 +22,7 @@ namespace SyveVo
         /// </summary>
         private void GetBandedEWSplit(int sport, double winOdds, double placeOdds, out double winPct, out double placePct)
         {
-            if (sport == (int)PelmeLin.SportType.DOG)
+            if (sport == (int)Sports.DOG)
             {
                 // Greyhound Systems are sticking with standard EWSplit for now (Mar'20)
                 winPct = Criteria.Dogs.EWWinPct;
@@ -319,8 +318,8 @@ namespace SyveVo
                 double dutchBook = Math.Round((sumP * 100), 2, MidpointRounding.AwayFromZero);
 
                 // Check Back Booking is in acceptable range - if "Ignore Check" is not enabled
-                if (((theRace.Sport == (int)PelmeLin.SportType.HORSE) && (!Criteria.Horses.DutchBookIgnore))
-                || ((theRace.Sport == (int)PelmeLin.SportType.DOG) && (!Criteria.Dogs.DutchBookIgnore))
+                if (((theRace.Sport == (int)Sports.HORSE) && (!Criteria.Horses.DutchBookIgnore))
+                || ((theRace.Sport == (int)Sports.DOG) && (!Criteria.Dogs.DutchBookIgnore))
                 )
                 {
                     if (!bAllRunners)
@@ -592,8 +591,8 @@ namespace SyveVo
                 double dutchBook = Math.Round((OdSum * 100), 2, MidpointRounding.AwayFromZero);
 
                 // Check Lay Booking is in acceptable range - if "Ignore Check" is not enabled
-                if (((theRace.Sport == (int)PelmeLin.SportType.HORSE) && !Criteria.Horses.DutchBookIgnore)
-                || ((theRace.Sport == (int)PelmeLin.SportType.DOG) && !Criteria.Dogs.DutchBookIgnore)
+                if (((theRace.Sport == (int)Sports.HORSE) && !Criteria.Horses.DutchBookIgnore)
+                || ((theRace.Sport == (int)Sports.DOG) && !Criteria.Dogs.DutchBookIgnore)
                 )
                 {
                     if (!bAllRunners)
@@ -816,8 +815,8 @@ namespace SyveVo
                 // and LastRanking is on for the sport.
                 if (lastNumUnits > 0.0)
                 {
-                    if (((theRace.Sport == (int)PelmeLin.SportType.HORSE) && (Criteria.Horses.LastRanking > 0))
-                            || ((theRace.Sport == (int)PelmeLin.SportType.DOG) && (Criteria.Dogs.LastRanking > 0)))
+                    if (((theRace.Sport == (int)Sports.HORSE) && (Criteria.Horses.LastRanking > 0))
+                            || ((theRace.Sport == (int)Sports.DOG) && (Criteria.Dogs.LastRanking > 0)))
                     {
                         numUnits = lastNumUnits;
                     }
@@ -827,7 +826,7 @@ namespace SyveVo
                 //  When processing an override, there is stipulation for units required...
                 if (GlobalModule.EnableOverrides)
                 {
-                    if (theRace.Sport == (int)PelmeLin.SportType.HORSE)
+                    if (theRace.Sport == (int)Sports.HORSE)
                     {
                         double selectionSpecificFavUnits = theRace.Runners[rID].Units;
 
@@ -860,7 +859,7 @@ namespace SyveVo
 
                                 if (lastNumUnits > 0.0)
                                 {
-                                    if ((theRace.Sport == (int)PelmeLin.SportType.HORSE) && (Criteria.Horses.LastRanking > 0))
+                                    if ((theRace.Sport == (int)Sports.HORSE) && (Criteria.Horses.LastRanking > 0))
                                     {
                                         numUnits = lastNumUnits;
                                     }
@@ -868,7 +867,7 @@ namespace SyveVo
                             }
                         }
                     }
-                    else if (theRace.Sport == (int)PelmeLin.SportType.DOG)
+                    else if (theRace.Sport == (int)Sports.DOG)
                     {
                         // No interaction with Greyhounds here
                         numUnits = GetFavUnitsByRank(theRace.Sport, theRace.Runners[rID].CurrentRank, false);
@@ -876,7 +875,7 @@ namespace SyveVo
 
                         if (lastNumUnits > 0.0)
                         {
-                            if ((theRace.Sport == (int)PelmeLin.SportType.DOG) && (Criteria.Dogs.LastRanking > 0))
+                            if ((theRace.Sport == (int)Sports.DOG) && (Criteria.Dogs.LastRanking > 0))
                             {
                                 numUnits = lastNumUnits;
                             }
@@ -1058,7 +1057,7 @@ namespace SyveVo
 
         private string GetDisplayName(int raceNo, MonitoredRaces theRace, string existingName)
         {
-            if (theRace.Sport == (int)PelmeLin.SportType.DOG)
+            if (theRace.Sport == (int)Sports.DOG)
             {
                 return existingName;
             }

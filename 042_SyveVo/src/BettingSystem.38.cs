@@ -8,7 +8,6 @@ using BitFactory.Logging;
 using MIVEFEN.Data;
 using MIVEFEN.Utils;
 using PelmeLin;
-using Utils = MIVEFEN.Utils.Utils;
 
 namespace SyveVo
 {

@@ -3,12 +3,10 @@ using DevExpress.XtraEditors;
 using System;
 using System.IO;
 using MIVEFEN.Data;
-using TBE.Parameters;
 using TBE.PluginsInterface;
 using MIVEFEN.Utils;
 using PelmeLin;
 using TBEInterfaces;
-using Utils = MIVEFEN.Utils.Utils;
 
 namespace SyveVo
 {
@@ -546,7 +544,7 @@ namespace SyveVo
                         // Recovery plans always wait for the result. Other plans wait only when
                         // NRAwaitResult is set, and in that case the global AwaitingResult flag
                         // and the active market are also set.
-                        if (Utils.IsRecoveryStakingPlan(Parameters.BetType, Parameters.ActiveStakePlan, Parameters) || (!Utils.IsRecoveryStakingPlan(Parameters.BetType, Parameters.ActiveStakePlan, Parameters) && Parameters.NRAwaitResult))
+                        if (MIVEFEN.Utils.Utils.IsRecoveryStakingPlan(Parameters.BetType, Parameters.ActiveStakePlan, Parameters) || (!MIVEFEN.Utils.Utils.IsRecoveryStakingPlan(Parameters.BetType, Parameters.ActiveStakePlan, Parameters) && Parameters.NRAwaitResult))
                         {
                             Parameters.AwaitingResult = true;
                             Parameters.ActiveBetMarket = GlobalModule.TodaysBetfairRaces[nRace].MarketID;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using MIVEFEN.Data;
 using PelmeLin;
 using TBEInterfaces;
-using Utils;
 
 namespace SyveVo {
   public partial class BettingSystem : XtraUserControl {

@@ -12,7 +12,6 @@ using System.Web.UI;
 
 using MIVEFEN.Data;
 using MIVEFEN.Utils;
-using TBEPlugins;
 
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
@@ -187,7 +186,7 @@ namespace SyveVo
             // plan changes.
             if (!GlobalModule.RecoveryStakingEnabled)
             {
-                if (Utils.IsRecoveryStakingPlan(Parameters.BetType, Parameters.ActiveStakePlan, Parameters))
+                if (MIVEFEN.Utils.Utils.IsRecoveryStakingPlan(Parameters.BetType, Parameters.ActiveStakePlan, Parameters))
                 {
                     Parameters.Inactive = true;
                     Parameters.Status = 1;

@@ -9,7 +9,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using TBE.Common;
 using MIVEFEN.Data;
 using MIVEFEN.Utils;
-using TBE.API;
 
 namespace SyveVo
 {

@@ -19,8 +19,8 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using PelmeLin;
 using MIVEFEN.Data;
 using TelteDex;
-using HorseRacingLib;
 using TBE.PluginsInterface;
+using BFSportType = SyveVo.Sports;
 
 namespace SyveVo
 {

@@ -15,8 +15,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraEditors.Controls;
-using DataTypes;
-using Interfaces;
 using TBE.PluginsInterface;
 
 namespace SyveVo

@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using DevExpress.XtraGrid.Columns;
 using Newtonsoft.Json;
-using BetfairNG.Horses;
-using Utils = MIVEFEN.Utils.Utils;
 
 namespace SyveVo
 {
@@ -508,14 +506,14 @@ namespace SyveVo
                         {
                             if (Parameters.LogDebug)
                             {
-                                MIVEFEN.Utils.Utils.LogDebug(DebugLog, string.Format("{0} - Bet reference: {1} Status: UNMATCHED", nRaceNo, theRace.Bets[y].BetReference));
+                                Utils.LogDebug(DebugLog, string.Format("{0} - Bet reference: {1} Status: UNMATCHED", nRaceNo, theRace.Bets[y].BetReference));
                             }
                             PelmeLin.TBEBet thisBet;
                             if (GlobalModule.BetsByID.TryGetValue(theRace.Bets[y].BetReference, out thisBet))
                             {   // found the bet
                                 if (Parameters.LogDebug)
                                 {
-                                    MIVEFEN.Utils.Utils.LogDebug(DebugLog, string.Format("{0} - Bet reference: {1} Updating details from BetsByID", nRaceNo, theRace.Bets[y].BetReference));
+                                    Utils.LogDebug(DebugLog, string.Format("{0} - Bet reference: {1} Updating details from BetsByID", nRaceNo, theRace.Bets[y].BetReference));
                                 }
                                 theRace.Bets[y].BetMatchedStatus = thisBet.BetMatchedStatus;
                                 theRace.Bets[y].AvgOdds = thisBet.AverageMatchedPrice;
@@ -525,7 +523,7 @@ namespace SyveVo
                             {
                                 if (Parameters.LogDebug)
                                 {
-                                    MIVEFEN.Utils.Utils.LogDebug(DebugLog, string.Format("{0} - Could not find bet reference {1} in BetsByID!", nRaceNo, theRace.Bets[y].BetReference));
+                                    Utils.LogDebug(DebugLog, string.Format("{0} - Could not find bet reference {1} in BetsByID!", nRaceNo, theRace.Bets[y].BetReference));
                                 }
                             }
                         }
@@ -533,7 +531,7 @@ namespace SyveVo
                         {
                             if (Parameters.LogDebug)
                             {
-                                MIVEFEN.Utils.Utils.LogDebug(DebugLog, string.Format("{0} - Bet no. {1} Bet reference was blank!", nRaceNo, y));
+                                Utils.LogDebug(DebugLog, string.Format("{0} - Bet no. {1} Bet reference was blank!", nRaceNo, y));
                             }
                             // A bet with no reference can never be looked up, so it is closed at
                             // zero profit and zero exposure. This only sets Completed; the status
@@ -549,7 +547,7 @@ namespace SyveVo
                     {
                         if (Parameters.LogDebug)
                         {
-                            MIVEFEN.Utils.Utils.LogDebug(DebugLog, string.Format("{0} - Bet reference: {1} Status: {2}", nRaceNo, theRace.Bets[y].BetReference, theRace.Bets[y].BetMatchedStatus));
+                            Utils.LogDebug(DebugLog, string.Format("{0} - Bet reference: {1} Status: {2}", nRaceNo, theRace.Bets[y].BetReference, theRace.Bets[y].BetMatchedStatus));
                         }
                     }
 
@@ -773,7 +771,7 @@ namespace SyveVo
                         {   // unmatched or other odds
                             if (Parameters.LogDebug)
                             {
-                                MIVEFEN.Utils.Utils.LogDebug(DebugLog, string.Format("{0} - Bet reference: {1} Status:{2}", nRaceNo, theRace.Bets[y].BetReference, theRace.Bets[y].BetMatchedStatus));
+                                Utils.LogDebug(DebugLog, string.Format("{0} - Bet reference: {1} Status:{2}", nRaceNo, theRace.Bets[y].BetReference, theRace.Bets[y].BetMatchedStatus));
                             }
                         }
                     }
@@ -824,7 +822,7 @@ namespace SyveVo
             {
                 if (Parameters.LogDebug)
                 {
-                    MIVEFEN.Utils.Utils.LogDebug(DebugLog, string.Format("{0} - CheckWinner - No bets found for this race", nRaceNo));
+                    Utils.LogDebug(DebugLog, string.Format("{0} - CheckWinner - No bets found for this race", nRaceNo));
                 }
             }
             return dMarketPL;

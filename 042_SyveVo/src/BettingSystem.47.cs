@@ -8,12 +8,9 @@ using BetfairNGHorses;
 
 using MIVEFEN.Utils;
 using MIVEFEN.Data;
-using TBE.PluginInterface;
-using TBE.DataTypes;
 using Newtonsoft.Json;
 using System.Web.Services.Description;
 using DevExpress.XtraTab;
-using TheBetEngine.Models;
 
 using BitFactory.Logging;
 using System.Web;

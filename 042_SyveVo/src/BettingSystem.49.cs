@@ -6,35 +6,23 @@ using System.Drawing;
 using System.Timers;
 using System.Web;
 using System.Windows.Forms;
-using BetfairNG;
-using BetfairNG.Data;
-using BetfairNG.Handlers;
 
 using System.Data.SqlClient;
 using System.Web.Services.Description;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
-using SyveVo.PelmeLin;
-using SyveVo.TBEInterfaces;
 
 
 using MIVEFEN.Data;
-using SyveVo.Server;
 using MIVEFEN.Utils;
-using SyveVo.PaperTrading;
-using SyveVo.DatabaseUpdate;
 
 using BitFactory.Logging;
-using TBE.GeoLocation;
 using DevExpress.XtraBars;
 using DevExpress.Utils;
-using SyveVo.TelteDex;
 using DevExpress.XtraGrid.Views.Grid;
 
 
-using PlaceExecutionReport = SyveVo.PelmeLin.PlaceExecutionReport;
-using CurrentOrderSummary = SyveVo.PelmeLin.CurrentOrderSummary;
 using Newtonsoft.Json;
 
 namespace SyveVo

@@ -6,8 +6,6 @@ namespace SyveVo
 
     public partial class BettingSystem : XtraUserControl
     {
-        public BetParameters Parameters { get; set; }
-
         /// <summary>
         /// Updates the price divisor recovery counters from the last bet's profit; it sets no stake
         /// itself.

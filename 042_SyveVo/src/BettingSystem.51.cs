@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Runtime.Remoting.Channels;
 using System.Threading;
 using System.Windows.Forms;
-using BetfairNG;
-using BetfairNG.Data;
 using BetfairNGHorses;
 using BitFactory.Logging;
 using DevExpress.Data;

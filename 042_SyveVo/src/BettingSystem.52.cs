@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Web.Services.Protocols;
 using System.Windows.Forms;
-using BetfairNG;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using MIVEFEN.Data;

@@ -8,14 +8,8 @@ using System.Xml.Serialization;
 using System.Web;
 using System.Timers;
 
-using BfHorseHelperClasses;
-using BitfactoryLogger;
-using TBE.PluginInterface;
 using MIVEFEN.Utils;
 using PelmeLin;
-using TheBetEngine.Files;
-using TheBetEngine.Formats;
-using TheBetEngine.TBE_Resources;
 
 
 namespace SyveVo

@@ -21,7 +21,10 @@ namespace SyveVo
         {
             BACK = 0,
             LAY = 1,
-            SYSTEM = 2
+            SYSTEM = 2,
+            Back = 0,
+            Lay = 1,
+            JUSTEW = 2
         }
 
         public enum DogResultsSource
@@ -40,7 +43,9 @@ namespace SyveVo
         public enum Mode
         {
             TEST = 0,
-            LIVE = 1
+            LIVE = 1,
+            BetsOnly = 0,
+            Live = 1
         }
 
         enum ProcessingStatus
@@ -61,7 +66,10 @@ namespace SyveVo
         {
             ACTIVE = 0,
             INACTIVE = 1,
-            STOPPED = 2
+            STOPPED = 2,
+            Active = 0,
+            Inactive = 1,
+            Stopped = 2
         }
 
         public enum StopLossAction
@@ -82,14 +90,20 @@ namespace SyveVo
             PROFIT = 6,
             ABSP = 7,
             BSURE = 8,
-            BPROFIT = 9
+            BPROFIT = 9,
+            Exact = 4,
+            Profit = 6,
+            BSure = 8,
+            BProfit = 9
         }
 
         enum UnmatchedAction
         {
             CANCEL = 0,
             KEEP = 1,
-            BSP = 2
+            BSP = 2,
+            INPLAY = 1,
+            SP = 2
         }
 
         #endregion

@@ -5,17 +5,13 @@ using Newtonsoft.Json;
 
 using DevExpress.XtraEditors;
 
-using BetfairNG;
-using BetfairNG.Data;
 
 using TBE.Common;
 using MIVEFEN.Data;
 using MIVEFEN.Utils;
-using TBE.Strategy;
 
 using BitFactory.Logging;
 
-using TBE.Excel;
 using HtmlAgilityPack;
 
 namespace SyveVo

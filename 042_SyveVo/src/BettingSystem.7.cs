@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using BetfairNG;
-using BetfairNG.API.Navigation;
 using BitFactory.Logging;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;

@@ -28,15 +28,11 @@ using Ionic.Zip;
 using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using PluginsInterface;
 using TBE.Common;
 using MIVEFEN.Data;
-using TBE.LogManager;
 using PelmeLin;
 using TBEInterfaces;
 using TelteDex;
-using TelteDex.Others;
-using Utils;
 
 namespace SyveVo;
 
@@ -64,7 +60,7 @@ public partial class BettingSystem : XtraUserControl
 		if (openFileDialog.ShowDialog() == DialogResult.OK)
 		{
 			Parameters.SelectionDirectory = Path.GetDirectoryName(openFileDialog.FileName);
-			LoadSelectionFile(openFileDialog.FileName, retry: false, flag);
+			LoadSelectionFile(openFileDialog.FileName, false, flag);
 			if (Parameters.LogDebug)
 			{
 				if (flag)
@@ -136,7 +132,7 @@ public partial class BettingSystem : XtraUserControl
 					InitPlugins();
 					if (dialogResult == DialogResult.Yes)
 					{
-						InitialiseParameters((int)base.Tag, sessionOnly: false);
+						InitialiseParameters((int)base.Tag, false);
 						if (GlobalModule.LogErrors)
 						{
 							Utils.LogDebug(GlobalModule.DebugLog, $"Loaded new staking ({extendedSettings.ManualBetParams.ActiveStakePlan}) into tab {(int)base.Tag + 1}");
@@ -148,8 +144,8 @@ public partial class BettingSystem : XtraUserControl
 						Parameters.PlacingLayBets = string.Empty;
 						Parameters.LiveProfit = 0.0;
 						Parameters.TestProfit = 0.0;
-						ResetPL(clearHighestProfit: false, sessionOnly: true);
-						ResetSessionCounts(linkedAsWell: false);
+						ResetPL(false, true);
+						ResetSessionCounts(false);
 						ResetTargets();
 						Parameters.Status = 1;
 					}
@@ -207,7 +203,7 @@ public partial class BettingSystem : XtraUserControl
 				return;
 			}
 			InitialiseCriteria((int)base.Tag + 1);
-			InitialiseParameters((int)base.Tag, sessionOnly: true);
+			InitialiseParameters((int)base.Tag, true);
 			HorseOneOffSelectLastLoadTime = nullDate;
 			HorseOneOffSelectRetryCount = 0;
 			HorseOneOffSelectionComplete = false;
@@ -215,8 +211,8 @@ public partial class BettingSystem : XtraUserControl
 			DogOneOffSelectRetryCount = 0;
 			DogOneOffSelectionComplete = false;
 			ResetStake();
-			ResetSessionCounts(linkedAsWell: true);
-			ResetPL(clearHighestProfit: true, sessionOnly: false);
+			ResetSessionCounts(true);
+			ResetPL(true, false);
 			Parameters.CurrentBank = 0.0;
 			ResetTargets();
 			SetRecoveryStatus();
@@ -247,7 +243,7 @@ public partial class BettingSystem : XtraUserControl
 			}
 			if (resetMode > 1)
 			{
-				ResetSessionCounts(linkedAsWell: true);
+				ResetSessionCounts(true);
 				ResetTargets();
 				Parameters.WinningRun = 0;
 				Parameters.LosingRun = 0;
@@ -258,7 +254,7 @@ public partial class BettingSystem : XtraUserControl
 			}
 			if (resetMode > 2)
 			{
-				ResetPL(clearHighestProfit: true, sessionOnly: false);
+				ResetPL(true, false);
 				labSystemPL.Text = Parameters.CycleProfit.ToString("F2");
 				labSystemPL.ForeColor = Color.ForestGreen;
 				labCycleProfit.Text = Parameters.CurrentProfit.ToString("F2");

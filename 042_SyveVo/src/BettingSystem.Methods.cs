@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Betfair.ESASwagger.Model;
 using TBE.Common;
 using MIVEFEN.Data;
 using TelteDex;

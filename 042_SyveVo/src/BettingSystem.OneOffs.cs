@@ -172,9 +172,9 @@ namespace SyveVo
                 List<SelectionFileEntry> Selections = theSelector.GetSelections(GlobalModule.Separator, GlobalModule.DecimalSeparator, Criteria.AutoSelectMustRun, Criteria.ExcludeWin, Criteria.ExcludePlace, out errorMsg);
                 if (string.IsNullOrEmpty(errorMsg) && Selections.Count > 0)   //may have reloaded a previously selectedrace file where initial file could no longer be read
                 {
-                    Utils.Utils.ClearAllRunnerData(Races);
+                    MIVEFEN.Utils.Utils.ClearAllRunnerData(Races);
 
-                    numSelected = ProcessFileSelections(Selections, this.chkDuplicates.Checked, alreadyLoadedSelections);
+                    numSelected = ProcessFileSelections(Selections, this.chkDuplicates.Checked, out alreadyLoadedSelections);
                     LogMissingSelections(CreatePluginFilename(thePlugin), alreadyLoadedSelections);
 
                     PostProcessFileSelections();
@@ -245,7 +245,7 @@ namespace SyveVo
             if (AutoRaces.Count > 0)   //may have reloaded a previously selectedrace file where initial file could no longer be read
             {
                 // auto races only, so don't need to clear selection lists
-                Utils.Utils.ClearAllRunnerData(Races);
+                MIVEFEN.Utils.Utils.ClearAllRunnerData(Races);
 
                 DeselectAllMarkets();
 
@@ -259,7 +259,7 @@ namespace SyveVo
 
         private List<string> LoadAutoRaces(string URL, int fieldSeparator, string decimalSeparator, bool useUKTime, bool adjustTimes)
         {
-            return Utils.Utils.LoadRaceFile(URL, fieldSeparator, decimalSeparator, useUKTime, adjustTimes);
+            return MIVEFEN.Utils.Utils.LoadRaceFile(URL, fieldSeparator, decimalSeparator, useUKTime, adjustTimes);
         }
 
         private string CreatePluginFilename(string thePlugin)
@@ -286,8 +286,7 @@ namespace SyveVo
 
         /// <summary>
         /// Asks the pre-race plugin for selections once per race, when the race is within the
-        /// sport's pre-race time. The whole method is gated on the horse PreRaceSelection setting,
-        /// including for dogs.
+        /// sport's pre-race time. Each sport is gated on its own PreRaceSelection setting.
         /// </summary>
         public void CheckPreRaceSelections(int nRace, double dTimeToStart)   //we didn't ask for anything so ignore call
         {
@@ -296,7 +295,7 @@ namespace SyveVo
             if (cbStatus.SelectedIndex != 0)  //auto races insertion and horse pre-bet selection and dog in-bet and pre-bet selection can only get toggles while no races loaded - when races are loaded or betting
                 return;
 
-            if (!Criteria.Horses.PreRaceSelection)
+            if (!(GlobalModule.TodaysBetfairRaces[nRace].Sport == GREYHOUND_RACING ? Criteria.Dogs.PreRaceSelection : Criteria.Horses.PreRaceSelection))
                 return;
 
             int nRaceIndex = GetRaceIndexByRaceNo(nRace);
@@ -327,7 +326,7 @@ namespace SyveVo
                             }
                             // The dog path does not null-check Selections, while the horse path
                             // does.
-                            ProcessFileSelections(Selections, this.chkDuplicates.Checked, alreadyLoadedSelections);
+                            ProcessFileSelections(Selections, this.chkDuplicates.Checked, out alreadyLoadedSelections);
 
                             //mark files selections as selected if located in pre-bets list
                             for (int i = 0; i < Selections.Count; i++)
@@ -379,7 +378,7 @@ namespace SyveVo
                                         Utils.LogDebug(DebugLog, $"Loaded: {sel.Time} {sel.Course} {sel.Name} : {sel.Units} units");
                                     }
                                 }
-                                ProcessFileSelections(Selections, this.chkDuplicates.Checked, alreadyLoadedSelections);
+                                ProcessFileSelections(Selections, this.chkDuplicates.Checked, out alreadyLoadedSelections);
                                 // The horse path adds every selected runner in the race, not only
                                 // those returned by this plugin.
                                 foreach (var runner in Races[nRaceIndex].Runners)

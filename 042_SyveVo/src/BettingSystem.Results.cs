@@ -8,6 +8,7 @@ using static TBEInterfaces.TBEExternalsModule;
 using MIVEFEN.Utils;
 using MIVEFEN.Data;
 using PelmeLin;
+using MODE = SyveVo.BettingSystem.Mode;
 
 namespace SyveVo
 {
@@ -238,7 +239,7 @@ namespace SyveVo
                             {
                                 if (Races[nIndex].Runners[i].HasBeenCustomProcessed)
                                 {
-                                    retVal = Utils.Utils.IsBlank(retVal) ? Races[nIndex].Runners[i].Commentary : $"{retVal}\n{Races[nIndex].Runners[i].Commentary}";  //concat runner comms
+                                    retVal = Utils.IsBlank(retVal) ? Races[nIndex].Runners[i].Commentary : $"{retVal}\n{Races[nIndex].Runners[i].Commentary}";  //concat runner comms
                                 }
                             }
                         }
@@ -314,7 +315,7 @@ namespace SyveVo
             {
                 // Races already settled by TBE or removed are skipped so that their AwaitingResult
                 // value is kept.
-                if (i >= 0 && Races[i].MarketStatus != TBEMarketStatus.TBEMARKET_REMOVED && Utils.Utils.IsBlank(Races[i].TimeMarketSettledByTBE))  //don't touch AwaitingResult collection...we may need it!
+                if (i >= 0 && Races[i].MarketStatus != TBEMarketStatus.TBEMARKET_REMOVED && Utils.IsBlank(Races[i].TimeMarketSettledByTBE))  //don't touch AwaitingResult collection...we may need it!
                 {
                     Races[i].AwaitingResult = GetResultType(nRace);
                     Utils.LogDebug(DebugLog, $"{nRace}: Race.AwaitingResult set to {Races[i].AwaitingResult} in UpdateRaceLevelResultFlag");
@@ -464,7 +465,7 @@ namespace SyveVo
                     if (IsBetMatchedOrSettled(theRace.Bets[i]))
                     {
                         betCount++;
-                        int nElement = Utils.Utils.GetSettledBetIndex(nRaceNo, theRace.Bets[i].BetReference);
+                        int nElement = Utils.GetSettledBetIndex(nRaceNo, theRace.Bets[i].BetReference);
                         // A settled bet missing from the cache is fetched from the cleared-bets
                         // service, looking back at most one day, and appended before the lookup is
                         // tried again.
@@ -476,7 +477,7 @@ namespace SyveVo
                             if (clearedBet != null)
                                 this.AppendSettledBet(nRaceNo, clearedBet);
 
-                            nElement = Utils.Utils.GetSettledBetIndex(nRaceNo, theRace.Bets[i].BetReference);
+                            nElement = Utils.GetSettledBetIndex(nRaceNo, theRace.Bets[i].BetReference);
                         }
 
                         if (nElement >= 0)
@@ -488,7 +489,7 @@ namespace SyveVo
                             {
                                 GlobalModule.winningBets++; GlobalModule.totalBets++;
                                 //use separate commission rate - this win may be either ANZ or UK
-                                double rCommRate = Utils.Utils.GetCommissionRate(nRaceNo);
+                                double rCommRate = Utils.GetCommissionRate(nRaceNo);
                                 // Commission applies only to winning bets, e.g. 10.00 at rate 0.05
                                 // gives 9.50.
                                 rNetPL = Math.Round(rPL * (1 - rCommRate), 2, MidpointRounding.AwayFromZero);
@@ -517,7 +518,7 @@ namespace SyveVo
 
                             theRace.Bets[i].Profit = rPL;
                             theRace.Bets[i].NetProfit = rNetPL;
-                            theRace.Bets[i].Discount = Utils.Utils.GetDiscount(nRaceNo);
+                            theRace.Bets[i].Discount = Utils.GetDiscount(nRaceNo);
                             theRace.Bets[i].Exposure = 0.00;
                             theRace.Bets[i].Completed = true;
                         }
@@ -529,7 +530,7 @@ namespace SyveVo
                                 dExposure += theRace.Bets[i].Exposure;
                             theRace.Bets[i].Profit = 0.00;
                             theRace.Bets[i].NetProfit = 0.00;
-                            theRace.Bets[i].Discount = Utils.Utils.GetDiscount(nRaceNo);
+                            theRace.Bets[i].Discount = Utils.GetDiscount(nRaceNo);
                             theRace.Bets[i].Exposure = 0.00;
                             theRace.Bets[i].Completed = true;
                         }
@@ -542,7 +543,7 @@ namespace SyveVo
                             dExposure += theRace.Bets[i].Exposure;
                         theRace.Bets[i].Profit = 0.00;
                         theRace.Bets[i].NetProfit = 0.00;
-                        theRace.Bets[i].Discount = Utils.Utils.GetDiscount(nRaceNo);
+                        theRace.Bets[i].Discount = Utils.GetDiscount(nRaceNo);
                         theRace.Bets[i].Exposure = 0.00;
                         theRace.Bets[i].Completed = true;
                     }
@@ -552,7 +553,7 @@ namespace SyveVo
                 if (rTotalPL >= 0.005)   //commission is only subtracted on net wins (turnover taxes)
                 {
                     //use separate commission rate - this win may be either ANZ or UK
-                    double rCommRate = Utils.Utils.GetCommissionRate(nRaceNo);
+                    double rCommRate = Utils.GetCommissionRate(nRaceNo);
                     rCommission = Math.Round(rTotalPL * (1 - rCommRate), 2, MidpointRounding.AwayFromZero);
                 }
                 else
@@ -565,13 +566,13 @@ namespace SyveVo
                 if (dLiveProfit >= 0.005)
                 {
                     //use separate commission rate - this win may be either ANZ or UK
-                    double rCommRate = Utils.Utils.GetCommissionRate(nRaceNo);
+                    double rCommRate = Utils.GetCommissionRate(nRaceNo);
                     dLiveProfit = Math.Round(dLiveProfit * (1 - rCommRate), 2, MidpointRounding.AwayFromZero);
                 }
                 if (dTestProfit >= 0.005)
                 {
                     //use separate commission rate - this win may be either ANZ or UK
-                    double rCommRate = Utils.Utils.GetCommissionRate(nRaceNo);
+                    double rCommRate = Utils.GetCommissionRate(nRaceNo);
                     dTestProfit = Math.Round(dTestProfit * (1 - rCommRate), 2, MidpointRounding.AwayFromZero);
                 }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 
@@ -7,10 +8,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 
-using BetfairNG;
-using BFHorseRacing;
-using BetfairNG.API.Requests;
-using BetfairNG.Data;
 using HtmlAgilityPack;
 using MIVEFEN.Data;
 using Ionic.Zip;
@@ -19,7 +16,6 @@ using MIVEFEN.Utils;
 using PelmeLin;
 using TBEInterfaces;
 
-using Utils = MIVEFEN.Utils.Utils;
 
 namespace SyveVo
 {
@@ -177,6 +173,45 @@ namespace SyveVo
             "Use Odds", "Reverse", "BSP Limit"
         };
 
+        private EventHandler<EndCycleEventArgs> _endCycle;
+        private EventHandler<ErrorEventArgs> _raiseError;
+        private EventHandler<LinkedSystemsEventArgs> _linkSystems;
+        private EventHandler<LinkedBetsEventArgs> _linkBets;
+        private EventHandler<LinkedTabsForStakingEventArgs> _linkTabsForStaking;
+        private EventHandler<ValidationCompleteEventArgs> _validationComplete;
+        private EventHandler<SaveSettingsEventArgs> _saveSettings;
+        private EventHandler<LoadRacesEventArgs> _loadRaces;
+        private EventHandler<LoadHorseInfoEventArgs> _loadHorseInfo;
+
+        /// <summary>Plug-ins in use, found by name on first use and then kept.</summary>
+        private IOneOffPluginInterface HorseOneOffSelector;
+        private IPreRacePluginInterface HorsePreRaceSelector;
+        private IProcessingPluginInterface HorseCustomProcessor;
+        private ICustomSelectPluginInterface HorseCustomSelector;
+        private IPostSelectPluginInterface HorsePostSelectFilter;
+        private IOneOffPluginInterface DogOneOffSelector;
+        private IPreRacePluginInterface DogPreRaceSelector;
+        private IProcessingPluginInterface DogCustomProcessor;
+        private ICustomSelectPluginInterface DogCustomSelector;
+        private IPostSelectPluginInterface DogPostSelectFilter;
+
+        private bool HorseOneOffSelectionComplete;
+        private bool DogOneOffSelectionComplete;
+        private int HorseOneOffSelectRetryCount;
+        private int DogOneOffSelectRetryCount;
+        private bool AutoRacesComplete;
+        private int AutoRacesRetryCount;
+        private bool _RaceListBuilt;
+        private bool _RunnersAutoLoaded;
+        private bool _NoSave;
+        private bool _IncludeStatus;
+        private bool _RunnerIncludeStatus;
+        private int _NumMeetings;
+        /// <summary>Stake multipliers of the qualifying race sequence, one per qualified race.</summary>
+        private List<double> QualifyingRaces;
+        /// <summary>True until the saved settings have been applied to the controls.</summary>
+        private bool Initialising { get { return !InitialiseComplete; } }
+
         #endregion
 
         #region Public Properties
@@ -189,6 +224,9 @@ namespace SyveVo
 
         /// <summary>Bet progression parameters.</summary>
         public BetParameters Parameters { get; set; }
+
+        /// <summary>The races this system monitors.</summary>
+        public List<MonitoredRaces> Races { get; set; }
 
         #endregion
 

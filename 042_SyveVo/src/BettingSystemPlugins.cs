@@ -9,12 +9,9 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTab;
 
 using TBEInterfaces;
-using LogLevel = PelmeLin.LogLevel;
 using PelmeLin;
 using MIVEFEN.Utils;
 using TelteDex;
-using HorseArr = BetfairNGHorses.HorseArr;
-using TBEDataAccess = Betting.TBEDataAccess;
 using MIVEFEN.Data;
 using BitFactory.Logging;
 using System.Windows.Forms.Design;
@@ -337,10 +334,10 @@ namespace SyveVo
           DogOneOffSelector.Initialise(Criteria.Title, Criteria.Dogs.OneOffSelectParams);
       }
       // Rank 2
-      if ((chkDogs.Checked == true) && (Criteria.Dogs.PreRaceSelection == true) && (Criteria.Dogs.PreRaceSelectPlugin != string.Empty))
+      if ((chkDogs.Checked == true) && (chkDogPreRaceSelection.Checked == true) && (cbDogPreRaceSelection.Text != string.Empty))
       {
         if (DogPreRaceSelector == null)
-          DogPreRaceSelector = this.FindPreRacePlugin(Criteria.Dogs.PreRaceSelectPlugin);
+          DogPreRaceSelector = this.FindPreRacePlugin(cbDogPreRaceSelection.Text);
 
         if ((DogPreRaceSelector != null) && (DogPreRaceSelector.IsInitialised() == false))
           DogPreRaceSelector.Initialise(Criteria.Title, Criteria.Dogs.PreRaceSelectParams);
@@ -414,14 +411,15 @@ namespace SyveVo
               {
                 // Activator.CreateInstance needs a public parameterless constructor. A plugin type
                 // without one throws here, and the empty catch below swallows the error.
-                pFoundPlugin = (IProcessingPluginInterface)Activator.CreateInstance(type);
+                IProcessingPluginInterface thePlugin = (IProcessingPluginInterface)Activator.CreateInstance(type);
 
                 // The name returned by the plugin is trimmed, but sPluginName is not, so a combo
                 // box value with surrounding spaces will not match.
-                if (pFoundPlugin.GetName().Trim() == sPluginName)
+                if (thePlugin.GetName().Trim() == sPluginName)
                 {
+                  pFoundPlugin = thePlugin;
                   // The loop over types is not exited after a match. A later type in the same
-                  // assembly that implements the interface replaces pFoundPlugin.
+                  // assembly that implements the interface under the same name replaces pFoundPlugin.
                   bFound = true;
                 }
               }
@@ -462,10 +460,11 @@ namespace SyveVo
             {
               if (type.GetInterface("ICustomSelectPluginInterface") != null)
               {
-                pFoundPlugin = (ICustomSelectPluginInterface)Activator.CreateInstance(type);
+                ICustomSelectPluginInterface thePlugin = (ICustomSelectPluginInterface)Activator.CreateInstance(type);
 
-                if (pFoundPlugin.GetName().Trim() == sPluginName)
+                if (thePlugin.GetName().Trim() == sPluginName)
                 {
+                  pFoundPlugin = thePlugin;
                   bFound = true;
                 }
               }
@@ -505,10 +504,11 @@ namespace SyveVo
             {
               if (type.GetInterface("IPostSelectPluginInterface") != null)
               {
-                pFoundPlugin = (IPostSelectPluginInterface)Activator.CreateInstance(type);
+                IPostSelectPluginInterface thePlugin = (IPostSelectPluginInterface)Activator.CreateInstance(type);
 
-                if (pFoundPlugin.GetName().Trim() == sPluginName)
+                if (thePlugin.GetName().Trim() == sPluginName)
                 {
+                  pFoundPlugin = thePlugin;
                   bFound = true;
                 }
               }
@@ -548,10 +548,11 @@ namespace SyveVo
             {
               if (type.GetInterface("IPreRacePluginInterface") != null)
               {
-                pFoundPlugin = (IPreRacePluginInterface)Activator.CreateInstance(type);
+                IPreRacePluginInterface thePlugin = (IPreRacePluginInterface)Activator.CreateInstance(type);
 
-                if (pFoundPlugin.GetName().Trim() == sPluginName)
+                if (thePlugin.GetName().Trim() == sPluginName)
                 {
+                  pFoundPlugin = thePlugin;
                   bFound = true;
                 }
               }
@@ -591,10 +592,11 @@ namespace SyveVo
             {
               if (type.GetInterface("IOneOffPluginInterface") != null)
               {
-                pFoundPlugin = (IOneOffPluginInterface)Activator.CreateInstance(type);
+                IOneOffPluginInterface thePlugin = (IOneOffPluginInterface)Activator.CreateInstance(type);
 
-                if (pFoundPlugin.GetName().Trim() == sPluginName)
+                if (thePlugin.GetName().Trim() == sPluginName)
                 {
+                  pFoundPlugin = thePlugin;
                   bFound = true;
                 }
               }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using BetfairNG;
 
 using BitFactory.Logging;
 
@@ -14,7 +13,6 @@ using HtmlAgilityPack;
 
 using PelmeLin;
 using TBEInterfaces;
-using TBEUtilities;
 
 namespace SyveVo
 {

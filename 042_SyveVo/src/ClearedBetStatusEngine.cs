@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Timers;
-using TheBetEngine.BF;
 using TBEInterfaces;
 using PelmeLin;
 using TelteDex;

@@ -1,5 +1,4 @@
 using System;
-using TheBetEngine.BF;
 using System.Collections.Generic;
 using PelmeLin;
 

@@ -176,6 +176,16 @@ namespace SyveVo
         internal static DateTime nullDate = Convert.ToDateTime("1900-01-01 00:00:00");
         internal static DateTime nullDate2 = Convert.ToDateTime("0001-01-01 00:00:00");
 
+        /// <summary>Odds above the exchange's 1000 ceiling: no price known.</summary>
+        internal const double NO_ODDS = 1001;
+        /// <summary>MonitoredRaces.MarketType of a win and of a place market.</summary>
+        internal const int MARKETTYPE_WIN = 1;
+        internal const int MARKETTYPE_PLACE = 2;
+        /// <summary>Seconds an error message stays in the status bar.</summary>
+        internal const int ERROR = 1;
+        /// <summary>LoadMarket value of a race whose runners are loaded and stored.</summary>
+        internal const int ACTION_STORE_RUNNERS = 2;
+
         internal static DateTime today;
         internal static DateTime loadDate;
         internal static string todaysDate = string.Empty;

@@ -16,27 +16,15 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using TBE.Api.Betfair;
-using TheBetEngine.BfSp;
 using MIVEFEN.Data;
-using TBE.DataEntities.Entities;
-using TBE.DataEntities.Entities.YourBetFairAccount.ListPlaceExcecutionReports;
-using TBE.DataTypes.BetfairNg;
 using HtmlAgilityPack;
 using Ionic.Zip;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using TBE.Globals;
-using TBECore.Constants;
 using PelmeLin;
 using TBEInterfaces;
-using TBEScript;
 using TelteDex;
-using TBE.BfApi;
-using TheBetEngine.Memory;
-using TheBetEngine.Models;
 using SyveVo.Tasks;
-using TheBetEngine.TBEGlobals.Constants;
 
 namespace SyveVo
 {
@@ -276,7 +264,7 @@ namespace SyveVo
 					}
 					for (int j = 0; j < runners.Count; j++)
 					{
-						int runnerIndexByID = this.GetRunnerIndexByID(i, runners[j].SelectionId);
+						int runnerIndexByID = GetRunnerIndexByID(i, runners[j].SelectionId);
 						if (runnerIndexByID >= 0)
 						{
 							// An order index of 99 is never replaced by the exchange's sort
@@ -602,7 +590,7 @@ namespace SyveVo
 				case TBERunnerStatus.WINNER:
 					allRemoved = false;
 					noActiveOrWinner = false;
-					int runnerIndexByID = this.GetRunnerIndexByID(nRace, priceData.Runners[i].SelectionId);
+					int runnerIndexByID = GetRunnerIndexByID(nRace, priceData.Runners[i].SelectionId);
 					if (runnerIndexByID >= 0)
 					{
 						string name = GlobalModule.TodaysBetfairRaces[nRace].Runners[runnerIndexByID].Name;

@@ -16,17 +16,10 @@ using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 
-using TBEPlugins;
 using PelmeLin;
-using TheBetEngine.Base;
 using SyveVo.Tasks;
-using TheBetEngine.Domain;
-using TheBetEngine.Betfair;
-using TheBetEngine.Controls;
-using BitFactoryUtils.Data;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using BFDataTypes;
 
 
 namespace SyveVo

@@ -9,14 +9,8 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using Ionic.Zip;
 using Microsoft.Win32;
-using SyveVo.BeloteEngine;
-using SyveVo.Classes;
-using SyveVo.PluginCustom;
-using static TBE5.GlobalModule;
-using static TBE5.TBE5Global;
-using static MIVEFEN.Data.TBEDB;
+using static SyveVo.GlobalModule;
 using Label = System.Windows.Forms.Label;
-using static MIVEFEN.Data.TBEGlobal;
 
 namespace SyveVo
 {

@@ -2,8 +2,6 @@ using System;
 using System.Data.OleDb;
 using System.Web.Services.Protocols;
 using System.Windows.Forms;
-using BetfairAPIWrapper;
-using BetfairAPIWrapper.Order;
 using BitFactory.Logging;
 using DevExpress.XtraEditors;
 using HtmlAgilityPack;

@@ -18,17 +18,12 @@ using MIVEFEN.Utils;
 using PelmeLin;
 using TBEInterfaces;
 using BitFactory.Logging;
+using TheBetEngineConfig = SyveVo.SyveVoConfig;
 
 namespace SyveVo
 {
     public partial class MainForm : XtraForm
     {
-        private System.Windows.Forms.Timer timLoadMarkets;
-        private DevExpress.XtraBars.BarStaticItem slStatus;
-        private System.ComponentModel.BackgroundWorker bwRunnerLoader;
-        private System.ComponentModel.BackgroundWorker bwRaceLoader;
-        private System.Windows.Forms.Timer timLoadRaces;
-
         /// <summary>
         /// Gives each runner a competition-style rank by days since last run, lowest first, where
         /// ties share a rank and the next distinct value skips the tied places. For example, values

@@ -4,7 +4,6 @@ using System.IO;
 using System.Web;
 using System.Web.Services.Protocols;
 
-using TheBetEngine.Properties;
 using System.Windows.Forms;
 using System.Threading;
 using Newtonsoft.Json;
@@ -29,6 +28,7 @@ using Ionic.Zip;
 using TBE.PluginsInterface;
 using MIVEFEN.Data;
 using runtimejson=Newtonsoft.Json;
+using TheBetEngineConfig = SyveVo.SyveVoConfig;
 
 
 namespace SyveVo

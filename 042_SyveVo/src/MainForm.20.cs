@@ -8,7 +8,6 @@ using System.Media;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Collections.Concurrent;
-using BetfairNG;
 
 using BitFactory.Logging;
 
@@ -21,21 +20,15 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 
 using HtmlAgilityPack;
-using BetfairAPIServices;
 
 using TBE.Common;
 using MIVEFEN.Data;
 using MIVEFEN.Utils;
-using TBE.Tasks;
-using TBE.BetfairOAuth;
-using TBE.BetfairHistoricData;
-using TheBetEngine.BetFair.Navigation;
 using SyveVo.Tasks;
-using TheBetEngine.WinFormsControls;
 
 using PelmeLin;
 using TBEInterfaces;
-using LayOut = PelmeLin.LayOut;
+using TheBetEngineConfig = SyveVo.SyveVoConfig;
 
 
 namespace SyveVo

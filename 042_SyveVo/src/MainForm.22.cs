@@ -19,7 +19,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using TBE;
 using MIVEFEN.Data;
 using TBEInterfaces;
 using Newtonsoft.Json;
@@ -700,7 +699,7 @@ namespace SyveVo
 
         private bool CheckForUpdates()
         {
-            MIVEFEN.Utils.TBEVersionInfo versionInfo;
+            MIVEFEN.Utils.MIVEFENVersionInfo versionInfo;
             string errorMessageString;
 
             // The comparison runs only when GetVersions returns false and versionInfo is not null.

@@ -19,45 +19,12 @@ using System.Threading;
 using System.Web;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
+using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 
 namespace SyveVo
 {
     public partial class MainForm : XtraForm
 	{
-        static bool Closing = false;
-        private bool bAutoClose;
-        #region Timers
-        private System.Windows.Forms.Timer timLoadMarkets;
-        private System.Windows.Forms.Timer timMarketStatus;
-        private System.Windows.Forms.Timer timOnePerMin;
-        private System.Windows.Forms.Timer timTicker;
-        private LabelControl labStrikeRate;
-        private LabelControl labLosingBets;
-        private LabelControl labWinningBets;
-        private LabelControl labTotalBets;
-        private LabelControl labTotalRaces;
-        private LabelControl labOverallProfit;
-        private LabelControl labTestProfit;
-        private System.Windows.Forms.Timer timOnePerSec;
-        private System.Windows.Forms.Timer timGetPrices;
-        private BarStaticItem slError;
-        private BarStaticItem slRequests;
-        private System.Windows.Forms.Timer timSnapshot;
-        private BarStaticItem slBetfairComms;
-        private BarStaticItem slSLComms;
-        private System.Windows.Forms.Timer timLiveOddsReset;
-        private System.Windows.Forms.Timer timGetPricesInPlay;
-        private LabelControl labUKTime;
-        private LabelControl labLocalTime;
-        private LabelControl labMsgToUser;
-        private BarStaticItem slRSSComms;
-        private System.Windows.Forms.Timer timBookieOddsReset;
-        private System.Windows.Forms.Timer timLoadRaces;
-        private BackgroundWorker bwSettledBetsLoader;
-        private DateTime nullDate;
-        private DateTime LastAccountUpdate;
-        #endregion
-
         #region TimerEventFunctions
         /// <summary>
         /// This routine is called once per second. Lots of things happen

@@ -14,13 +14,6 @@ namespace SyveVo
 {
     public partial class MainForm : XtraForm
     {
-        private static bool Closing = false;
-
-        SoundPlayer SettledBetSound;
-        private BackgroundWorker bwSettledBetsLoader;
-
-        DateTime nullDate;
-
         /// <summary>
         /// Works out the result of one closed market and settles it or hands it to the background
         /// loader. The return value is always 0, because nWinnersRetrieved is never changed.

@@ -1,4 +1,3 @@
-using BetfairNG;
 
 using System;
 using System.Collections.Generic;
@@ -9,19 +8,7 @@ using MIVEFEN.Utils;
 using PelmeLin;
 using TBEInterfaces;
 
-using Container	      = SyveVo.MasterModule.Container;
-using CourseData      = SyveVo.MasterModule.CourseData;
 using BetfairRaces    = MIVEFEN.Data.BetfairRaces;
-using BetfairClasses  = MIVEFEN.Data.BetfairClasses;
-using BetfairSubTypes = MIVEFEN.Data.BetfairSubTypes;
-using BetfairEvents   = MIVEFEN.Data.BetfairEvents;
-using ClassInfo       = SyveVo.MasterModule.ClassInfo;
-using Actions         = SyveVo.MasterModule.Actions;
-using GlobalModule    = SyveVo.MasterModule.GlobalModule;
-using RaceData        = SyveVo.MasterModule.RaceData;
-using RiderData       = SyveVo.MasterModule.RiderData;
-using TrainerData     = SyveVo.MasterModule.TrainerData;
-using RunnerData      = SyveVo.MasterModule.RunnerData;
 using BetfairRunnerInfo = MIVEFEN.Data.BetfairRunnerInfo;
 using System.Web.Services.Protocols;
 

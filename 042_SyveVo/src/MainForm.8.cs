@@ -1,7 +1,4 @@
-using BetfairWrapper;
-using BetfairWrapper.Utilities;
 using DevExpress.XtraEditors;
-using HPG;
 using Ionic.Zip;
 using Newtonsoft.Json;
 using System;
@@ -21,10 +18,7 @@ using TBE.PluginsInterface;
 using MIVEFEN.Utils;
 using PelmeLin;
 using TelteDex;
-using TheBetEngine.Data;
-using TheBetEngine.PostRaceModule;
 using SyveVo.Tasks;
-using TheBetEngine.Utils;
 				
 namespace SyveVo
 {
@@ -681,7 +675,7 @@ namespace SyveVo
 						this.UpdatePctVolume(betfairMarketInfo);
 						GlobalModule.TodaysBetfairRaces[nRace].MarketInfo = betfairMarketInfo;
 						GlobalModule.TodaysBetfairRaces[nRace].NumberOfNonRunners = this.ProcessNonRunners(nRace);
-						GlobalModule.TodaysBetfairRaces[nRace].NumberOfRunners = this.GetNumberOfRunners(nRace);
+						GlobalModule.TodaysBetfairRaces[nRace].NumberOfRunners = GetNumberOfRunners(nRace);
 						switch (snapshot)
 						{
 						case 1:

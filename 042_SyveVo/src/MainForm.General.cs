@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using BetfairNG;
 using System.Diagnostics;
 using System.Configuration;
 using DevExpress.XtraGrid;
@@ -22,36 +21,6 @@ namespace SyveVo
 
 	public partial class MainForm : XtraForm
 	{
-		static bool Closing = false;
-
-		private System.Windows.Forms.Timer timLoadMarkets;
-		private DevExpress.XtraTab.XtraTabControl tcSystems;
-		private DevExpress.XtraEditors.GroupControl gcProfit;
-		private DevExpress.XtraEditors.LabelControl labOverallProfit;
-		private DevExpress.XtraEditors.LabelControl labUKDiscount;
-		private DevExpress.XtraEditors.LabelControl labUKExposure;
-		private DevExpress.XtraEditors.LabelControl labUKBalance;
-		private DevExpress.XtraEditors.LabelControl labUserName;
-		private DevExpress.XtraEditors.LabelControl labDiscountPrompt;
-		private DevExpress.XtraEditors.LabelControl labExposurePrompt;
-		private DevExpress.XtraEditors.LabelControl labBalancePrompt;
-		private DevExpress.XtraEditors.GroupControl gcTestProfit;
-		private DevExpress.XtraEditors.LabelControl labTestProfit;
-		private System.Windows.Forms.Timer timLiveOddsReset;
-		private System.ComponentModel.BackgroundWorker bwRunnerLoader;
-		private DevExpress.XtraEditors.GroupControl gcUKTime;
-		private DevExpress.XtraEditors.GroupControl gcLocalTime;
-		private DevExpress.XtraEditors.LabelControl labMsgToUser;
-		private System.ComponentModel.BackgroundWorker bwAusResults;
-		private System.ComponentModel.BackgroundWorker bwRecordPulse;
-		private DevExpress.XtraBars.BarStaticItem slClockWarning;
-		private DevExpress.XtraEditors.LabelControl labBFPoints;
-		private DevExpress.XtraEditors.LabelControl labPointsPrompt;
-		private System.ComponentModel.BackgroundWorker bwSingleMarketLoader;
-		private DevExpress.XtraBars.BarStaticItem slRestricted;
-
-		private DateTime nullDate = new DateTime(1980, 1, 1);
-
 		private void miBetfairCharges_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			Utils.ShowWebPage("https://content.betfair.com/aboutus/content.asp?product=exchange&sWhichKey=Betfair%20Charges");
@@ -265,7 +234,7 @@ namespace SyveVo
 
 		private void GetSnapshots()
 		{
-			// nullDate (1980-01-01) stands for "no time set" across this form, so comparisons
+			// nullDate (1900-01-01) stands for "no time set" across this form, so comparisons
 			// against it mean "never".
 			int sType = 0;
 			int retrieveBefore = 0;

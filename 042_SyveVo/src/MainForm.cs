@@ -1,7 +1,4 @@
 using BetfairNGHorses;
-using BetfairNGHorses.API;
-using BetfairNGHorses.ESAPI;
-using BetfairNGHorses.ESAPI.Enums;
 using BitFactory.Logging;
 using DevExpress.Skins;
 using DevExpress.XtraBars;
@@ -49,11 +46,11 @@ using TBE.PluginsInterface;
 using PelmeLin;
 using TBEInterfaces;
 using TelteDex;
-using TheBetEngine.Data;
 using SyveVo.Tasks;
-using Globals = TheBetEngine.GlobalModule;
+using Globals = SyveVo.GlobalModule;
 using Label = DevExpress.XtraEditors.LabelControl;
 using Panel = DevExpress.XtraEditors.PanelControl;
+using TheBetEngineConfig = SyveVo.SyveVoConfig;
 
 namespace SyveVo
 {

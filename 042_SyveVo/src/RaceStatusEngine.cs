@@ -5,7 +5,6 @@ using Timers = System.Timers;
 using System.Threading.Tasks;
 using TBEInterfaces;
 using PelmeLin;
-using BetfairNG.DataModel;
 
 namespace SyveVo
 {

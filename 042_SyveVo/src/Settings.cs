@@ -14,23 +14,6 @@ using System.Collections.Concurrent;
 using TBE.Common;
 using MIVEFEN.Data;
 using MIVEFEN.Utils;
-using MIVEFEN.Utils.BFAPIUtils;
-using MIVEFEN.Utils.AccountsUtils;
-using MIVEFEN.Utils.MessagingUtils;
-using MIVEFEN.Utils.MonitoringUtils;
-using MIVEFEN.Utils.OverridesUtils;
-using MIVEFEN.Utils.ScrapingUtils;
-using MIVEFEN.Utils.RSRatingsUtils;
-using MIVEFEN.Utils.SLPUtils;
-using MIVEFEN.Utils.MiscUtils;
-using MIVEFEN.Utils.BFBetUtils;
-using MIVEFEN.Utils.IntUtils;
-using MIVEFEN.Utils.WindowUtils;
-using TBE.Menus;
-using TBE.Sounds;
-using TBE.Instructions;
-using TBE.ScraperPages;
-using TBE.StrategyUtils;
 
 namespace SyveVo
 {

@@ -336,6 +336,18 @@ namespace SyveVo
     }
 
     /*************************************************************************************/
+    /// <summary>
+    /// The sport of a race (1 horses, 2 greyhounds), also used as a tab's sport flags, where 3 is
+    /// both.
+    /// </summary>
+    public static class Sports
+    {
+        public const int Horses = 1, HorseRacing = 1, Thoroughbreds = 1, HORSE = 1, HORSE_RACING = 1;
+        public const int Dogs = 2, Greyhounds = 2, GreyhoundRacing = 2, DOG = 2, GREYHOUND_RACING = 2;
+        public const int Both = 3;
+    }
+
+    /*************************************************************************************/
     [System.Serializable()]
     public class TracksideOdds
     {

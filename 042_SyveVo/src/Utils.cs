@@ -21,17 +21,13 @@ namespace SyveVo
     using System.Security.Cryptography.X509Certificates;
 
     using BetfairNGHorses;
-    using SyveVo.TBEServices;
-    using SyveVo.Betfair.BFHorses2005;
     using SyveVo.Betfair.VendorService;
-    using SyveVo.TBEAdministrationNG;
     using PelmeLin;
     using MIVEFEN.Data;
     using TBE.PluginsInterface;
     using BitFactory.Logging;
-    using SyveVo.BetdaqService;
-    using SyveVo.BetFairGoldMarketsService;
     using System.Runtime.InteropServices;
+    using MarketSportTypes = SyveVo.Sports;
     #endregion
 
     /// <summary>
