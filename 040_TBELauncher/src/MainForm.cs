@@ -159,14 +159,18 @@ namespace TBELauncher
 							{
 								if (IsProcessOpen(programName))
 								{
-									if (MessageBox.Show($"The update cannot be applied as a copy of {programName} is still running.\n\nTo upgrade, please shut down all copies and try again.\n\nDo you wish to continue WITHOUT upgrading?", programName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
-									{
-										bRun = false;
-									}
+									// Yes goes on without upgrading (the existing copy starts); No ends here.
+									appBlocked = MessageBox.Show($"The update cannot be applied as a copy of {programName} is still running.\n\nTo upgrade, please shut down all copies and try again.\n\nDo you wish to continue WITHOUT upgrading?", programName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No;
+									bRun = false;
 								}
 							}
 							else
 							{
+								// "Ignore this update" is remembered, so this version is not offered again.
+								if (GlobalModule.IgnoreUpdate)
+								{
+									WriteLastUpdateFile(version.Latest);
+								}
 								bRun = false;
 							}
 						}

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using Microsoft.Win32;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,7 +9,7 @@ namespace TBELauncher
 {
 	public partial class UpdateNoticeForm : Form
 	{
-		private const string TBEImage = "http://www.product-site.example/images/tbelogo96.png";
+		private static readonly string TBEImage = ConfigurationManager.AppSettings["UpdateLogoURL"] ?? "http://www.product-site.example/images/tbelogo96.png";
 
 		public UpdateNoticeForm()
 		{

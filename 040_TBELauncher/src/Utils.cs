@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -9,7 +10,7 @@ namespace TBELauncher
 	{
 		public static bool GetVersions(out TBEVersionInfo version, out string site)
 		{
-			site = "www.product-site.example";
+			site = ConfigurationManager.AppSettings["UpdateSite"] ?? "www.product-site.example";
 
 			return GetVersionsFromSite(site, out version);
 		}
