@@ -384,10 +384,14 @@ namespace PelmeLin
         Dogs = 2
     }
 
+    /// <summary>
+    /// The dog Ratchet stake passes Previous as the sport whose maximum odds cap the third band
+    /// (2 greyhounds).
+    /// </summary>
     public enum TBERatchetType
     {
         Current = 0,
-        Previous = 1
+        Previous = 2
     }
 
     /// <summary>

@@ -195,7 +195,7 @@ namespace UpToMaxBookValue
 
                 if (goodSelections == string.Empty)
                 {
-                    errorMsg = string.Format("PLUGIN: UpToMaxBookValue - Book value of 1st fav ({0:F2}) greater than specified maximum ({1:F2})", nBookValue, MaximumBookValue);
+                    errorMsg = string.Format("PLUGIN: UpToMaxBookValue - Book value of 1st fav ({0:F2}) greater than specified maximum ({1:F2})", lRankedRunners[0].BookValue, MaximumBookValue);
                 }
             }
             return goodSelections;

@@ -3,6 +3,8 @@ using System.Windows.Forms;
 using TBE.PluginsInterface;
 using MIVEFEN.Data;
 using MIVEFEN.Utils;
+using TBE.Common;
+using Utils = MIVEFEN.Utils;
 
 namespace MaxDistance
 {
@@ -597,6 +599,16 @@ namespace MaxDistance
             }
 
             return bResult;
+        }
+
+        public bool RequiresAssocRaceInfo()
+        {
+            return false;
+        }
+
+        public bool RequiresBSPOnBothMarkets(BetParameters Parameters, BetCriteria Criteria, BetfairRaces globalRaceDetails, MonitoredRaces systemRaceDetails)
+        {
+            return false;
         }
 
         //Private functions

@@ -21,7 +21,7 @@ namespace FRMethod
 		}
 		public static class Diagnostics
         {
-            public static void LogDebug(string pluginName, string systemName, string message)
+            public static void LogDebug(string systemName, string pluginName, string message)
             {
                 StreamWriter swOut = null;
                 try

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -24,7 +25,7 @@ namespace LanmeRo
         /// Utils.ExpandTokens is applied before each request, so the $d token is replaced with the
         /// date at download time rather than stored here.
         /// </summary>
-        string TipsURL = "http://www.tipsfeed.example/dailytips/Selections $d-BE.csv";
+        string TipsURL = ConfigurationManager.AppSettings["LanmeRoTipsURL"] ?? "http://www.tipsfeed.example/dailytips/Selections $d-BE.csv";
 
         CookieContainer Cookies;
 
@@ -202,7 +203,7 @@ namespace LanmeRo
             }
             catch (Exception ex)
             {
-                Diagnostics.LogDebug(TabName, PluginName, $"{TipsURL} => {ex.Message}");
+                Diagnostics.LogDebug(PluginName, TabName, $"{TipsURL} => {ex.Message}");
 
                 // Null, not an empty list, tells callers the feed could not be fetched or read.
                 selEntries = null;
@@ -238,7 +239,7 @@ namespace LanmeRo
             {
                 if (lines[line].Trim() != string.Empty)
                 {
-                    Diagnostics.LogDebug(TabName, PluginName, $"Retrieved: {lines[line]}");
+                    Diagnostics.LogDebug(PluginName, TabName, $"Retrieved: {lines[line]}");
           
                     try
                     {
@@ -310,7 +311,7 @@ namespace LanmeRo
                         // null.
                         if(line > 0)
                         {
-                            Diagnostics.LogDebug(TabName, PluginName, ex.Message);
+                            Diagnostics.LogDebug(PluginName, TabName, ex.Message);
                             dwSelEntries = null;
                             errorMsg = "PLUGIN: LoadSelectionsFromURL cannot retrieve selections";
                         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Web;
@@ -23,7 +24,7 @@ namespace LanmeRo
             try
             {
 
-               string rawData = GetWebFile(string.Format("https://members.example/wp-json/mp/v1/members?search={0}",HttpUtility.UrlEncode(userName)));
+               string rawData = GetWebFile(string.Format(ConfigurationManager.AppSettings["LanmeRoMembersURL"] ?? "https://members.example/wp-json/mp/v1/members?search={0}",HttpUtility.UrlEncode(userName)));
 
                if (!String.IsNullOrEmpty(rawData))
                {

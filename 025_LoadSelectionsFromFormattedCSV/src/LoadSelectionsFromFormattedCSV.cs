@@ -177,8 +177,7 @@ namespace LoadSelectionsFromFormattedCSV
         }
 
         /// <summary>
-        /// Column settings are 1-based with 0 meaning "not present", except NameField, which
-        /// indexes the split row directly.
+        /// Column settings are 1-based with 0 meaning "not present".
         /// </summary>
         public List<SelectionFileEntry> GetSelectionsFromFile(string fileName, string systemName, bool mustRun, bool excludeWin, bool excludePlace, out string errorMsg)
         {
@@ -297,9 +296,7 @@ namespace LoadSelectionsFromFormattedCSV
                                     }
                                     OneEntry.Course = sCourse;
 
-                                    // NameField is used as a zero-based index here, unlike the
-                                    // other columns.
-                                    GetHorse(sItems[NameField].Trim(), out sHorse, out sShortHorse);
+                                    GetHorse(sItems[NameField - 1].Trim(), out sHorse, out sShortHorse);
                                     OneEntry.Name = sHorse;
                                     OneEntry.ShortName = sShortHorse;
 

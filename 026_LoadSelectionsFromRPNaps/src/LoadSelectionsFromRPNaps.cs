@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Windows.Forms;
 using System.Net;
 using System.IO;
@@ -173,7 +174,7 @@ namespace LoadSelectionsFromRPNaps
                 HtmlAgilityPack.HtmlDocument htmlDoc;
                 using (WebClient client = new WebClient())
                 {
-                    html = client.DownloadString("http://www.racingpost.com/news/tips_home.sd#topHorseTabs=naps_table");
+                    html = client.DownloadString(ConfigurationManager.AppSettings["RPNapsURL"] ?? "http://www.racingpost.com/news/tips_home.sd#topHorseTabs=naps_table");
                 }
 
                 htmlDoc = new HtmlAgilityPack.HtmlDocument();

@@ -272,9 +272,8 @@ namespace RaceSelectionsFromURL
                         {
                             string[] fields = lines[i].Split(cFieldSeparator);
 
-                            // A row with exactly three fields passes this check but then throws on
-                            // fields[3]. Such a row is absorbed by the catch below.
-                            if (fields.Length > 2)
+                            // Date, time, course and horse are all needed; shorter rows are skipped.
+                            if (fields.Length > 3)
                             {
                                 string date = GetDate(shortData, fields[0].Trim());
 

@@ -8,11 +8,12 @@ namespace MIVEFEN.Data
 	{
 		/// <summary>
 		/// The field a race's runners were ranked on (negated when the ranking came from the
-		/// associated market). Same numbers as TBEInterfaces.eRankingFields: Odds is Win, BackOdds
-		/// Live, LayOdds Lay, ProjBSP BSP1, LTT BSP2 (actual BSP), FCOdds FC, FI FCIndex, RI Rating,
-		/// TI FCRating.
+		/// associated market). Same numbers as TBEInterfaces.eRankingFields and the sort types both
+		/// ReorderArraysIntoCorrectOrder pieces skip: Odds is Win, BackOdds Live (live odds), TI
+		/// FCIndex (order indices), ProjBSP BSP1, LTT BSP2 (actual BSP), FCOdds FC, RI Rating, FI
+		/// FCRating (FC indices), LayOdds Lay.
 		/// </summary>
-		public enum SortType { Odds = 1, BackOdds = 2, LayOdds = 3, ProjBSP = 4, LTT = 5, Volume = 6, FCOdds = 7, FI = 8, RI = 9, TI = 10, Alphabetical = 11 }
+		public enum SortType { Odds = 1, BackOdds = 2, TI = 3, Volume = 4, Alphabetical = 5, ProjBSP = 6, LTT = 7, FCOdds = 8, RI = 9, FI = 10, LayOdds = 11 }
 
 		/// <summary>
 		/// Race.Sport numbers: 1 horse racing, 2 greyhounds.

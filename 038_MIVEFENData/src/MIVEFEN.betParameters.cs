@@ -12,6 +12,17 @@ namespace MIVEFEN.Data
     public class BetParameters{
 
         /// <summary>
+        /// A selection type of the horse and dog criteria: 0 manual, 1 auto.
+        /// </summary>
+        public enum SelectionTypes { Manual = 0 }
+
+        /// <summary>
+        /// ViewMode, the log view a tab last used: 0 life to date (kept as 0 by the config update
+        /// that moves the later modes up by two).
+        /// </summary>
+        public enum ViewModes { LifeToDate = 0 }
+
+        /// <summary>
         /// The constructor sets nothing, so every list, ArrayList, array and string property starts
         /// as null, every number starts at zero and every bool starts at false. Code that reads
         /// LinkedSystems, SkipList, Back_Retirement_SeqTargets, Lay_Target_Losses or any multiplier

@@ -189,7 +189,7 @@ namespace UpToMaxCombinedOdds
             // Selections are taken in the given order. The first one that would push the total
             // past MaxOdds stops the scan, so later, cheaper selections are never tried. An
             // unknown runner or odds outside 1.01–1000 also stops it, through j < 0.
-            while (j >= 0 && !maxReached && noToAccept <= MaxSelections && i < selections.Length)
+            while (j >= 0 && !maxReached && noToAccept < MaxSelections && i < selections.Length)
             {
                 int SelectionID = Convert.ToInt32(selections[i].Split('_')[0]);
                 j = GetIndexFromSelectionID(globalRaceDetails, SelectionID);
