@@ -67,6 +67,11 @@ namespace StandInServer
                     // A licence server: every user gets "no valid subscription" (TBEDBAccountDetails.FromJSON).
                     text = JsonConvert.SerializeObject(new { Status = -1, Tabs = 2, Expiry = "1900-01-01T00:00:00", Pulse = 1, Code = "" });
                 }
+                else if (path.EndsWith("/wp-json/mp/v1/members"))
+                {
+                    // A membership server (plug-in 021): nobody is a member, so the search finds no one.
+                    text = "[]";
+                }
                 else if (path == "/json")
                 {
                     // ipinfo.io/json answers a private or loopback address with the address and "bogon".
