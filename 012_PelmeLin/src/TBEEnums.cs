@@ -329,12 +329,13 @@ namespace PelmeLin
     }
 
     /// <summary>
-    /// Selection type: individual runners 0, cumulative 1.
+    /// Dog selection type (Criteria.Dogs.SelectionType): Cumulative is 0 (manual, where runner
+    /// overrides apply), Individual 1 (auto, units scaled by rank).
     /// </summary>
     public enum TBEOddsFilterMode
     {
-        Individual = 0,
-        Cumulative = 1
+        Cumulative = 0,
+        Individual = 1
     }
 
     /// <summary>
@@ -347,18 +348,18 @@ namespace PelmeLin
     }
 
     /// <summary>
-    /// Race.Country numbers, in the order of the program's country lists: UK 1, IRE 2, USA 3,
-    /// RSA 4, AUS 5, NZ 6, UAE 7.
+    /// Race.Country numbers, the country bits of the criteria (Criteria.Horses.Country): UK 1,
+    /// IRE 2, USA 4, RSA 8, AUS 16, NZ 32, UAE 64.
     /// </summary>
     public enum TBERegionCode
     {
         GB = 1,
         IRE = 2,
-        USA = 3,
-        RSA = 4,
-        AUS = 5,
-        NZ = 6,
-        UAE = 7
+        USA = 4,
+        RSA = 8,
+        AUS = 16,
+        NZ = 32,
+        UAE = 64
     }
 
     /// <summary>
@@ -368,11 +369,11 @@ namespace PelmeLin
     {
         GB = 1,
         IRE = 2,
-        USA = 3,
-        RSA = 4,
-        AUS = 5,
-        NZL = 6,
-        UAE = 7
+        USA = 4,
+        RSA = 8,
+        AUS = 16,
+        NZL = 32,
+        UAE = 64
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 // The layout of the back stake plan dialog: the virtual bank, one group per back staking plan
 // (non-recovery plans first, then the recovery plans, in the order of the plan list) and Save/Cancel.
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -19,7 +20,7 @@ namespace SyveVo
 			this.label15 = new Label { Text = "Initial bank", Location = new Point(10, 53), AutoSize = true };
 			this.txtInitialBank = new TextEdit { Location = new Point(200, 50), Size = new Size(90, 20), TabIndex = 1 };
 			this.txtInitialBank.Validating += new CancelEventHandler(this.txtInitialBank_Validating);
-			this.btnResetBank = new SimpleButton { Text = "Reset Bank", Location = new Point(300, 74), Size = new Size(90, 23), TabIndex = 2 };
+			this.btnResetBank = new SimpleButton { Text = "Reset Bank", Location = new Point(300, 48), Size = new Size(90, 23), TabIndex = 2 };
 			this.btnResetBank.Click += new EventHandler(this.btnResetBank_Click);
 			this.gcVirtualBank.Controls.AddRange(new Control[] { this.chkVirtualBank, this.label15, this.txtInitialBank, this.btnResetBank });
 
@@ -117,7 +118,7 @@ namespace SyveVo
 			this.label47 = new Label { Text = "Stake (or % of bank)", Location = new Point(10, 53), AutoSize = true };
 			this.txtBandedStake = new TextEdit { Location = new Point(200, 50), Size = new Size(90, 20), TabIndex = 1 };
 			this.txtBandedStake.Validating += new CancelEventHandler(this.txtBandedStake_Validating);
-			this.label61 = new Label { Text = "Band: odds below / stake %", Location = new Point(10, 79), AutoSize = true };
+			this.label61 = new Label { Text = "Odds below        Stake %", Location = new Point(200, 79), AutoSize = true };
 			this.label52 = new Label { Text = "Band 1", Location = new Point(10, 105), AutoSize = true };
 			this.txtBandedOdds1 = new TextEdit { Location = new Point(200, 102), Size = new Size(70, 20), TabIndex = 2 };
 			this.txtBandedOdds1.Validating += new CancelEventHandler(this.txtBandedOdds_Validating);
@@ -375,7 +376,7 @@ namespace SyveVo
 			this.label83 = new Label { Text = "Strike rate %", Location = new Point(10, 79), AutoSize = true };
 			this.txtSingleStrikeStrikeRate = new TextEdit { Location = new Point(200, 76), Size = new Size(90, 20), TabIndex = 2 };
 			this.txtSingleStrikeStrikeRate.Validating += new CancelEventHandler(this.txtSingleStrikeStrikeRate_Validating);
-			this.label84 = new Label { Text = "Start after (losers)", Location = new Point(10, 105), AutoSize = true };
+			this.label84 = new Label { Text = "Start after (races)", Location = new Point(10, 105), AutoSize = true };
 			this.cbSingleStrikeStartAfter = new ComboBoxEdit { Location = new Point(200, 102), Size = new Size(90, 20), TabIndex = 3 }; this.cbSingleStrikeStartAfter.Properties.TextEditStyle = TextEditStyles.DisableTextEditor;
 			this.cbSingleStrikeStartAfter.Properties.Items.AddRange(new object[] { "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14", "15", "16", "17", "18", "19", "20" });
 			this.gcSingleStrike.Controls.AddRange(new Control[] { this.label81, this.txtSingleStrikeStake, this.label82, this.txtSingleStrikeMultiplier, this.label83, this.txtSingleStrikeStrikeRate, this.label84, this.cbSingleStrikeStartAfter });
@@ -438,11 +439,10 @@ namespace SyveVo
 			this.btnSave.Click += new EventHandler(this.btnSave_Click);
 			this.btnCancel = new SimpleButton { Text = "Cancel", DialogResult = DialogResult.Cancel, CausesValidation = false, Location = new Point(373, 566), Size = new Size(75, 23), TabIndex = 3 };
 			this.slStatus = new ToolStripStatusLabel { ForeColor = Color.Red, Visible = false };
-			this.ssStatus = new StatusStrip();
+			this.ssStatus = new StatusStrip { AutoSize = false, Size = new Size(456, 22) };
 			this.ssStatus.Items.Add(this.slStatus);
 			// BackStakePlanForm
 			this.AutoScaleMode = AutoScaleMode.Font;
-			this.AcceptButton = this.btnSave;
 			this.CancelButton = this.btnCancel;
 			this.ClientSize = new Size(456, 619);
 			this.Controls.AddRange(new Control[] { this.gcVirtualBank, this.gcStaking, this.btnSave, this.btnCancel, this.ssStatus });

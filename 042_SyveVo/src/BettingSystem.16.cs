@@ -15,6 +15,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using Ionic.Zip;
 
 using PelmeLin;
+using TBEInterfaces;
 
 using MIVEFEN.Data;
 using TBE.PluginsInterface;

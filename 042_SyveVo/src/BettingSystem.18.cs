@@ -8,7 +8,6 @@ using DevExpress.XtraEditors;
 using BitFactory.Logging;
 using MIVEFEN.Data;
 using PelmeLin;
-using static TelteDex.Enumerations;
 
 
 

@@ -10,6 +10,10 @@ using System.IO;
 using System.Windows.Forms;
 using PelmeLin;
 using TBEInterfaces;
+using MIVEFEN.Data;
+using BetEntityStatus = SyveVo.BettingSystem.Status;
+using EnumBetType = SyveVo.BettingSystem.BetTypes;
+using EnumBetfairMarketType = PelmeLin.TBEMarketType;
 using EnumBetfairSport = SyveVo.Sports;
 
 namespace SyveVo {

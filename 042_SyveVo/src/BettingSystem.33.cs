@@ -4,6 +4,7 @@ using BitFactory.Logging;
 using BetfairNGHorses;
 using MIVEFEN.Utils;
 using MIVEFEN.Data;
+using PelmeLin;
 using TBE.PluginsInterface;
 
 namespace SyveVo

@@ -11,6 +11,7 @@ using MIVEFEN.Data;
 using MIVEFEN.Utils;
 using BitFactory.Logging;
 using TBE.PluginsInterface;
+using BuyOrSell = SyveVo.BettingSystem.BetTypes;
 
 namespace SyveVo
 {
@@ -144,13 +145,13 @@ namespace SyveVo
                                 // System bets (BetType 2) wait until all snapshots are complete.
                                 // Resetting the snapshot status after a single pass makes steamer
                                 // and drifter tracking start again.
-                                if (Races[nRaceIndex].SnapshotStatus == TBESnapshotStatus.SnapshotsComplete)
+                                if (Races[nRaceIndex].SnapshotStatus == (int)TBESnapshotStatus.SnapshotsComplete)
                                 {
                                     GetSystemHorseSelections(nRace, Races[nRaceIndex], nPlaceRace, placeRace, out backSelections, out laySelections);
                                     if (Criteria.Horses.SnapshotSinglePass == true)
                                     {
                                         if (Criteria.Horses.SteamerEnabled || Criteria.Horses.DrifterEnabled)
-                                            Races[nRaceIndex].SnapshotStatus = TBESnapshotStatus.Reset;
+                                            Races[nRaceIndex].SnapshotStatus = (int)TBESnapshotStatus.Reset;
                                     }
                                     Races[nRaceIndex].SinglePass = Criteria.Horses.SinglePass;
                                 }
@@ -165,7 +166,7 @@ namespace SyveVo
                                         if (Criteria.Horses.SnapshotSinglePass == true)
                                         {
                                             if (Criteria.Horses.SteamerEnabled || Criteria.Horses.DrifterEnabled)
-                                                Races[nRaceIndex].SnapshotStatus = TBESnapshotStatus.Reset;
+                                                Races[nRaceIndex].SnapshotStatus = (int)TBESnapshotStatus.Reset;
                                         }
                                         Races[nRaceIndex].SinglePass = Criteria.Horses.SinglePass;
                                     }
@@ -182,7 +183,7 @@ namespace SyveVo
                                         if (Criteria.Horses.SnapshotSinglePass == true)
                                         {
                                             if (Criteria.Horses.SteamerEnabled || Criteria.Horses.DrifterEnabled)
-                                                Races[nRaceIndex].SnapshotStatus = TBESnapshotStatus.Reset;
+                                                Races[nRaceIndex].SnapshotStatus = (int)TBESnapshotStatus.Reset;
                                         }    
                                         Races[nRaceIndex].SinglePass = Criteria.Horses.SinglePass;
                                     }

@@ -22,6 +22,7 @@ using PelmeLin;
 using TBEInterfaces;
 using Process = System.Diagnostics.Process;
 using BetType = SyveVo.BettingSystem.BetTypes;
+using EventSubType = PelmeLin.TBEMarketType;
 
 namespace SyveVo
 {

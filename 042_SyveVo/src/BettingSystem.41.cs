@@ -239,7 +239,7 @@ namespace SyveVo
                         {
                             // Only the matched case copies the exchange's own status value; the
                             // other cases set a fixed status.
-                            Races[nIndex].Bets[i].BetMatchedStatus = GlobalModule.TodaysBetfairRaces[nRace].MatchedBets[nBet].BetMatchedStatus;
+                            Races[nIndex].Bets[i].BetMatchedStatus = ((TBEBet)GlobalModule.TodaysBetfairRaces[nRace].MatchedBets[nBet]).BetMatchedStatus;
                             if (GlobalModule.LogErrors)
                                 Utils.LogDebug(DebugLog, $"{nRace}: Updated bet status for bet {Races[nIndex].Bets[i].BetReference} to {Races[nIndex].Bets[i].BetMatchedStatus}");
                         }

@@ -21,6 +21,7 @@ using MIVEFEN.Data;
 using TelteDex;
 using TBE.PluginsInterface;
 using BFSportType = SyveVo.Sports;
+using BFMarketType = PelmeLin.TBEMarketType;
 
 namespace SyveVo
 {
@@ -174,7 +175,7 @@ namespace SyveVo
                                 // stake, odds, matched stake, average odds, matched status,
                                 // result. For a failed bet the status column shows ERROR and the
                                 // last column holds the error code instead of SUCCESS.
-                                sw.WriteLine($"Bet {nBets}: {(Utils.IsBlank(Races[raceNo].Bets[nBets].BetReference) ? "<no bet reference>" : Races[raceNo].Bets[nBets].BetReference)},{Races[raceNo].Bets[nBets].SelectionID},{Races[raceNo].Bets[nBets].SelectionName},{Races[raceNo].Bets[nBets].Stake:F2},{Races[raceNo].Bets[nBets].Odds:F2},{Races[raceNo].Bets[nBets].MatchedStake:F2},{Races[raceNo].Bets[nBets].AvgOdds:F2},{(Races[raceNo].Bets[nBets].BetResult == PelmeLin.BFBetResultType.Success ? Races[raceNo].Bets[nBets].BetMatchedStatus.ToString() : "ERROR")},{(Races[raceNo].Bets[nBets].BetResult == PelmeLin.BFBetResultType.Success ? "SUCCESS" : Races[raceNo].Bets[nBets].BetErrorCode.ToString())}");
+                                sw.WriteLine($"Bet {nBets}: {(Utils.IsBlank(Races[raceNo].Bets[nBets].BetReference) ? "<no bet reference>" : Races[raceNo].Bets[nBets].BetReference)},{Races[raceNo].Bets[nBets].SelectionID},{Races[raceNo].Bets[nBets].SelectionName},{Races[raceNo].Bets[nBets].Stake:F2},{Races[raceNo].Bets[nBets].Odds:F2},{Races[raceNo].Bets[nBets].MatchedStake:F2},{Races[raceNo].Bets[nBets].AvgOdds:F2},{(Races[raceNo].Bets[nBets].BetResult == PelmeLin.TBEExecutionReportStatus.Success ? Races[raceNo].Bets[nBets].BetMatchedStatus.ToString() : "ERROR")},{(Races[raceNo].Bets[nBets].BetResult == PelmeLin.TBEExecutionReportStatus.Success ? "SUCCESS" : Races[raceNo].Bets[nBets].BetErrorCode.ToString())}");
                             }
                         }
 

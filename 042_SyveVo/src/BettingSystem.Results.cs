@@ -4,7 +4,6 @@ using System.CodeDom;
 using System.Collections.Generic;
 using System.Data.OleDb;
 using static TBEInterfaces.InternalsModule;
-using static TBEInterfaces.TBEExternalsModule;
 using MIVEFEN.Utils;
 using MIVEFEN.Data;
 using PelmeLin;
@@ -337,7 +336,7 @@ namespace SyveVo
                                         {
                                             Races[i].AwaitingResultFlag = status;
                                             // Zero means no market type is awaited.
-                                            Races[i].AwaitingResult = (TBEMarketType)0;
+                                            Races[i].AwaitingResult = (int)(TBEMarketType)0;
                                             Parameters.AwaitingResult = false;
                                             Parameters.ActiveBetMarket = string.Empty;
                                         }
@@ -345,7 +344,7 @@ namespace SyveVo
                                     else
                                     {
                                         Races[i].AwaitingResultFlag = status;
-                                        Races[i].AwaitingResult = (TBEMarketType)0;
+                                        Races[i].AwaitingResult = (int)(TBEMarketType)0;
                                     }
                                 }
                             }
@@ -363,7 +362,7 @@ namespace SyveVo
                                         if (IsCurrentBettingMarket(nRace, Parameters.ActiveBetMarket))
                                         {
                                             Races[i].AwaitingResultFlag = status;
-                                            Races[i].AwaitingResult = (TBEMarketType)0;
+                                            Races[i].AwaitingResult = (int)(TBEMarketType)0;
                                             Parameters.AwaitingResult = false;
                                             Parameters.ActiveBetMarket = string.Empty;
                                         }
@@ -371,7 +370,7 @@ namespace SyveVo
                                     else
                                     {
                                         Races[i].AwaitingResultFlag = status;
-                                        Races[i].AwaitingResult = (TBEMarketType)0;
+                                        Races[i].AwaitingResult = (int)(TBEMarketType)0;
                                     }
                                 }
                             }
@@ -390,7 +389,7 @@ namespace SyveVo
                                     if (IsCurrentBettingMarket(nRace, Parameters.ActiveBetMarket))
                                     {
                                         Races[i].AwaitingResultFlag = status;
-                                        Races[i].AwaitingResult = (TBEMarketType)0;
+                                        Races[i].AwaitingResult = (int)(TBEMarketType)0;
                                         Parameters.AwaitingResult = false;
                                         Parameters.ActiveBetMarket = string.Empty;
                                     }
@@ -398,7 +397,7 @@ namespace SyveVo
                                 else
                                 {
                                     Races[i].AwaitingResultFlag = status;
-                                    Races[i].AwaitingResult = (TBEMarketType)0;
+                                    Races[i].AwaitingResult = (int)(TBEMarketType)0;
                                 }
                             }
                         }

@@ -454,6 +454,7 @@ namespace SyveVo
             this.cbRecoveryXYZAtTop.SelectedIndex = this.betParams.Lay_RecoveryXYZ_AtTop;
             // Recover-over and attempt counts are again written as whole-number text, matching the
             // percentage-recovery fields above.
+            this.txtRecoveryXYZRecoveryPct.Text = this.betParams.Lay_RecoveryXYZ_PctToRecover.ToString("F2");
             this.cbRecoveryXYZRecoverOver.Text = this.betParams.Lay_RecoveryXYZ_RecoverOver.ToString("0");
             this.cbRecoveryXYZMaxCycles.Text = this.betParams.Lay_RecoveryXYZ_RecoveryAttempts.ToString("0");
             this.chkRecoveryXYZRecoverInitial.Checked = this.betParams.Lay_RecoveryXYZ_RecoverInitial;

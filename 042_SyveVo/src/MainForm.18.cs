@@ -105,6 +105,15 @@ namespace SyveVo
 
         private void bwRunnerLoader_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
+            // Loads the markets not yet loaded (LoadMarket reset to 0 by AllMarketsLoaded), each
+            // with at most three attempts in all, as bwSingleMarketLoader does for one market.
+            for (int nRace = 0; !Closing && nRace < GlobalModule.TodaysBetfairRaces.Count; nRace++)
+            {
+                if (GlobalModule.TodaysBetfairRaces[nRace].LoadMarket < 2 && GlobalModule.TodaysBetfairRaces[nRace].LoadRunnersAttempts < 3)
+                {
+                    GetSingleMarket(nRace);
+                }
+            }
         }
 
         private void bwSingleMarketLoader_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)

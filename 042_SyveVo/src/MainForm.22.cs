@@ -849,7 +849,7 @@ namespace SyveVo
                         int index = Utils.GetMatchedBetIndex(nRace, settledIDs[n]);
                         if (index >= 0)
                         {
-                            GlobalModule.TodaysBetfairRaces[nRace].SettledBets[n] = GlobalModule.TodaysBetfairRaces[nRace].MatchedBets[index];
+                            GlobalModule.TodaysBetfairRaces[nRace].SettledBets[n] = (TBEBet)GlobalModule.TodaysBetfairRaces[nRace].MatchedBets[index];
                             Utils.LogDebug(GlobalModule.DebugLog, string.Format("GetSettledBetUpdates: Got settled bet {0} - P/L:{1:F2}",
                                 GlobalModule.TodaysBetfairRaces[nRace].SettledBets[n].BetId, GlobalModule.TodaysBetfairRaces[nRace].SettledBets[n].ProfitLoss));
                         }

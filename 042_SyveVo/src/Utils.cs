@@ -28,6 +28,7 @@ namespace SyveVo
     using BitFactory.Logging;
     using System.Runtime.InteropServices;
     using MarketSportTypes = SyveVo.Sports;
+    using TradeType = SyveVo.BettingSystem.BetTypes;
     #endregion
 
     /// <summary>

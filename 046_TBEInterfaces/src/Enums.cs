@@ -83,13 +83,13 @@ namespace TBEInterfaces
     }
 
     /// <summary>
-    /// Race.Country numbers (as PelmeLin.TBERegionCode).
+    /// Race.Country numbers (as PelmeLin.TBERegionCode: UK 1, IRE 2, USA 4 ...).
     /// </summary>
     public enum eCountry
     {
         UK = 1,
         IRE = 2,
-        USA = 3
+        USA = 4
     }
 
     /// <summary>
