@@ -95,6 +95,18 @@ namespace StandInServer
                     text = exchange.Control(path.Substring(9), req.QueryString);
                     if (text == null) { status = 404; text = "{\"error\":\"unknown market, runner or control\"}"; }
                 }
+                else if (req.HttpMethod == "PUT")
+                {
+                    // An upload (the program's debug logs) is kept in the data folder under its path.
+                    string file = Path.GetFullPath(Path.Combine(dataRoot, Uri.UnescapeDataString(path).TrimStart('/')));
+                    if (!file.StartsWith(dataRoot)) { status = 403; text = "{}"; }
+                    else
+                    {
+                        Directory.CreateDirectory(Path.GetDirectoryName(file));
+                        using (FileStream fs = System.IO.File.Create(file)) req.InputStream.CopyTo(fs);
+                        status = 201; text = "{}";
+                    }
+                }
                 if (text != null) body = Encoding.UTF8.GetBytes(text);
                 else body = File(path, req.Url.Query, ref status, ref type);
             }
