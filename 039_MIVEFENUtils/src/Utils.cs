@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -1206,11 +1207,11 @@ namespace MIVEFEN.Utils
         public static bool GetVersions(out MIVEFENVersionInfo version, out string site)
         {
             //return true if there was an error getting versions.
-            site = "www.updates-primary.example";
+            site = ConfigurationManager.AppSettings["UpdateSite"] ?? "www.updates-primary.example";
             bool error = GetVersionsFromSite(site, out version);
             if (error)
             {
-                site = "www.updates-mirror.example";
+                site = ConfigurationManager.AppSettings["UpdateMirrorSite"] ?? "www.updates-mirror.example";
                 GetVersionsFromSite(site, out version);
             }
 
@@ -1226,7 +1227,7 @@ namespace MIVEFEN.Utils
             bool error = false;
             version = null;
 
-            string url = string.Format("https://{0}/downloads/silent/versions.json", site);
+            string url = string.Format(ConfigurationManager.AppSettings["UpdateVersionsURL"] ?? "https://{0}/downloads/silent/versions.json", site);
             try
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Drawing;
 using BitFactory.Logging;
 using System.Windows.Forms;
@@ -20,12 +21,12 @@ namespace SyveVo
         internal static string exchURL = "https://api.betfair.com/exchange/v5/BFExchangeService";
         internal static string exchAUSURL = "https://api-au.betfair.com/exchange/v5/BFExchangeService";
         internal static string globalURL = "https://api.betfair.com/global/v3/BFGlobalService";
-        internal static string AusRSSFeedURL = "https://batdata.betfair.com.au/xmlfeeds/results_rss.php";
-        internal static string BHARSSFeedURL = "https://feeds.feedburner.com/BritishHorseracingAuthorityRacingResults?format=xml";
+        internal static string AusRSSFeedURL = ConfigurationManager.AppSettings["AusRSSFeedURL"] ?? "https://batdata.betfair.com.au/xmlfeeds/results_rss.php";
+        internal static string BHARSSFeedURL = ConfigurationManager.AppSettings["BHARSSFeedURL"] ?? "https://feeds.feedburner.com/BritishHorseracingAuthorityRacingResults?format=xml";
         internal static string SLMeetingsURL = "https://www.sportinglife.com/racing/racecards";
         internal static string SLResultsURL = "https://www.sportinglife.com/racing/results";
 
-        internal static string SLTodaysRunners = "https://www.sportinglife.com/racing/abc-guide";
+        internal static string SLTodaysRunners = ConfigurationManager.AppSettings["SLTodaysRunnersURL"] ?? "https://www.sportinglife.com/racing/abc-guide";
 
         internal static string DBConnection = string.Empty;
         internal static string DBConnection2 = string.Empty;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -36,7 +37,7 @@ namespace SyveVo
 			bool result = false;
 			try
 			{
-				HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create("https://www.updates.example/downloads/silent/versions.txt");
+				HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(ConfigurationManager.AppSettings["UpdateVersionsTxtURL"] ?? "https://www.updates.example/downloads/silent/versions.txt");
 				httpWebRequest.Method = "GET";
 				httpWebRequest.Timeout = GlobalModule.BFTimeout;
 				httpWebRequest.Proxy = WebRequest.DefaultWebProxy;

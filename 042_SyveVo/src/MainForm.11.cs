@@ -4,6 +4,7 @@ using System.Text;
 using System.Media;
 using System.Threading;
 using System.ComponentModel;
+using System.Configuration;
 using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;
@@ -129,27 +130,27 @@ namespace SyveVo
 					switch (country)
 					{
 						case 1:	// UK
-							sURL = string.Format("https://rss.betfair.com/RSS.aspx?format=rss&sportID=7&countryID=1&marketID={0}", marketID);
+							sURL = string.Format((ConfigurationManager.AppSettings["BetfairRSSSite"] ?? "https://rss.betfair.com") + "/RSS.aspx?format=rss&sportID=7&countryID=1&marketID={0}", marketID);
 							break;
 						case 2:	// IRE
-							sURL = string.Format("https://rss.betfair.com/RSS.aspx?format=rss&sportID=7&countryID=1&marketID={0}", marketID);
+							sURL = string.Format((ConfigurationManager.AppSettings["BetfairRSSSite"] ?? "https://rss.betfair.com") + "/RSS.aspx?format=rss&sportID=7&countryID=1&marketID={0}", marketID);
 							break;
 						case 4:	// USA
-							sURL = string.Format("https://rss.betfair.com/RSS.aspx?format=rss&sportID=7&countryID=2&marketID={0}", marketID);
+							sURL = string.Format((ConfigurationManager.AppSettings["BetfairRSSSite"] ?? "https://rss.betfair.com") + "/RSS.aspx?format=rss&sportID=7&countryID=2&marketID={0}", marketID);
 							break;
 						case 8:	// RSA
-							sURL = string.Format("https://rss.betfair.com/RSS.aspx?format=rss&sportID=7&countryID=9999&marketID={0}", marketID);
+							sURL = string.Format((ConfigurationManager.AppSettings["BetfairRSSSite"] ?? "https://rss.betfair.com") + "/RSS.aspx?format=rss&sportID=7&countryID=9999&marketID={0}", marketID);
 							break;
 						case 16:	// AUS
-							sURL = string.Format("https://rss.betfair.com/RSS.aspx?format=rss&sportID=7&countryID=9999&marketID={0}", marketID);
+							sURL = string.Format((ConfigurationManager.AppSettings["BetfairRSSSite"] ?? "https://rss.betfair.com") + "/RSS.aspx?format=rss&sportID=7&countryID=9999&marketID={0}", marketID);
 							break;
 						case 32:	// NZ
-							sURL = string.Format("https://rss.betfair.com/RSS.aspx?format=rss&sportID=7&countryID=9999&marketID={0}", marketID);
+							sURL = string.Format((ConfigurationManager.AppSettings["BetfairRSSSite"] ?? "https://rss.betfair.com") + "/RSS.aspx?format=rss&sportID=7&countryID=9999&marketID={0}", marketID);
 							break;
 					}
 					break;
 				case 2: // Greyhounds
-					sURL = string.Format("https://rss.betfair.com/RSS.aspx?format=rss&sportID=4339&marketID={0}", marketID);
+					sURL = string.Format((ConfigurationManager.AppSettings["BetfairRSSSite"] ?? "https://rss.betfair.com") + "/RSS.aspx?format=rss&sportID=4339&marketID={0}", marketID);
 					break;
 			}
 			return sURL;

@@ -16,6 +16,7 @@ using Ionic.Zip;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -299,19 +300,19 @@ namespace SyveVo
         {
             // Servers are tried in order. A later one is contacted only when the previous attempt
             // returned a negative value.
-            int timeSyncRet = SyncClockWithServer("ntp1.pipex.net");
+            int timeSyncRet = SyncClockWithServer(ConfigurationManager.AppSettings["TimeServer1"] ?? "ntp1.pipex.net");
 
             if (timeSyncRet < 0)
             {
-                timeSyncRet = SyncClockWithServer("chimera.csx.cam.ac.uk");
+                timeSyncRet = SyncClockWithServer(ConfigurationManager.AppSettings["TimeServer2"] ?? "chimera.csx.cam.ac.uk");
             }
             if (timeSyncRet < 0)
             {
-                timeSyncRet = SyncClockWithServer("dire.bris.ac.uk");
+                timeSyncRet = SyncClockWithServer(ConfigurationManager.AppSettings["TimeServer3"] ?? "dire.bris.ac.uk");
             }
             if (timeSyncRet < 0)
             {
-                timeSyncRet = SyncClockWithServer("ntp.maths.tcd.ie");
+                timeSyncRet = SyncClockWithServer(ConfigurationManager.AppSettings["TimeServer4"] ?? "ntp.maths.tcd.ie");
             }
 
         }
@@ -878,7 +879,7 @@ namespace SyveVo
 
         private void slBetfairComms_ItemClick(object sender, ItemClickEventArgs e)
         {
-            Utils.ShowWebPage("https://status.developer.betfair.com/");
+            Utils.ShowWebPage(ConfigurationManager.AppSettings["BetfairStatusURL"] ?? "https://status.developer.betfair.com/");
         }
 
         private void gcStatistics_MouseUp(object sender, MouseEventArgs e)

@@ -9,6 +9,7 @@ using HtmlAgilityPack;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.IO;
@@ -700,7 +701,7 @@ namespace SyveVo
                 }
 
                 // V2.5 need to replace the URL with one for Live show
-                striveshow = "https://www.sportinglife.com" + slurl.Replace("/racecard/", "/live-show/");
+                striveshow = (ConfigurationManager.AppSettings["SLSiteURL"] ?? "https://www.sportinglife.com") + slurl.Replace("/racecard/", "/live-show/");
 
                 // only store raceid and specific detail pages from the events page
                 if (!urls.Contains(slurl))
@@ -717,7 +718,7 @@ namespace SyveVo
                     strSLRaceId = strSLRaceId.Replace("-", "");
                     SLRace found = new SyveVo.SLRace();
                     found.SLRaceID = strSLRaceId;
-                    found.SLRaceURL = "https://www.sportinglife.com" + slurl;
+                    found.SLRaceURL = (ConfigurationManager.AppSettings["SLSiteURL"] ?? "https://www.sportinglife.com") + slurl;
                     found.SLLiveShowsURL = striveshow;
                     GlobalModule.TodaysSLRaces.Add(found);
                 }
@@ -828,8 +829,8 @@ namespace SyveVo
 
                         SLRace found = new SyveVo.SLRace();
                         found.SLRaceID = strSLRaceId;
-                        found.SLRaceURL = "https://www.sportinglife.com" + slurl;
-                        found.SLLiveShowsURL = "https://www.sportinglife.com" + striveshow;
+                        found.SLRaceURL = (ConfigurationManager.AppSettings["SLSiteURL"] ?? "https://www.sportinglife.com") + slurl;
+                        found.SLLiveShowsURL = (ConfigurationManager.AppSettings["SLSiteURL"] ?? "https://www.sportinglife.com") + striveshow;
                         GlobalModule.TodaysSLRaces.Add(found);
                     }
                 }

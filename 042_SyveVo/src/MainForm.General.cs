@@ -23,12 +23,12 @@ namespace SyveVo
 	{
 		private void miBetfairCharges_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			Utils.ShowWebPage("https://content.betfair.com/aboutus/content.asp?product=exchange&sWhichKey=Betfair%20Charges");
+			Utils.ShowWebPage(ConfigurationManager.AppSettings["BetfairChargesURL"] ?? "https://content.betfair.com/aboutus/content.asp?product=exchange&sWhichKey=Betfair%20Charges");
 		}
 
 		private void miBetfairStatus_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			Utils.ShowWebPage("https://status.developer.betfair.com/");
+			Utils.ShowWebPage(ConfigurationManager.AppSettings["BetfairStatusURL"] ?? "https://status.developer.betfair.com/");
 		}
 
 		private void miExit_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -38,7 +38,7 @@ namespace SyveVo
 
 		private void miGambleAware_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			Utils.ShowWebPage("https://www.gambleaware.co.uk");
+			Utils.ShowWebPage(ConfigurationManager.AppSettings["GambleAwareURL"] ?? "https://www.gambleaware.co.uk");
 		}
 
 		private void miSettings_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -126,7 +126,7 @@ namespace SyveVo
 
 		private void slRequests_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			Utils.ShowWebPage("https://content.betfair.com/aboutus/content.asp?product=exchange&sWhichKey=Betfair%20Charges");
+			Utils.ShowWebPage(ConfigurationManager.AppSettings["BetfairChargesURL"] ?? "https://content.betfair.com/aboutus/content.asp?product=exchange&sWhichKey=Betfair%20Charges");
 		}
 
 		private void tcSystems_DoubleClick(object sender, EventArgs e)

@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Configuration;
 using System.IO;
 using Newtonsoft.Json;
 using System.Web;
@@ -39,7 +40,7 @@ namespace SyveVo
 
         public static TBEDBAccountDetails GetAccountDetails(string server, string username, bool remote = false)
         {
-            string webPage = string.Format("https://{0}/{1}?username={2}", server, remote ? "is_subscribed_remote.php" : "is_subscribed_local.php", HttpUtility.UrlEncode(username));
+            string webPage = string.Format(ConfigurationManager.AppSettings["SubscriptionURL"] ?? "https://{0}/{1}?username={2}", server, remote ? "is_subscribed_remote.php" : "is_subscribed_local.php", HttpUtility.UrlEncode(username));
             TBEDBAccountDetails ad = new TBEDBAccountDetails();
 
             try

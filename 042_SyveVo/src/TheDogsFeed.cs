@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.Text;
 using System.Web;
@@ -50,7 +51,7 @@ namespace SyveVo
             string rawHtmlResults = string.Empty;
             try
             {
-                HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create("http://www.gbgb.org.uk/Results.aspx");
+                HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create((ConfigurationManager.AppSettings["GBGBSite"] ?? "http://www.gbgb.org.uk/") + "Results.aspx");
                 request.Method = "GET";
                 request.Timeout = 30000;
                 request.Proxy = WebRequest.DefaultWebProxy;
@@ -103,7 +104,7 @@ namespace SyveVo
             HtmlNodeCollection links = node.SelectNodes("a[@href]");
             if (links != null)
             {
-                return string.Format("{0}{1}", "http://www.gbgb.org.uk/", links[0].Attributes["href"].Value);
+                return string.Format("{0}{1}", ConfigurationManager.AppSettings["GBGBSite"] ?? "http://www.gbgb.org.uk/", links[0].Attributes["href"].Value);
             }
             return string.Empty;
         }

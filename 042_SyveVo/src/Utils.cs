@@ -6,6 +6,7 @@ namespace SyveVo
     using System.IO;
     using System.Net;
     using System.Xml;
+    using System.Configuration;
     using System.Xml.Serialization;
     using System.Data;
     using System.Text;
@@ -375,12 +376,12 @@ namespace SyveVo
             try
             {
                 // Check main website first
-                accountDetails = TBEDBAccountDetails.GetAccountDetails("www.accounts-primary.example", userName, false);
+                accountDetails = TBEDBAccountDetails.GetAccountDetails(ConfigurationManager.AppSettings["SubscriptionServer"] ?? "www.accounts-primary.example", userName, false);
 
                 // Should we check again?
                 if (accountDetails == null || accountDetails.Status <= -100)
                 {
-                    accountDetails = TBEDBAccountDetails.GetAccountDetails("accounts-backup.example", userName, false);
+                    accountDetails = TBEDBAccountDetails.GetAccountDetails(ConfigurationManager.AppSettings["SubscriptionBackupServer"] ?? "accounts-backup.example", userName, false);
                 }
             }
             catch (Exception exc)
@@ -455,19 +456,19 @@ namespace SyveVo
             try
             {
                 // Check main website first
-                accountDetails = TBEDBAccountDetails.GetAccountDetails("www.accounts-primary.example", userName, false);
+                accountDetails = TBEDBAccountDetails.GetAccountDetails(ConfigurationManager.AppSettings["SubscriptionServer"] ?? "www.accounts-primary.example", userName, false);
 
                 // Should we check again?
                 if (accountDetails == null || accountDetails.Status <= -100)
                 {
                     // A repeat of the primary lookup with the final argument set to true, before
                     // falling back to the mirror.
-                    accountDetails = TBEDBAccountDetails.GetAccountDetails("www.accounts-primary.example", userName, true);
+                    accountDetails = TBEDBAccountDetails.GetAccountDetails(ConfigurationManager.AppSettings["SubscriptionServer"] ?? "www.accounts-primary.example", userName, true);
                 }
                 // Should we try our backup site?
                 if (accountDetails == null || accountDetails.Status <= -100)
                 {
-                    accountDetails = TBEDBAccountDetails.GetAccountDetails("www.accounts-mirror.example", userName, true);
+                    accountDetails = TBEDBAccountDetails.GetAccountDetails(ConfigurationManager.AppSettings["SubscriptionMirrorServer"] ?? "www.accounts-mirror.example", userName, true);
                 }
             }
             catch (Exception exc)
@@ -3974,7 +3975,7 @@ namespace SyveVo
         public static IPInfo GetIPAddress()
         {
             string ipString = string.Empty;
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://ipinfo.io/json");
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(ConfigurationManager.AppSettings["IPInfoURL"] ?? "https://ipinfo.io/json");
             request.Timeout = 5000;
 
             try
