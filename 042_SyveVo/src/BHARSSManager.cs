@@ -8,6 +8,8 @@ using System.Text.RegularExpressions;
 using System.Xml;
 
 
+using BHARSSFeedItem = SyveVo.TheDogsFeedItem;
+
 namespace SyveVo
 {
     /// <summary>

@@ -23,6 +23,8 @@ using TBE.PluginsInterface;
 using BFSportType = SyveVo.Sports;
 using BFMarketType = PelmeLin.TBEMarketType;
 
+using LinkedBetsForm = SyveVo.LinkedSystemsForm;
+
 namespace SyveVo
 {
     public partial class BettingSystem : DevExpress.XtraEditors.XtraUserControl

@@ -7,6 +7,9 @@ using BitFactory.Logging;
 using System.Windows.Forms;
 using MIVEFEN.Data; using PelmeLin;
 
+using BHARSSFeedItem = SyveVo.TheDogsFeedItem;
+using AusRSSFeedItem = SyveVo.TheDogsFeedItem;
+
 namespace SyveVo
 {
     internal sealed class GlobalModule

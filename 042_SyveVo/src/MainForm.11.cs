@@ -23,6 +23,9 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 
+using LiveGoingRequest = SyveVo.LiveOddsRequest;
+using LiveGoingResponse = SyveVo.LiveOddsResponse;
+
 namespace SyveVo
 {
 	public partial class MainForm : XtraForm

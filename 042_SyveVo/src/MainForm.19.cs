@@ -284,7 +284,7 @@ namespace SyveVo
                             GlobalModule.bettingSystems[i].Parameters.UKRatchetStake = 0;
                             GlobalModule.bettingSystems[i].Parameters.AUSRatchetStake = 0;
                         }
-                        string[] temp = GlobalModule.bettingSystems[i].Parameters.CarryForwardCounts;
+                        bool temp = GlobalModule.bettingSystems[i].Parameters.CarryForwardCounts;
                     }
                     catch
                     {

@@ -328,13 +328,11 @@ namespace SyveVo
             try
             {
                 GlobalModule.ClockLastSyncAttempt = DateTime.Now;
-                NTPClient ntpClient = new NTPClient(timeServer);
-                ntpClient.Connect(false);
 
-                // LocalClockOffset is in milliseconds. For example, -1500 against a ClockWarning
+                // The offset is in milliseconds. For example, -1500 against a ClockWarning
                 // of 1000 goes into the adjustment branch; 400 goes straight to the plain success
                 // branch.
-                GlobalModule.ClockDifference = ntpClient.LocalClockOffset;
+                GlobalModule.ClockDifference = (Utils.GetNetworkTime(timeServer) - DateTime.Now).TotalMilliseconds;
                 Utils.LogDebug(GlobalModule.DebugLog, string.Format("Clock Sync - Server:{0} Local time difference {1} milliseconds", timeServer, GlobalModule.ClockDifference));
 
                 if (GlobalModule.ForceClockResync || Convert.ToInt32(Math.Abs(GlobalModule.ClockDifference)) > GlobalModule.ClockWarning)
@@ -351,9 +349,7 @@ namespace SyveVo
                         // After setting the time, the offset is measured again against the same
                         // server. That second reading decides whether the sync counts.
                         Utils.SetTime(GlobalModule.ClockDifference);
-                        NTPClient ntpClient2 = new NTPClient(timeServer);
-                        ntpClient2.Connect(false);
-                        GlobalModule.ClockDifference = ntpClient2.LocalClockOffset;
+                        GlobalModule.ClockDifference = (Utils.GetNetworkTime(timeServer) - DateTime.Now).TotalMilliseconds;
                         Utils.LogDebug(GlobalModule.DebugLog, string.Format("Clock Sync - Resync - Server:{0} Local time difference {1} milliseconds", timeServer, GlobalModule.ClockDifference));
 
                         // If the remeasured offset is still beyond ClockWarning, the last sync

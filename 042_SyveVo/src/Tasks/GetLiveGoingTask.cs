@@ -2,6 +2,9 @@ using System;
 using System.Net;
 using System.Web;
 
+using LiveGoingRequest = SyveVo.LiveOddsRequest;
+using LiveGoingResponse = SyveVo.LiveOddsResponse;
+
 namespace SyveVo.Tasks
 {
     public class GetLiveGoingTask : IApiTask
