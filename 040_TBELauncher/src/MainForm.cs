@@ -213,7 +213,7 @@ namespace TBELauncher
 
 							try { File.Delete(exePath); } catch { }
 
-							exePath = string.Format(@"{0}\{1}.exe", Application.StartupPath, programName);
+							exePath = Path.Combine(Application.StartupPath, programName + ".exe");
 							exeArgs = $"{GlobalModule.userName} {GlobalModule.userPassword} {GlobalModule.TBEAccount} {GlobalModule.ShutdownApp}";
 							new Process()
 							{
@@ -251,7 +251,7 @@ namespace TBELauncher
 							}
 							catch { }
 
-							exePath = string.Format(@"{0}\{1}.exe", Application.StartupPath, programName);
+							exePath = Path.Combine(Application.StartupPath, programName + ".exe");
 							exeArgs = $"{GlobalModule.userName} {GlobalModule.userPassword} {GlobalModule.TBEAccount} {GlobalModule.ShutdownApp}";
 							new Process()
 							{
@@ -290,7 +290,7 @@ namespace TBELauncher
 		{
 			try
 			{
-				string exePath = string.Format(@"{0}\{1}.exe", Application.StartupPath, programName);
+				string exePath = Path.Combine(Application.StartupPath, programName + ".exe");
 				string exeArgs = string.Format(@"{0} {1} {2} {3}", GlobalModule.userName, GlobalModule.userPassword, GlobalModule.TBEAccount, GlobalModule.ShutdownApp);
 				Process.Start(exePath, exeArgs);
 			}
