@@ -176,6 +176,9 @@ namespace SyveVo
                                 Runner.ShortName = Utils.GetShortName(Utils.StripNumber(Market.Runners[r].SelectionName));
                                 Runner.OrderIndex = Market.Runners[r].SortPriority;
                                 Runner.MetaData = Market.Runners[r].MetaData;
+                                Runner.TracksideOdds = 1001.0;
+                                Runner.FirstShow = 1001.0;
+                                Runner.SLBookieOdds = 1001.0;
                                 GetRunnerInformation(GlobalModule.TodaysBetfairRaces[nRace].Sport, Runner);
                                 AppendRunner(nRace, Runner);
                             }

@@ -699,13 +699,12 @@ namespace SyveVo
                     }
                 }
 
-                // The going is taken from the field just before the one holding the runner count.
-                // For "Stable: 4yo 0-55 | IRE | 13 runners | 1m4f (Yellow) | Good to Firm" the
-                // runner count is field 2, so field 1 is used. A count in field 0 leaves the going
-                // empty.
-                if (nType > 0 && parts.Length >= nType - 1)
+                // The going is the second field after the one holding the runner count (the
+                // distance comes between). For "Stable: 4yo 0-55 | IRE | 13 runners | 1m4f (Yellow)
+                // | Good to Firm" the runner count is field 2, so field 4 is used.
+                if (nType >= 0 && parts.Length > nType + 2)
                 {
-                    sGoing = parts[nType - 1].Trim().ToLower();
+                    sGoing = parts[nType + 2].Trim().ToLower();
                     // The abbreviation replacements run on lower-cased text, so "Gd to Fm" becomes
                     // "good to firm".
                     sGoing = sGoing.Replace("gd", "good");

@@ -731,6 +731,7 @@ namespace SyveVo
                 // The market, price and snapshot timers start only after every system holds its
                 // races. Starting them earlier would let the timer handlers reach race arrays that
                 // are not yet created.
+                GlobalModule.monitorMarkets = true;
                 timTicker.Enabled = true;
                 timLoadMarkets.Enabled = true;
                 timOnePerMin.Enabled = true;

@@ -153,6 +153,15 @@ namespace SyveVo
                 GlobalModule.NoSession = true;
                 return;
             }
+            // The catalogue has no number of winners (a place market's places, which the tabs'
+            // filters check when they build their race lists): the market books give it.
+            List<TBEMarket> books = markets.Count > 0 ? GlobalModule.TheAPI.GetMarketPrices(TBEExchangeType.UK, markets.Values.Select(m => m.MarketId).ToList()) : null;
+            foreach (TBEMarket book in books ?? new List<TBEMarket>())
+            {
+                TBEMarket market = book == null ? null : markets.Values.FirstOrDefault(m => m.MarketId == book.MarketId);
+                if (market != null)
+                    market.NumberOfWinners = book.NumberOfWinners;
+            }
 
             foreach (TBEMarket market in markets.Values.OrderBy(m => m.UTCStartTime))
             {

@@ -690,7 +690,7 @@ namespace SyveVo
                 }
                 if (parts.Length > 4)
                 {
-                    strCourse = MIVEFEN.Utils.Utils.NormaliseCourseName(parts[4]);
+                    strCourse = Utils.GetShortName(MIVEFEN.Utils.Utils.NormaliseCourseName(parts[4]));
                 }
 
                 // the start of the href link is invariant. put it back together.                

@@ -48,6 +48,11 @@ namespace SyveVo
 				theRunner.OrderIndex = raceDetails.Runners[i].SortPriority;
 				theRunner.OrigOrderIndex = theRunner.OrderIndex;
 				theRunner.TimeRemoved = raceDetails.Runners[i].RemovalDate;
+				// Live odds start at the 1001 "no price" marker, as the market's runners do, so the
+				// first show is recorded when the live show is first read.
+				theRunner.TracksideOdds = 1001.0;
+				theRunner.FirstShow = 1001.0;
+				theRunner.SLBookieOdds = 1001.0;
 
 				theRunner.MetaData = raceDetails.Runners[i].MetaData;
 				// MetaData is stored before the lookup, even when the lookup fails.
