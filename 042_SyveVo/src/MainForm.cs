@@ -500,6 +500,13 @@ namespace SyveVo
 			{
 				Directory.CreateDirectory(path);
 			}
+
+			// The tabs' Summary button writes its daily file here.
+			path = $"{Application.StartupPath}\\Summary";
+			if (!Directory.Exists(path))
+			{
+				Directory.CreateDirectory(path);
+			}
 		}
 
 		private void DeleteAuthErrorFile()

@@ -12,6 +12,11 @@ namespace SyveVo
 {
     public partial class Settings : DevExpress.XtraEditors.XtraForm
     {
+        public Settings()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Shows the application settings held in GlobalModule. Timeouts kept in milliseconds
         /// (Betfair, RSS, clock warning) are shown in seconds.

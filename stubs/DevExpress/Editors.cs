@@ -24,7 +24,12 @@ namespace DevExpress.XtraEditors
 		internal static string Get(Control c) => tip.GetToolTip(c);
 	}
 
-	public class XtraForm : Form { }
+	public class XtraForm : Form
+	{
+		// Closing a form validates the active control only, as on .NET (Mono's close validates every child,
+		// disabled ones too, and starts FormClosing already cancelled when one of them refuses its value).
+		public override bool ValidateChildren() { return Validate(); }
+	}
 
 	public class XtraUserControl : UserControl { }
 

@@ -55,6 +55,9 @@ namespace SyveVo.Tasks
                     }
 
                     Utils.StoreBetDetails(theBet, theOrders);
+                    // A live bet has its reference only now, so its BetsPlaced row is written here
+                    // (the selection loop logs only the bets that already hold one).
+                    Utils.LogNewBet(_Request.System, _Request.Title, _Request.TheRace.Bets.IndexOf(theBet), _Request.TheRace);
                 }
                 catch (Exception ex)
                 {
