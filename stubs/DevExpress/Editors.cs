@@ -162,7 +162,7 @@ namespace DevExpress.XtraEditors
 			{
 				var a = new ChangingEventArgs(Checked, !Checked);
 				EditValueChanging?.Invoke(this, a);
-				if (Properties.RaiseChanging(this, a)) Checked = !Checked;
+				if (Properties.RaiseChanging(this, a)) CheckState = Checked ? CheckState.Unchecked : CheckState.Checked; // raises CheckStateChanged as well under Mono
 			}
 			base.OnClick(e);
 		}
