@@ -231,6 +231,7 @@ namespace SyveVo
                 // above.
                 MessageBox.Show("You cannot have a single length Labouchere sequence with Ignore single sequence ticked!",
                     programName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                DialogResult = DialogResult.None;
             }
         }
 

@@ -17,6 +17,7 @@ namespace SyveVo
             if (GetSeqLength(txtLabouchereSeq.Text) == 1 && chkLabouchereNoSingleSeq.Checked)
             {
                 MessageBox.Show("You cannot have a single length Labouchere sequence with Ignore single sequence ticked!", GlobalModule.programName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                DialogResult = DialogResult.None;
                 return;
             }
 

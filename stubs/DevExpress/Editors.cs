@@ -200,7 +200,17 @@ namespace DevExpress.XtraEditors
 		/// <summary>An index outside the items selects nothing (instead of throwing).</summary>
 		public new int SelectedIndex { get => base.SelectedIndex; set => base.SelectedIndex = value >= 0 && value < Items.Count ? value : -1; }
 		public event EventHandler EditValueChanged;
-		protected override void OnSelectedIndexChanged(EventArgs e) { pending = null; base.OnSelectedIndexChanged(e); EditValueChanged?.Invoke(this, e); }
+		protected override void OnSelectedIndexChanged(EventArgs e) { if (clearing) return; pending = null; base.OnSelectedIndexChanged(e); EditValueChanged?.Invoke(this, e); }
+		/// <summary>Clearing the items keeps the value shown, as DevExpress does: it is selected again when it is added back.</summary>
+		bool clearing;
+		internal void ClearKeepingValue()
+		{
+			object shown = SelectedIndex >= 0 ? SelectedItem : pending;
+			clearing = true;
+			Items.Clear();
+			clearing = false;
+			pending = shown;
+		}
 		public void BeginInit() { }
 		public void EndInit() { }
 	}
@@ -365,7 +375,7 @@ namespace DevExpress.XtraEditors.Controls
 		protected override void InsertItem(int index, object item) { base.InsertItem(index, item); Owner?.Items.Insert(index, item); Owner?.ShowPending(); }
 		protected override void RemoveItem(int index) { base.RemoveItem(index); Owner?.Items.RemoveAt(index); }
 		protected override void SetItem(int index, object item) { base.SetItem(index, item); if (Owner != null) Owner.Items[index] = item; }
-		protected override void ClearItems() { base.ClearItems(); Owner?.Items.Clear(); }
+		protected override void ClearItems() { base.ClearItems(); Owner?.ClearKeepingValue(); }
 	}
 
 	public class RadioGroupItem
