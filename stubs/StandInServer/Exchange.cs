@@ -659,13 +659,18 @@ namespace StandInServer
                         Reconcile(m, open);
                         m.Status = "CLOSED";
                         m.InPlay = false;
+                        // A dead heat (more winners than the market pays) settles a winning bet on its share of the stake
+                        // at the full price; the rest of the stake is settled as a loser.
+                        int winnerCount = m.Runners.Count(r => r.Status == "WINNER");
+                        double share = winnerCount > m.NumberOfWinners ? (double)m.NumberOfWinners / winnerCount : 1;
                         foreach (Bet b in open)
                         {
                             b.Lapsed = Bet.R(b.Lapsed + b.Remaining);
                             if (b.Runner.Status == "REMOVED" && b.Matched > 0) { b.Voided = b.Matched; Clear(b, "VOIDED"); continue; }
                             if (b.Matched == 0) { Clear(b, "LAPSED"); continue; }
                             bool won = b.Runner.Status == "WINNER";
-                            b.Profit = Bet.R(b.Side == "BACK" ? (won ? b.MatchedValue - b.Matched : -b.Matched) : (won ? -(b.MatchedValue - b.Matched) : b.Matched));
+                            double backWin = share * (b.MatchedValue - b.Matched) - (1 - share) * b.Matched;
+                            b.Profit = Bet.R(b.Side == "BACK" ? (won ? backWin : -b.Matched) : (won ? -backWin : b.Matched));
                             b.User.Balance = Bet.R(b.User.Balance + b.Profit);
                             Clear(b, "SETTLED");
                         }
