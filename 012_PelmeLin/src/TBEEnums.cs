@@ -410,15 +410,6 @@ namespace PelmeLin
         Odds = 1
     }
 
-    /// <summary>
-    /// Sport numbers as races hold them: 1 horse racing, 2 greyhounds.
-    /// </summary>
-    public enum SportType
-    {
-        HORSE = 1,
-        DOG = 2
-    }
-
     public static class TBEConstants
     {
         public const int TBE_NO_ERROR = 0;
