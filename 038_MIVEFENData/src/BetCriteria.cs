@@ -15,11 +15,6 @@ namespace MIVEFEN.Data
 		/// </summary>
 		public enum SortType { Odds = 1, BackOdds = 2, TI = 3, Volume = 4, Alphabetical = 5, ProjBSP = 6, LTT = 7, FCOdds = 8, RI = 9, FI = 10, LayOdds = 11 }
 
-		/// <summary>
-		/// Race.Sport numbers: 1 horse racing, 2 greyhounds.
-		/// </summary>
-		public enum SportType { Horses = 1, Dogs = 2 }
-
 		public BetCriteria() { }
 
 		public string Title { get; set; }
