@@ -741,12 +741,8 @@ namespace SyveVo
         {
         }
 
-        /// <summary>Shows Betfair's minimums for the account's currency beside the tab's own min stake.</summary>
         public void UpdateMinStakesText(double minStake, double minLiability)
         {
-            string text = string.Format("Betfair minimum stake {0:F2}, minimum BSP lay liability {1:F2}", minStake, minLiability);
-            txtMinStake.ToolTip = text;
-            chkBetfairMinAt1000.ToolTip = text;
         }
 
         /// <summary>

@@ -129,7 +129,6 @@ namespace DevExpress.XtraEditors
 		public virtual object EditValue { get => Text; set => Text = Properties.DisplayFormat.Format(value) ?? ""; }
 		public event EventHandler EditValueChanged;
 		protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); EditValueChanged?.Invoke(this, e); }
-		public string ToolTip { get => Tips.Get(this); set => Tips.Set(this, value); }
 		public void BeginInit() { }
 		public void EndInit() { }
 	}

@@ -77,15 +77,14 @@ namespace LibrariesTests
 			Assert.Equal(string.Empty, errorMsg);
 		}
 
-		// Plug-in settings are stored encoded and read back through the same routine, in both the
-		// static and the extension form.
+		// Plug-in settings are stored encoded and read back through the same routine.
 		[Fact]
 		public void EDCodeRoundTrip()
 		{
 			string settings = "ABC123|W|Tipster One, Tipster £2";
 			string encoded = Utils.EDCode(settings, true);
 			Assert.NotEqual(settings, encoded);
-			Assert.Equal(settings, encoded.EDCode(false));
+			Assert.Equal(settings, Utils.EDCode(encoded, false));
 			Assert.Equal(string.Empty, Utils.EDCode(null, false));
 			Assert.Throws<FormatException>(() => Utils.EDCode("not base64!", false));
 		}

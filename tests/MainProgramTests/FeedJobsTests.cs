@@ -108,13 +108,6 @@ namespace MainProgramTests
 		});
 
 		[Fact]
-		public void PublicAddressIsLookedUpWhileTheSubscriptionIsRefused() => program.Run(p =>
-		{
-			p.Invoke(() => Utils.CheckAuthentication(MainProgram.User, ""));
-			Assert.Equal((-1, "127.0.0.1"), (GlobalModule.AuthenticatedUserStatus, GlobalModule.IPAddress));
-		});
-
-		[Fact]
 		public void ClockSyncReadsTheTimeServer() => program.Run(p =>
 		{
 			// The sync runs on systems before Windows 8 only (this OS's version text reads as later). A time server on

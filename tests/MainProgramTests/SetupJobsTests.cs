@@ -53,17 +53,6 @@ namespace MainProgramTests
 		}
 
 		[Fact]
-		public void ThreePlainArgumentsLogInWithStoredCredentials() => program.Run(p =>
-		{
-			p.WaitFor(RacesLoaded, 90, "races");
-			Assert.Equal(MainProgram.User, GlobalModule.userName);
-			Assert.Equal(MainProgram.Account, GlobalModule.TBEAccount);
-			Assert.NotEqual("", GlobalModule.sessionToken);
-			Assert.Equal(0, GlobalModule.ShutdownApp);
-			Assert.DoesNotContain(p.Dialogs, d => d.Contains("Login"));
-		});
-
-		[Fact]
 		public void DashFlagsSetCredentialsAndSwitches() => program.RunNew(p =>
 		{
 			// -noactive is applied with saved settings (a first run takes its tab states from FirstTimeForm).

@@ -19,9 +19,9 @@ namespace MainProgramTests
 			this.program = program;
 		}
 
-		// Behind the check, with the stand-in's user as arguments: MainForm logs in to the stand-in Betfair, builds its
-		// tabs, shows its menu and status bar and loads today's races into the first tab's race grid: the first
-		// tab's default criteria take the GB horse WIN markets of the stand-in's data file.
+		// Behind the check, with the stand-in's user as three plain arguments: MainForm logs in to the stand-in Betfair
+		// without a login form, builds its tabs, shows its menu and status bar and loads today's races into the first
+		// tab's race grid: the first tab's default criteria take the GB horse WIN markets of the stand-in's data file.
 		[Fact]
 		public void StartLoadsTodaysRacesIntoTheFirstTab() => program.Run(p =>
 		{
@@ -43,7 +43,8 @@ namespace MainProgramTests
 			string[] expected = data["events"].Where(e => (string)e["eventTypeId"] == "7" && (string)e["countryCode"] == "GB")
 				.SelectMany(e => e["markets"].Where(m => (string)m["marketType"] == "WIN").Select(m => $"{m["marketId"]} {e["venue"]} {m["marketName"]}")).ToArray();
 
-			Assert.Equal(MainProgram.User, GlobalModule.userName);
+			Assert.Equal((MainProgram.User, MainProgram.Account, 0), (GlobalModule.userName, GlobalModule.TBEAccount, GlobalModule.ShutdownApp));
+			Assert.DoesNotContain(p.Dialogs, d => d.Contains("Login"));
 			Assert.False(string.IsNullOrEmpty(GlobalModule.sessionToken));
 			Assert.Equal(2, GlobalModule.bettingSystems.Length);
 			Assert.True(shown.Window);

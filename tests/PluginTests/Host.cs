@@ -8,7 +8,7 @@ using MIVEFEN.Utils;
 using TBE.PluginsInterface;
 using Xunit;
 
-// Mono's WinForms (the dialog icon test) is not safe from two test threads at once.
+// PluginTests2 finds dialogs through Application.OpenForms, so no two tests may run at once.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace PluginTests
@@ -27,8 +27,8 @@ namespace PluginTests
 
         public static Assembly LoadDll(string dll) => Assembly.LoadFile(Path.Combine(Root, "bin", "Plugins", dll + ".dll"));
 
-        /// <summary>Loads the plug-in and checks its name and the type and sport numbers the host filters on.</summary>
-        public static T Load<T>(string dll, int type, int sport) where T : class, IPluginInterface
+        /// <summary>Loads the plug-in and checks its name.</summary>
+        public static T Load<T>(string dll) where T : class, IPluginInterface
         {
             T plugin = null;
             foreach (Type t in LoadDll(dll).GetTypes())
@@ -36,6 +36,13 @@ namespace PluginTests
                     plugin = (T)Activator.CreateInstance(t);
             Assert.NotNull(plugin);
             Assert.Equal(dll, plugin.GetName().Trim());
+            return plugin;
+        }
+
+        /// <summary>Loads the plug-in and checks its name and the type and sport numbers the host filters on.</summary>
+        public static T Load<T>(string dll, int type, int sport) where T : class, IPluginInterface
+        {
+            T plugin = Load<T>(dll);
             Assert.Equal(type, plugin.GetType());
             Assert.Equal(sport, plugin.GetSport());
             return plugin;
@@ -43,6 +50,10 @@ namespace PluginTests
 
         /// <summary>A parameter string as the plug-ins' config dialogs store it.</summary>
         public static string Config(string plain) => Utils.EDCode(plain, true);
+
+        public static string Encode(string plain) => Config(plain);
+
+        public static string Decode(string coded) => Utils.EDCode(coded, false);
     }
 
     /// <summary>
@@ -59,9 +70,11 @@ namespace PluginTests
         public readonly BetCriteria Criteria = new BetCriteria
         {
             Title = "Tab1",
-            Horses = new HorseBetCriteria { SinglePass = true },
-            Dogs = new DogBetCriteria { SinglePass = true }
+            Horses = new HorseBetCriteria { SinglePass = true, BetOnJointFavs = true },
+            Dogs = new DogBetCriteria { SinglePass = true, BetOnJointFavs = true }
         };
+
+        public Race(params double[] back) : this(SportTypes.HORSES, back) { }
 
         public Race(int sport, params double[] back)
         {

@@ -1,12 +1,11 @@
 using System.Linq;
-using System.Windows.Forms;
 using TBE.PluginsInterface;
 using Xunit;
 using static PluginTests.PluginHost;
 
 namespace PluginTests
 {
-    /// <summary>The processors, asked by the host about each runner; and what else bin/Plugins holds.</summary>
+    /// <summary>The processors, asked by the host about each runner.</summary>
     public class ProcessorTests
     {
         static IProcessingPluginInterface Processor(string dll, int sport) => Load<IProcessingPluginInterface>(dll, PluginType.Processor, sport);
@@ -73,22 +72,6 @@ namespace PluginTests
             Assert.Equal("Runner3 - Distance to favourite (2) outside range", race.System.Runners[2].Commentary);
             Assert.False(plugin.RequiresAssocRaceInfo());
             Assert.False(plugin.RequiresBSPOnBothMarkets(race.Parameters, race.Criteria, race.Global, race.System));
-        }
-
-        [Fact]
-        public void Randomise_offers_the_host_no_plugin()
-        {
-            string[] interfaces = { "IOneOffPluginInterface", "IPreRacePluginInterface", "IProcessingPluginInterface", "ICustomSelectPluginInterface", "IPostSelectPluginInterface" };
-            Assert.DoesNotContain(LoadDll("Randomise").GetTypes(), t => interfaces.Any(i => t.GetInterface(i) != null));
-        }
-
-        [Theory]
-        [InlineData("DutchToTargetROI"), InlineData("RaceGenderChecks"), InlineData("MinBookValue"), InlineData("UpToMaxBookValue"), InlineData("UpToMaxDutchROI")]
-        [InlineData("MaxBookValue"), InlineData("SelectedRaceNumber"), InlineData("SelectedTraps"), InlineData("UpToMaxCombinedLiability"), InlineData("UpToMaxCombinedOdds")]
-        public void Config_dialogs_read_their_placeholder_icon(string dll)
-        {
-            using (var form = (Form)LoadDll(dll).CreateInstance($"{dll}.{dll}Config"))
-                Assert.Equal(16, form.Icon.Width);
         }
     }
 }

@@ -1,6 +1,6 @@
 using TBE.PluginsInterface;
 using Xunit;
-using static PluginTests2.PluginHost;
+using static PluginTests.PluginHost;
 
 namespace PluginTests2
 {

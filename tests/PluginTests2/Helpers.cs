@@ -4,50 +4,13 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using MIVEFEN.Utils;
 using Xunit;
-
-// Dialogs are found through Application.OpenForms, so no two tests may run at once.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace PluginTests2
 {
-    /// <summary>Loads a plug-in the way the host does: LoadFile, GetInterface by simple name, CreateInstance, cast.</summary>
-    static class PluginHost
-    {
-        public static readonly string Root = FindRoot();
-
-        static string FindRoot()
-        {
-            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "TheBetEngine.sln"))) dir = dir.Parent;
-            return dir.FullName;
-        }
-
-        public static T Load<T>(string dll) where T : class
-        {
-            Assembly assembly = Assembly.LoadFile(Path.Combine(Root, "bin", "Plugins", dll + ".dll"));
-            foreach (Type type in assembly.GetTypes())
-            {
-                if (type.GetInterface(typeof(T).Name) != null)
-                {
-                    var plugin = (T)Activator.CreateInstance(type);
-                    Assert.Equal(dll, ((TBE.PluginsInterface.IPluginInterface)plugin).GetName());
-                    return plugin;
-                }
-            }
-            throw new InvalidOperationException(dll + " has no " + typeof(T).Name);
-        }
-
-        public static string Encode(string plain) => Utils.EDCode(plain, true);
-
-        public static string Decode(string coded) => Utils.EDCode(coded, false);
-    }
-
     /// <summary>Serves tips pages on 127.0.0.1 from a path-to-text map and counts the requests.</summary>
     sealed class TipsServer : IDisposable
     {

@@ -4,7 +4,7 @@ using System.Linq;
 using Mono.Data.Sqlite;
 using TBE.PluginsInterface;
 using Xunit;
-using static PluginTests2.PluginHost;
+using static PluginTests.PluginHost;
 
 namespace PluginTests2
 {

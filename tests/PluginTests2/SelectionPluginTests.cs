@@ -3,42 +3,11 @@ using System.Linq;
 using MIVEFEN.Data;
 using TBE.PluginsInterface;
 using Xunit;
-using static PluginTests2.PluginHost;
+using PluginTests;
+using static PluginTests.PluginHost;
 
 namespace PluginTests2
 {
-    /// <summary>A race as the host holds it: the market's runners with prices, and the system's ranked runners.</summary>
-    sealed class Race
-    {
-        public readonly BetfairRaces Global;
-        public readonly MonitoredRaces System;
-        public readonly BetCriteria Criteria = new BetCriteria
-        {
-            Horses = new HorseBetCriteria { SinglePass = true, BetOnJointFavs = true },
-            Dogs = new DogBetCriteria { SinglePass = true, BetOnJointFavs = true }
-        };
-        public readonly BetParameters Parameters = new BetParameters { BetType = 0, ActiveStakePlan = "Level" };
-
-        /// <summary>Runner i has id 101+i and back price back[i] (lay 0.02 above); ranks follow the price, joint prices share a rank.</summary>
-        public Race(params double[] back)
-        {
-            var runners = back.Select((p, i) => new BetfairRunnerInfo { SelectionID = 101 + i, Name = "Horse" + (i + 1), Back1Price = p, Lay1Price = p + 0.02 }).ToArray();
-            Global = new BetfairRaces { Sport = 1, Runners = runners, MarketInfo = new BetfairMarketInfo { Runners = runners } };
-            System = new MonitoredRaces
-            {
-                Sport = 1,
-                NumRunners = back.Length,
-                Runners = runners.Select(r => new MonitoredRunners { SelectionID = r.SelectionID, Name = r.Name, CurrentRank = 1 + back.Count(p => p < r.Back1Price) }).ToList()
-            };
-        }
-
-        public string[] Filter(IPostSelectPluginInterface plugin, string back, string lay)
-        {
-            plugin.GetSelections(1, Parameters, Criteria, Global, System, ref back, ref lay, out string error);
-            return new[] { back, lay, error };
-        }
-    }
-
     public class SelectionPluginTests
     {
         [Fact]
@@ -95,7 +64,7 @@ namespace PluginTests2
             back = "102";
             plugin.GetSelections(1, race.Parameters, race.Criteria, race.Global, race.System, new List<RaceResult>(), ref back, ref lay, out error);
             Assert.Equal("", back);
-            Assert.Equal("PLUGIN: FRMethod - Horse2 is not the favourite", error);
+            Assert.Equal("PLUGIN: FRMethod - Runner2 is not the favourite", error);
 
             // Above MaxRunners only the clear favourite is backed.
             race.System.NumRunners = 11;

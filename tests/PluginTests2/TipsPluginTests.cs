@@ -2,9 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using MIVEFEN.Data;
+using StandIn;
 using TBE.PluginsInterface;
 using Xunit;
-using static PluginTests2.PluginHost;
+using static PluginTests.PluginHost;
 
 namespace PluginTests2
 {
@@ -31,10 +32,14 @@ namespace PluginTests2
         {
             var plugin = Load<IOneOffPluginInterface>("LanmeRo");
             Assert.Equal(PluginType.OneOffSelector, plugin.GetType());
-            Assert.True(plugin.Initialise("Tab1", Encode("member|secret")));
-            // The tips address (a dead port, see App.config) would give null; the check stops first.
-            Assert.Empty(OneOff(plugin, out string error));
-            Assert.Equal("Timed out", error);
+            using (var standIn = StandInProcess.Start())
+            {
+                // The user name is the stand-in's port (see App.config), whose members search finds no one.
+                Assert.True(plugin.Initialise("Tab1", Encode(new Uri(standIn.BaseUrl).Port + "|secret")));
+                // The tips address (a dead port) would give null; the check stops first.
+                Assert.Empty(OneOff(plugin, out string error));
+                Assert.Equal("Membership not located", error);
+            }
         }
 
         [Fact]

@@ -1,21 +1,12 @@
+// Stand-in for the vendor's subscription web service proxy (TBEAdministrationNG). No account is
+// ever authenticated through it: every request is refused with status -1 (no valid subscription).
 using System;
-using System.Configuration;
 using System.Web.Services.Protocols;
 
 namespace SyveVo.TBEAdministrationNG
 {
-    /// <summary>
-    /// Proxy to the vendor's subscription web service (setting TBEAdministrationURL). No account
-    /// is ever authenticated through it: every request is refused with status -1 (no valid
-    /// subscription), as the subscription stand-in does.
-    /// </summary>
     public class TBEAdmin : SoapHttpClientProtocol
     {
-        public TBEAdmin()
-        {
-            Url = ConfigurationManager.AppSettings["TBEAdministrationURL"];
-        }
-
         public UserDetails AuthenticateUser4(string userName, string email)
         {
             return new UserDetails { authenticationStatus = -1, userName = userName };
