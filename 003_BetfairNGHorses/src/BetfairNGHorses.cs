@@ -471,7 +471,7 @@ namespace BetfairNGHorses
 
                 PriceProjection priceProjection = new PriceProjection();
 
-                priceProjection.PriceData = new HashSet<PriceData> { PriceData.EX_BEST_OFFERS, PriceData.EX_TRADED };
+                priceProjection.PriceData = new HashSet<PriceData> { PriceData.EX_BEST_OFFERS, PriceData.EX_TRADED, PriceData.SP_AVAILABLE, PriceData.SP_TRADED };
                 // Virtual prices are requested so the offers match those shown on the exchange's
                 // own site.
                 priceProjection.Virtualise = true;
@@ -545,7 +545,7 @@ namespace BetfairNGHorses
 
                 PriceProjection priceProjection = new PriceProjection();
 
-                priceProjection.PriceData = new HashSet<PriceData> { PriceData.EX_BEST_OFFERS, PriceData.EX_TRADED };
+                priceProjection.PriceData = new HashSet<PriceData> { PriceData.EX_BEST_OFFERS, PriceData.EX_TRADED, PriceData.SP_AVAILABLE, PriceData.SP_TRADED };
                 priceProjection.Virtualise = true;
                 ExBestOffersOverrides exBestOffersOverrides = new ExBestOffersOverrides();
                 exBestOffersOverrides.RollUpModel = RollUpModel.STAKE;
@@ -619,7 +619,7 @@ namespace BetfairNGHorses
 
                 PriceProjection priceProjection = new PriceProjection();
 
-                priceProjection.PriceData = new HashSet<PriceData> { PriceData.EX_BEST_OFFERS, PriceData.EX_TRADED };
+                priceProjection.PriceData = new HashSet<PriceData> { PriceData.EX_BEST_OFFERS, PriceData.EX_TRADED, PriceData.SP_AVAILABLE, PriceData.SP_TRADED };
                 priceProjection.Virtualise = true;
                 ExBestOffersOverrides exBestOffersOverrides = new ExBestOffersOverrides();
                 exBestOffersOverrides.RollUpModel = RollUpModel.STAKE;
@@ -699,7 +699,7 @@ namespace BetfairNGHorses
                 }
 
                 PriceProjection priceProjection = new PriceProjection();
-                priceProjection.PriceData = new HashSet<PriceData> { PriceData.EX_BEST_OFFERS, PriceData.EX_TRADED };
+                priceProjection.PriceData = new HashSet<PriceData> { PriceData.EX_BEST_OFFERS, PriceData.EX_TRADED, PriceData.SP_AVAILABLE, PriceData.SP_TRADED };
                 priceProjection.Virtualise = true;
                 ExBestOffersOverrides exBestOffersOverrides = new ExBestOffersOverrides();
                 exBestOffersOverrides.RollUpModel = RollUpModel.STAKE;

@@ -58,9 +58,14 @@ namespace SyveVo
 				// MetaData is stored before the lookup, even when the lookup fails.
 				try
 				{
-					// A missing CLOTH_NUMBER key or missing metadata lands in the catch. The trap
-					// number is then taken from the display name.
+					// A missing CLOTH_NUMBER key or missing metadata lands in the catch, as does a
+					// missing form key after it. The trap number is then taken from the display name.
 					theRunner.Saddlecloth = TelteDex.Utils.GetInt(raceDetails.Runners[i].MetaData["CLOTH_NUMBER"], -1);
+					theRunner.BFSex = raceDetails.Runners[i].MetaData["SEX_TYPE"];
+					theRunner.Age = TelteDex.Utils.GetInt(raceDetails.Runners[i].MetaData["AGE"], 0);
+					theRunner.Weight = TelteDex.Utils.GetInt(raceDetails.Runners[i].MetaData["WEIGHT_VALUE"], 0);
+					theRunner.DSLR = TelteDex.Utils.GetInt(raceDetails.Runners[i].MetaData["DAYS_SINCE_LAST_RUN"], 0);
+					theRunner.Form = raceDetails.Runners[i].MetaData["FORM"];
 				}
 				catch
 				{

@@ -31,7 +31,8 @@ namespace MainProgramTests
 
 		internal static void Click(object o, string handler) => Call(o, handler, null, EventArgs.Empty);
 
-		// Opens a plug-in's own config dialog through the tab's Config button, fills it and saves it as the user does.
+		// Opens a plug-in's own config dialog through the tab's Config button, fills it and saves it as the user does, and
+		// waits until the plug-in has taken it.
 		static void Configure(MainProgram p, string button, string dialog, Action<Form> fill, int tab = 0)
 		{
 			p.Invoke(() => p.Form.BeginInvoke((Action)(() => Click(GlobalModule.bettingSystems[tab], button))));
@@ -43,6 +44,7 @@ namespace MainProgramTests
 				Click(config, "btnSave_Click");
 				config.DialogResult = DialogResult.OK;
 			});
+			p.WaitFor(() => !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == dialog && f.Visible), 20, dialog + " closed");
 		}
 
 		internal static void WaitForRaces(MainProgram p) => p.WaitFor(() => Tab?.Races?.Count > 0 && !GlobalModule.LoadingRaces, 60, "races in the first tab");
@@ -92,15 +94,17 @@ namespace MainProgramTests
 		});
 
 		// Plug-ins in the cycle of two TEST tabs that alone back the favourite of the +30 race: with AddRanked (rank 2 ticked
-		// in its dialog) in its post-select slot the first tab backs the second favourite as well; with BSPRanges (rank 2
-		// only) in its processing slot the second tab turns the favourite down and bets nothing. Test bets stay local.
+		// in its dialog) in its post-select slot and RaceGenderChecks (male-only races) in its processing slot the first
+		// tab backs the second favourite as well, its runners being the exchange's geldings and horse; with BSPRanges
+		// (rank 1 within 3.08-3.12) in its processing slot the second tab backs the favourite by its projected BSP (3.10)
+		// alone. Test bets stay local.
 		[Fact]
 		public void PostSelectAndProcessingPluginsChangeWhatTheTabsBet() => program.RunNew(p =>
 		{
 			p.Start();
 			WaitForRaces(p);
 			p.WaitFor(() => GlobalModule.bettingSystems[1].Races?.Count > 0, 30, "races in the second tab");
-			foreach (var slot in new[] { new { Tab = 0, Slot = "PostSelectFiltering", Plugin = "AddRanked" }, new { Tab = 1, Slot = "CustomProcessing", Plugin = "BSPRanges" } })
+			foreach (var slot in new[] { new { Tab = 0, Slot = "PostSelectFiltering", Plugin = "AddRanked" }, new { Tab = 0, Slot = "CustomProcessing", Plugin = "RaceGenderChecks" }, new { Tab = 1, Slot = "CustomProcessing", Plugin = "BSPRanges" } })
 				p.Invoke(() =>
 				{
 					BettingSystem tab = GlobalModule.bettingSystems[slot.Tab];
@@ -109,11 +113,12 @@ namespace MainProgramTests
 					plugins.SelectedIndex = plugins.Properties.Items.Cast<object>().Select(i => i.ToString()).ToList().IndexOf(slot.Plugin);
 				});
 			Configure(p, "btnHorseConfigPostSelectFiltering_Click", "AddRankedConfig", f => ((CheckBox)Get(f, "chkFav2")).Checked = true);
+			Configure(p, "btnHorseConfigCustomProcessing_Click", "RaceGenderChecksConfig", f => ((CheckBox)Get(f, "chkRaceGender")).Checked = ((CheckBox)Get(f, "chkMaleOnly")).Checked = true);
 			Configure(p, "btnHorseConfigCustomProcessing_Click", "BSPRangesConfig", f =>
 			{
-				((CheckBox)Get(f, "chkFav2")).Checked = true;
-				((TextBox)Get(f, "txtMin2")).Text = "1.01";
-				((TextBox)Get(f, "txtMax2")).Text = "1000";
+				((CheckBox)Get(f, "chkFav1")).Checked = true;
+				((TextBox)Get(f, "txtMin1")).Text = "3.08";
+				((TextBox)Get(f, "txtMax1")).Text = "3.12";
 			}, 1);
 			p.Invoke(() =>
 			{
@@ -128,8 +133,8 @@ namespace MainProgramTests
 			var bets = p.Invoke(() => Tab.Races[0].Bets.Select(b => new { b.SelectionID, b.TestMode, b.BetReference }).ToArray());
 			Assert.Equal(new[] { 1001, 1002 }, bets.Select(b => b.SelectionID).OrderBy(i => i));
 			Assert.All(bets, b => Assert.True(b.TestMode && b.BetReference == "TEST"));
-			p.WaitFor(() => GlobalModule.bettingSystems[1].Races[0].Runners[0].Commentary?.Contains("favourite rank 1 not selected") == true, 30, "the processing plug-in's verdict");
-			Assert.Equal(0, p.Invoke(() => GlobalModule.bettingSystems[1].Races[0].Bets?.Count ?? 0));
+			p.WaitFor(() => GlobalModule.bettingSystems[1].Races[0].Bets?.Count > 0, 30, "the BSP plug-in's bet");
+			Assert.Equal(new[] { 1001 }, p.Invoke(() => GlobalModule.bettingSystems[1].Races[0].Bets.Select(b => b.SelectionID).ToArray()));
 		});
 
 		// An active tab with auto races on loads the race list from the URL on its cycle: a URL the stand-in does not

@@ -120,7 +120,8 @@ namespace MainProgramTests
 			Assert.Equal(1, p.Invoke(() => RacingTab.Tab(1).Parameters.Status));
 		});
 
-		// Today's Info\Horses_, Races_ and Courses_ files (the copies the remote database leaves; behind the check that
+		// Runners carry the sex, age, weight, days since last run and form of the exchange's metadata. Today's
+		// Info\Horses_, Races_ and Courses_ files (the copies the remote database leaves; behind the check that
 		// database is never asked): runners take their tissue prices and ratings, races their class, lines that are
 		// not records are skipped. A forced update goes to the database only, so behind the check nothing loads and
 		// the missing-data flag shows.
@@ -152,6 +153,7 @@ namespace MainProgramTests
 			Assert.Equal(2, GlobalModule.slistHorseData.Count);
 			Assert.Equal(new object[] { 4.5, 5.0, 4.0, 2, 1, 121 }, new object[] { runners["PRINCEVALIANT"].SLTissue, runners["PRINCEVALIANT"].RPTissue, runners["PRINCEVALIANT"].ATRTissue, runners["PRINCEVALIANT"].SLFCIndex, runners["PRINCEVALIANT"].RPFCIndex, runners["PRINCEVALIANT"].OfficialRating });
 			Assert.Equal(9.0, runners["SILVERCOMET"].SLTissue);
+			Assert.Equal(new object[] { "g", 5, 165, 21, "1-23" }, new object[] { runners["PRINCEVALIANT"].BFSex, runners["PRINCEVALIANT"].Age, runners["PRINCEVALIANT"].Weight, runners["PRINCEVALIANT"].DSLR, runners["PRINCEVALIANT"].Form });
 			Assert.Equal(3, p.Invoke(() => (int)RacingTab.Call(p.Form, "GetRaceClass", race.SLRaceID)));
 			Assert.Equal(1, p.Invoke(() => ((System.Collections.SortedList)RacingTab.Control<object>(p.Form, "slistCourseInfo")).Count));
 
