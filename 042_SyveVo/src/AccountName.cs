@@ -7,7 +7,7 @@ namespace SyveVo
 {
     /// <summary>
     /// Asks for the TBE account name. OK stores it, trimmed, in GlobalModule.TBEAccount for the
-    /// caller's subscription check; Cancel leaves it unchanged.
+    /// caller's subscription check (an empty box is refused and the dialog stays open); Cancel leaves it unchanged.
     /// </summary>
     public class AccountName : XtraForm
     {
@@ -24,7 +24,13 @@ namespace SyveVo
 
         private void btnOK_Click(object sender, EventArgs e)
         {
+            if (txtAccount.Text.Trim() == string.Empty)
+            {
+                MessageBox.Show("Please enter your TBE account.", GlobalModule.programName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
             GlobalModule.TBEAccount = txtAccount.Text.Trim();
+            DialogResult = DialogResult.OK;
         }
 
         private void InitializeComponent()
@@ -41,7 +47,6 @@ namespace SyveVo
             this.txtAccount.Size = new Size(220, 20);
             this.txtAccount.TabIndex = 0;
 
-            this.btnOK.DialogResult = DialogResult.OK;
             this.btnOK.Location = new Point(164, 44);
             this.btnOK.Size = new Size(75, 23);
             this.btnOK.TabIndex = 1;

@@ -78,7 +78,7 @@ namespace StandInServer
         readonly Dictionary<string, User> sessions = new Dictionary<string, User>();
         readonly List<Bet> bets = new List<Bet>();
         readonly HashSet<string> appKeys;          // null: any app key is accepted
-        readonly HashSet<string> subscriptionTokens = new HashSet<string>();
+        readonly HashSet<string> subscriptionTokens = new HashSet<string>();   // only codes a test admits (/control/admitCode)
         readonly double minStake = 1, minBspLayLiability = 10;
         long nextBetId = 300000000001;
         static readonly JsonSerializer ser = JsonSerializer.Create(new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
@@ -91,7 +91,6 @@ namespace StandInServer
             users = data["users"]?.ToObject<List<User>>() ?? users;
             events = data["events"]?.ToObject<List<Event>>() ?? events;
             if (data["appKeys"] != null) appKeys = new HashSet<string>(data["appKeys"].Values<string>());
-            if (data["subscriptionTokens"] != null) subscriptionTokens = new HashSet<string>(data["subscriptionTokens"].Values<string>());
             minStake = (double?)data["minStake"] ?? minStake;
             minBspLayLiability = (double?)data["minBspLayLiability"] ?? minBspLayLiability;
             // Start times are "+N"/"-N" minutes from now or "HH:mm" (UTC) today, so the markets are always today's.
@@ -644,6 +643,11 @@ namespace StandInServer
                 if (op == "dropSessions")
                 {
                     sessions.Clear();
+                    return "{\"ok\":true}";
+                }
+                if (op == "admitCode" && q["code"] != null)
+                {
+                    subscriptionTokens.Add(q["code"]);
                     return "{\"ok\":true}";
                 }
                 Market m;

@@ -23,7 +23,7 @@ namespace MainProgramTests
 		static void PrepareStandInData(string folder)
 		{
 			string markets = Path.Combine(folder, "markets.json");
-			File.WriteAllText(markets, File.ReadAllText(markets).Replace("\"subscriptionTokens\"", "\"appKeys\": [\"listed-key\"], \"subscriptionTokens\""));
+			File.WriteAllText(markets, File.ReadAllText(markets).Replace("\"minStake\"", "\"appKeys\": [\"listed-key\"], \"minStake\""));
 		}
 
 		static Activation Open() => Application.OpenForms.OfType<Activation>().FirstOrDefault(f => f.Visible);
@@ -33,6 +33,7 @@ namespace MainProgramTests
 		[Fact]
 		public void NewUserActivatesTheAppKeyWithACode() => program.RunNew(p =>
 		{
+			p.StandIn("admitCode?code=sub-token-1");
 			p.Start();
 			p.WaitFor(() => Open() != null, 60, "the Activation form");
 			p.Invoke(() =>

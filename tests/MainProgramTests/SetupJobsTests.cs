@@ -210,6 +210,21 @@ namespace MainProgramTests
 		});
 
 		[Fact]
+		public void TwoFactorStartKeepsTheAccountDialogOpenOnAnEmptyAccount()
+		{
+			// In front of the check: an empty account is refused and the dialog stays, so no check and no Betfair login is passed.
+			program.RunNew(p =>
+			{
+				File.Create(Path.Combine(p.Folder, "TwoFactor.cfg")).Dispose();
+				p.Answers["Please enter your TBE account"] = DialogResult.OK;
+				p.Start(false);
+				Fill<AccountName>(p, "btnOK", "txtAccount", "");
+				p.WaitFor(() => p.Dialogs.Any(d => d.Contains("Please enter your TBE account")) && Application.OpenForms.Cast<Form>().Last() is AccountName, 30, "the refusal");
+			});
+			Assert.DoesNotContain("/api/login", program.StandInLog);
+		}
+
+		[Fact]
 		public void LogsInAgainAfterTheSessionIsDropped() => program.Run(p =>
 		{
 			p.WaitFor(RacesLoaded, 90, "races");
@@ -222,6 +237,7 @@ namespace MainProgramTests
 		public void ActivationCodeFromTheMenuIsCheckedWithBetfair() => program.Run(p =>
 		{
 			p.WaitFor(RacesLoaded, 90, "races");
+			p.StandIn("admitCode?code=sub-token-1");
 			p.Answers["activation code was not accepted"] = DialogResult.OK;
 			p.Invoke(() =>
 			{
