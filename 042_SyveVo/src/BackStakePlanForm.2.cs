@@ -223,7 +223,7 @@ namespace SyveVo
                 betParams.Back_Platinum_MinSplit  = cbPlatinumMinSplit.SelectedIndex + 1;
                 // The form only closes on the success path. The sequence error below leaves it
                 // open with the entries intact.
-                Close();
+                DialogResult = DialogResult.OK;
             }
             else //error message
             {

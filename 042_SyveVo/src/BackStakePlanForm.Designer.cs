@@ -435,7 +435,7 @@ namespace SyveVo
 			this.xtraScrollableControl1.Controls.AddRange(new Control[] { this.panNonRecovery, this.panRecovery });
 			this.gcStaking = new GroupControl { Text = "Staking Plans", Location = new Point(8, 98), Size = new Size(440, 460), TabIndex = 1 };
 			this.gcStaking.Controls.Add(this.xtraScrollableControl1);
-			this.btnSave = new SimpleButton { Text = "Save", DialogResult = DialogResult.OK, Location = new Point(8, 566), Size = new Size(75, 23), TabIndex = 2 };
+			this.btnSave = new SimpleButton { Text = "Save", Location = new Point(8, 566), Size = new Size(75, 23), TabIndex = 2 };
 			this.btnSave.Click += new EventHandler(this.btnSave_Click);
 			this.btnCancel = new SimpleButton { Text = "Cancel", DialogResult = DialogResult.Cancel, CausesValidation = false, Location = new Point(373, 566), Size = new Size(75, 23), TabIndex = 3 };
 			this.slStatus = new ToolStripStatusLabel { ForeColor = Color.Red, Visible = false };

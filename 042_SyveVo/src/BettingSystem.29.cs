@@ -40,10 +40,9 @@ namespace SyveVo
 			Parameters.LossLimit = Utils.CheckInt(txtLossLimit.Text, 0);
 			Parameters.ConsecutiveLosses = chkConsecutiveLosses.Checked;
 			Parameters.ProfitTargetString = txtProfitTarget.Text;
-			// The flag is set whenever the text holds a '%'. The numeric value is then read as a
-			// percentage of the start bank rather than as a money amount.
-			if (Parameters.ProfitTargetString.Contains("%"))
-				Parameters.ProfitTargetIsPct = true;
+			// The flag follows the text: set when it holds a '%'. The numeric value is then read as
+			// a percentage of the start bank rather than as a money amount.
+			Parameters.ProfitTargetIsPct = Parameters.ProfitTargetString.Contains("%");
 			// The helper is given the full text with the '%', so it must strip the sign itself. 0
 			// is the fallback for blank or unparsable input.
 			double profitTarget = Utils.ConvertStringOrPctToDouble(txtProfitTarget.Text, 0D);
@@ -86,8 +85,7 @@ namespace SyveVo
 			Parameters.Action = cbAction.SelectedIndex;
 			Parameters.SessionProfitTargetString = txtSessionProfitTarget.Text;
 			// Uses the same '%' rule as the cycle target, applied to the session target.
-			if (Parameters.SessionProfitTargetString.Contains("%"))
-				Parameters.SessionProfitTargetIsPct = true;
+			Parameters.SessionProfitTargetIsPct = Parameters.SessionProfitTargetString.Contains("%");
 			profitTarget = Utils.ConvertStringOrPctToDouble(txtSessionProfitTarget.Text, 0D);
 			if (Parameters.SessionProfitTargetIsPct)
 			{
@@ -119,8 +117,7 @@ namespace SyveVo
 			Parameters.SessionAction = cbSessionAction.SelectedIndex;
 			Parameters.LinkedProfitTargetString = txtLinkedProfitTarget.Text;
 			// Uses the same '%' rule, applied to the linked target.
-			if (Parameters.LinkedProfitTargetString.Contains("%"))
-				Parameters.LinkedProfitTargetIsPct = true;
+			Parameters.LinkedProfitTargetIsPct = Parameters.LinkedProfitTargetString.Contains("%");
 			profitTarget = Utils.ConvertStringOrPctToDouble(txtLinkedProfitTarget.Text, 0D);
 			if (Parameters.LinkedProfitTargetIsPct)
 			{

@@ -327,10 +327,11 @@ namespace SyveVo
 
         public void SetTabInactive()
         {
-            // WasActive is only ever set here, never cleared, so SetTabActive can bring back only
-            // tabs that were active before.
+            // WasActive is set once the box shows INACTIVE (its handler clears the flag), so
+            // SetTabActive can bring back only tabs that were active before.
             if (Parameters.Status == 0)
             {
+                cbStatus.SelectedIndex = 1;
                 Parameters.WasActive = true;
             }
 
@@ -964,7 +965,7 @@ namespace SyveVo
                             {
                                 insCmd.Parameters.AddWithValue("@result", "Void");
                             }
-                            else if (status == PelmeLin.TBEBetMatchedStatus.Unmatched || status == PelmeLin.TBEBetMatchedStatus.PartiallyMatched)
+                            else
                             {
                                 insCmd.Parameters.AddWithValue("@result", "Lapsed");
                             }
@@ -991,7 +992,7 @@ namespace SyveVo
                             {
                                 insCmd.Parameters.AddWithValue("@result", "Void");
                             }
-                            else if (status == PelmeLin.TBEBetMatchedStatus.Unmatched || status == PelmeLin.TBEBetMatchedStatus.PartiallyMatched)
+                            else
                             {
                                 insCmd.Parameters.AddWithValue("@result", "Lapsed");
                             }

@@ -146,7 +146,7 @@ namespace SyveVo
 			// The recovery multipliers are taken last, after the RecoveryXYZ sequence and options
 			// have been written.
 			GetRecoveryXYZMultipliers(); // get recovery multipliers for sequence
-			Close();
+			DialogResult = DialogResult.OK;
 		}
 
 		// virtual bank

@@ -125,7 +125,11 @@ namespace MainProgramTests
 				int active = t.Parameters.Status;
 				bool locked = !mode.Enabled && !type.Enabled;
 				Call(p.Form, "miAllInactive_ItemClick", null, null);
-				return new { live, lay, layPlans, refused, active, locked, all = GlobalModule.bettingSystems.Select(b => b.Parameters.Status).ToArray(), mode = t.Parameters.Mode };
+				int[] all = GlobalModule.bettingSystems.Select(b => b.Parameters.Status).ToArray();
+				Call(p.Form, "miAllActive_ItemClick", null, null);
+				int back = t.Parameters.Status;
+				status.SelectedIndex = 1;
+				return new { live, lay, layPlans, refused, active, locked, all, back, mode = t.Parameters.Mode };
 			});
 			Assert.Equal(1, r.live);
 			Assert.Equal(1, r.lay);
@@ -135,6 +139,7 @@ namespace MainProgramTests
 			Assert.Equal(0, r.active);
 			Assert.True(r.locked, "an ACTIVE tab locks its mode and bet type");
 			Assert.All(r.all, s => Assert.Equal(1, s));
+			Assert.Equal(0, r.back);   // all ACTIVE brings back the tab that was active
 			Assert.Equal(0, r.mode);
 		});
 
@@ -257,15 +262,20 @@ namespace MainProgramTests
 			}).ToArray());
 			Assert.Equal(new[] { 8.0, 10, 10, 8 }, stakes);
 
-			// A single-number sequence with "Ignore single sequence" is refused and nothing is stored.
+			// A single-number sequence with "Ignore single sequence" is refused: the form stays open and nothing is stored.
 			p.Answers["single length Labouchere"] = DialogResult.OK;
+			bool closed = false, closedOnRefusal = true;
 			Dialog(p, () => Click(t, "btnConfigure"), d => d is BackStakePlanForm, d =>
 			{
 				F<TextEdit>(d, "txtLabouchereSeq").Text = "5";
 				F<CheckEdit>(d, "chkLabouchereNoSingleSeq").Checked = true;
+				d.FormClosing += (s, e) => closed = true;
 				F<Button>(d, "btnSave").PerformClick();
+				closedOnRefusal = closed;
+				F<Button>(d, "btnCancel").PerformClick();
 			});
 			Assert.Contains(p.Dialogs, d => d.Contains("single length Labouchere"));
+			Assert.False(closedOnRefusal);
 			Assert.Equal("1|2|3", p.Invoke(() => t.Parameters.Back_Labouchere_Sequence));
 
 			// Fibonacci: losses climb 1,2,3,5 times the stake; leaving the plan in recovery asks first.

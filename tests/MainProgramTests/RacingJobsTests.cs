@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using DevExpress.XtraEditors;
 using MIVEFEN.Data;
+using Mono.Data.Sqlite;
 using Newtonsoft.Json.Linq;
 using PelmeLin;
 using SyveVo;
@@ -232,7 +233,8 @@ namespace MainProgramTests
 		static BetfairRunnerInfo Price(string marketId, long runner) =>
 			GlobalModule.TodaysBetfairRaces.First(r => r.MarketID == marketId).MarketInfo?.Runners?.FirstOrDefault(r => r.SelectionID == runner);
 
-		// A Test tab on GB greyhounds backs the favourite trap as a simulated bet: nothing reaches the exchange.
+		// A Test tab on GB greyhounds backs the favourite trap as a simulated bet: nothing reaches the exchange. The trap is
+		// then withdrawn and the race settled: the bet's row in BetsPlaced reads Lapsed.
 		[Fact]
 		public void TestTabSimulatesItsBetsWithoutTheExchange() => program.Run(p =>
 		{
@@ -244,6 +246,14 @@ namespace MainProgramTests
 			Assert.Equal(new object[] { 2001, 3.0 }, new object[] { bet.SelectionID, bet.Odds });
 			Assert.Empty(p.Invoke(() => RacingTab.ExchangeBets("1.300000021")));
 			Assert.DoesNotContain("placeOrders", p.Logs("JSON"));
+			p.StandIn("void?marketId=1.300000021&selectionId=2001");
+			p.WaitFor(() => GlobalModule.TodaysBetfairRaces.First(r => r.MarketID == "1.300000021").NumberOfNonRunners == 1, 30, "the non-runner");
+			p.StandIn("settle?marketId=1.300000021&winner=2002");
+			using (SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(p.Folder, "TheBetEngine.mdb")))
+			{
+				db.Open();
+				p.WaitFor(() => new SqliteCommand("SELECT Result FROM BetsPlaced WHERE SelectionID = 2001", db).ExecuteScalar() as string == "Lapsed", 60, "the lapsed bet's result");
+			}
 		});
 
 		// A monitored market: a new price and a removed runner before the off and a new price in play reach the race,
@@ -358,11 +368,23 @@ namespace MainProgramTests
 			p.WaitFor(() => RacingTab.Tab(tab).Parameters.Status == 2, 60, "the tab stopped by its limit");
 		}
 
-		// Backing the favourite that wins (1.05 at 3.0, less 5% commission) passes a cycle profit target of 1.00.
+		// A target of "10%" then "25" is 25 (not 25% of the bank). Backing the favourite that wins (1.05 at 3.0, less 5%
+		// commission) passes a cycle profit target of 1.00.
 		[Fact]
 		public void ProfitTargetStopsTheTabAfterAWin() => program.Run(p =>
 		{
 			p.WaitFor(RacingTab.Idle, 90, "today's races");
+			double[] targets = p.Invoke(() =>
+			{
+				BettingSystem t = RacingTab.Tab(0);
+				foreach (string text in new[] { "10%", "25" })
+				{
+					foreach (string box in new[] { "txtProfitTarget", "txtSessionProfitTarget", "txtLinkedProfitTarget" }) RacingTab.Control<TextEdit>(t, box).Text = text;
+					t.LoadGlobals();
+				}
+				return new[] { t.Parameters.ProfitTarget, t.Parameters.SessionProfitTarget, t.Parameters.LinkedProfitTarget };
+			});
+			Assert.Equal(new[] { 25.0, 25, 25 }, targets);
 			BetThenSettle(p, 0, "txtProfitTarget", "1.00", "1.300000001", "1001");
 			Assert.Equal(2.0, p.Invoke(() => Math.Round(RacingTab.Tab(0).Parameters.CycleProfit, 2)));
 		});
