@@ -37,6 +37,7 @@ namespace AddRanked
         public bool Initialise(string sTabName, string sParameters)
         {
             TabName = sTabName;
+            PluginParams = sParameters;
 
             // The saved string is decoded, then split on '|'. Only a single field is accepted, and
             // anything else leaves Initialised unchanged.
@@ -80,8 +81,7 @@ namespace AddRanked
                 Initialised = true;
             }
             frmConfig.Dispose();
-            // After a cancel this returns the last saved string, which is empty if nothing has
-            // been saved yet.
+            // After a cancel this returns the string given to Initialise or the last one saved.
             return PluginParams;
         }
         public string GetConfigDetails()

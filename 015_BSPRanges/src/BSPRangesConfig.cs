@@ -180,8 +180,8 @@ namespace BSPRanges
         }
 
         /// <summary>
-        /// Text is rebuilt from the fields, so toggling any checkbox replaces unsaved edits in all
-        /// twenty boxes with the last loaded or saved values.
+        /// Text is rebuilt from the fields; toggling a checkbox only enables the boxes, so unsaved
+        /// edits stay.
         /// </summary>
         private void UpdateTextBoxes()
         {
@@ -205,7 +205,11 @@ namespace BSPRanges
             txtMax9.Text = Fav9Max.ToString("F2");
             txtMin10.Text = Fav10Min.ToString("F2");
             txtMax10.Text = Fav10Max.ToString("F2");
+            EnableTextBoxes();
+        }
 
+        private void EnableTextBoxes()
+        {
             txtMin1.Enabled = chkFav1.Checked;
             txtMax1.Enabled = chkFav1.Checked;
             txtMin2.Enabled = chkFav2.Checked;
@@ -230,7 +234,7 @@ namespace BSPRanges
 
         private void Check_CheckedChanged(object sender, EventArgs e)
         {
-            UpdateTextBoxes();
+            EnableTextBoxes();
         }
 
         private void Odds_Validating(object sender, CancelEventArgs e)

@@ -11,25 +11,16 @@ namespace BitFactory.Logging
     public class LogEntry
     {
         public string Message { get; set; }
-        public string Severity { get; set; }
-        public DateTime Date { get; set; }
 
-        public LogEntry(string aMessage, string aSeverity)
+        public LogEntry(string aMessage)
         {
             Message = aMessage;
-            Severity = aSeverity;
-            Date = DateTime.Now;
         }
     }
 
     public abstract class LogEntryFormatter
     {
-        protected Logger.LoggingErrorHandler ErrorHandler;
-
-        protected LogEntryFormatter(Logger.LoggingErrorHandler aLoggingErrorHandler)
-        {
-            ErrorHandler = aLoggingErrorHandler;
-        }
+        protected LogEntryFormatter(Logger.LoggingErrorHandler aLoggingErrorHandler) { }
 
         protected internal abstract string AsString(LogEntry aLogEntry);
     }
@@ -41,24 +32,24 @@ namespace BitFactory.Logging
         /// <summary>Type of the formatter new loggers use; built through its (LoggingErrorHandler) constructor.</summary>
         public static Type DefaultFormatterClass { get; set; }
 
-        public LogEntryFormatter Formatter { get; set; }
+        private readonly LogEntryFormatter formatter;
 
         protected Logger()
         {
             if (DefaultFormatterClass != null)
-                Formatter = (LogEntryFormatter)Activator.CreateInstance(DefaultFormatterClass, new LoggingErrorHandler(HandleError));
+                formatter = (LogEntryFormatter)Activator.CreateInstance(DefaultFormatterClass, new LoggingErrorHandler(HandleError));
         }
 
         protected virtual void HandleError(Logger aLogger, LogEntry aLogEntry, Exception anException) { }
 
         protected string Format(LogEntry aLogEntry)
         {
-            return Formatter != null ? Formatter.AsString(aLogEntry) : aLogEntry.Message;
+            return formatter != null ? formatter.AsString(aLogEntry) : aLogEntry.Message;
         }
 
-        public void LogDebug(string aMessage) { Log(new LogEntry(aMessage, "Debug")); }
+        public void LogDebug(string aMessage) { Log(new LogEntry(aMessage)); }
 
-        public void LogError(string aMessage) { Log(new LogEntry(aMessage, "Error")); }
+        public void LogError(string aMessage) { Log(new LogEntry(aMessage)); }
 
         /// <summary>Writes the entry; false when the write failed.</summary>
         public abstract bool Log(LogEntry aLogEntry);

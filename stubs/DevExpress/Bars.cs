@@ -9,15 +9,14 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraBars
 {
-	public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
+	public enum BarItemVisibility { Always, Never }
 	public enum BarStaticItemSize { None, Content, Spring }
-	public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
-	[Flags] public enum BarCanDockStyle { None = 0, Floating = 1, Left = 2, Top = 4, Right = 8, Bottom = 16, Standalone = 32, All = 63 }
+	public enum BarDockStyle { None, Top, Bottom }
+	[Flags] public enum BarCanDockStyle { None = 0, Left = 2, Bottom = 16 }
 
 	public class ItemClickEventArgs : EventArgs
 	{
-		public ItemClickEventArgs(BarItem item) { Item = item; }
-		public BarItem Item { get; }
+		public ItemClickEventArgs(BarItem item) { }
 	}
 	public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
@@ -42,12 +41,11 @@ namespace DevExpress.XtraBars
 	/// <summary>A menu or status item; every ToolStripItem built for it follows its Caption, Visibility, appearance and tip.</summary>
 	public class BarItem : Component
 	{
-		string caption; BarItemVisibility visibility; SuperToolTip tip; bool enabled = true;
+		string caption; BarItemVisibility visibility; SuperToolTip tip;
 		readonly List<ToolStripItem> shown = new List<ToolStripItem>();
 		public BarItem() { ItemAppearance.Normal.Changed += Update; }
 		public string Caption { get => caption; set { caption = value; Update(); } }
 		public BarItemVisibility Visibility { get => visibility; set { visibility = value; Update(); } }
-		public bool Enabled { get => enabled; set { enabled = value; Update(); } }
 		public SuperToolTip SuperTip { get => tip; set { tip = value; if (value != null) value.Items.Changed += Update; Update(); } }
 		public BarItemAppearances ItemAppearance { get; } = new BarItemAppearances();
 		public AppearanceObject Appearance => ItemAppearance.Normal;
@@ -55,7 +53,6 @@ namespace DevExpress.XtraBars
 		public string Name { get; set; }
 		public string AccessibleName { get; set; }
 		public string AccessibleDescription { get; set; }
-		public string Hint { get; set; }
 		public event ItemClickEventHandler ItemClick;
 		public event ItemClickEventHandler ItemDoubleClick;
 
@@ -76,10 +73,9 @@ namespace DevExpress.XtraBars
 		{
 			t.Text = caption;
 			t.Visible = visibility != BarItemVisibility.Never;
-			t.Enabled = enabled;
 			t.AccessibleName = AccessibleName;
 			t.AccessibleDescription = AccessibleDescription;
-			t.ToolTipText = tip?.ToString() ?? Hint;
+			t.ToolTipText = tip?.ToString();
 			var a = ItemAppearance.Normal;
 			if (a.Options.UseForeColor) t.ForeColor = a.ForeColor;
 			if (a.Options.UseBackColor) t.BackColor = a.BackColor;
@@ -146,7 +142,6 @@ namespace DevExpress.XtraBars
 	/// <summary>Builds MainMenu into a MenuStrip and StatusBar into a StatusStrip on the form once initialised.</summary>
 	public class BarManager : Component, ISupportInitialize
 	{
-		public BarManager() { }
 		public BarManager(IContainer container) { container?.Add(this); }
 		public List<Bar> Bars { get; } = new List<Bar>();
 		public List<BarDockControl> DockControls { get; } = new List<BarDockControl>();
@@ -203,7 +198,6 @@ namespace DevExpress.XtraBars
 	public class PopupMenu : Component, ISupportInitialize
 	{
 		ContextMenuStrip strip;
-		public PopupMenu() { }
 		public PopupMenu(IContainer container) { container?.Add(this); }
 		public LinksInfo LinksPersistInfo { get; } = new LinksInfo();
 		public BarManager Manager { get; set; }

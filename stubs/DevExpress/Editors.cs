@@ -12,7 +12,7 @@ using DevExpress.XtraEditors.Repository;
 namespace DevExpress.XtraEditors
 {
 	public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
-	public enum FormatCondition { None, Equal, NotEqual, Between, NotBetween, Less, Greater, GreaterOrEqual, LessOrEqual, Expression }
+	public enum FormatCondition { None, Equal }
 
 	/// <summary>A control with an Appearance (in DevExpress a base class; here an interface over several Windows Forms bases).</summary>
 	public interface BaseStyleControl { AppearanceObject Appearance { get; } }
@@ -48,7 +48,6 @@ namespace DevExpress.XtraEditors
 			get => position < 0 ? SplitterDistance : position;
 			set { position = value; Apply(); }
 		}
-		public bool Horizontal { get => Orientation == Orientation.Vertical; set => Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
 		void Apply()
 		{
 			int room = (Orientation == Orientation.Vertical ? Width : Height) - Panel2MinSize - SplitterWidth;
@@ -65,7 +64,6 @@ namespace DevExpress.XtraEditors
 		public LabelControl() { AutoSize = true; Appearance.BindTo(this); }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public LabelAutoSizeMode AutoSizeMode { get => mode; set { mode = value; AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal; } }
-		public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
 		/// <summary>Draws the text even when the line is taller than the label (Mono's Label then draws nothing).</summary>
 		protected override void OnPaint(PaintEventArgs e)
 		{
@@ -85,7 +83,6 @@ namespace DevExpress.XtraEditors
 		public GroupControl() { Appearance.BindTo(this, true); }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
-		public bool ShowCaption { get; set; } = true;
 		public void BeginInit() { }
 		public void EndInit() { }
 	}
@@ -140,11 +137,6 @@ namespace DevExpress.XtraEditors
 		public new RepositoryItemButtonEdit Properties => (RepositoryItemButtonEdit)base.Properties;
 	}
 
-	public class MemoEdit : TextEdit
-	{
-		public MemoEdit() : base(new RepositoryItemMemoEdit()) { Multiline = true; ScrollBars = ScrollBars.Vertical; }
-	}
-
 	/// <summary>A check box; Properties.Caption is its text, and boxes of one parent sharing a RadioGroupIndex are exclusive.</summary>
 	public class CheckEdit : CheckBox, ISupportInitialize
 	{
@@ -154,14 +146,12 @@ namespace DevExpress.XtraEditors
 		SuperToolTip tip;
 		public SuperToolTip SuperTip { get => tip; set { tip = value; ToolTip = value?.ToString(); } }
 		public event EventHandler EditValueChanged;
-		public event ChangingEventHandler EditValueChanging;
 		public string ToolTip { get => Tips.Get(this); set => Tips.Set(this, value); }
 		protected override void OnClick(EventArgs e)
 		{
-			if (!(Checked && Properties.RadioGroupIndex >= 0) && !Properties.ReadOnly)
+			if (!(Checked && Properties.RadioGroupIndex >= 0))
 			{
-				var a = new ChangingEventArgs(Checked, !Checked);
-				EditValueChanging?.Invoke(this, a);
+				var a = new ChangingEventArgs();
 				if (Properties.RaiseChanging(this, a)) CheckState = Checked ? CheckState.Unchecked : CheckState.Checked; // raises CheckStateChanged as well under Mono
 			}
 			base.OnClick(e);
@@ -182,25 +172,33 @@ namespace DevExpress.XtraEditors
 	public class ComboBoxEdit : ComboBox, ISupportInitialize
 	{
 		object pending;
+		bool quiet;
 		public ComboBoxEdit() { Properties = new RepositoryItemComboBox(); Properties.Bind(this); }
 		public RepositoryItemComboBox Properties { get; }
 		public object EditValue
 		{
 			get => SelectedIndex >= 0 ? SelectedItem : (object)Text;
-			set { pending = value; if (value == null) SelectedIndex = -1; else ShowPending(); }
+			set { pending = value; if (value == null) SelectedIndex = -1; else ShowPending(false); }
 		}
-		internal void ShowPending()
+		/// <summary>Text naming an item that is no string (a plug-in) is a value, as EditValue is.</summary>
+		public override string Text { get => base.Text; set { if (value != null && Items.IndexOf(value) < 0 && FindStringExact(value) >= 0) EditValue = value; else base.Text = value; } }
+		/// <summary>
+		/// Shows the value. In DevExpress the selected index is that of the item equal to the value, and it changes only with
+		/// the value: an item found by its text alone, or put back when the items are added again, is shown without a change event.
+		/// </summary>
+		internal void ShowPending(bool added)
 		{
 			if (pending == null) return;
 			int i = Items.IndexOf(pending);
+			quiet = added || i < 0;
 			if (i < 0) i = FindStringExact(pending.ToString());
 			if (i >= 0) SelectedIndex = i;
-			else if (DropDownStyle != ComboBoxStyle.DropDownList) Text = pending.ToString();
+			else if (DropDownStyle != ComboBoxStyle.DropDownList) base.Text = pending.ToString();
+			quiet = false;
 		}
 		/// <summary>An index outside the items selects nothing (instead of throwing).</summary>
 		public new int SelectedIndex { get => base.SelectedIndex; set => base.SelectedIndex = value >= 0 && value < Items.Count ? value : -1; }
-		public event EventHandler EditValueChanged;
-		protected override void OnSelectedIndexChanged(EventArgs e) { if (clearing) return; pending = null; base.OnSelectedIndexChanged(e); EditValueChanged?.Invoke(this, e); }
+		protected override void OnSelectedIndexChanged(EventArgs e) { if (clearing) return; pending = null; if (quiet) return; base.OnSelectedIndexChanged(e); }
 		/// <summary>Clearing the items keeps the value shown, as DevExpress does: it is selected again when it is added back.</summary>
 		bool clearing;
 		internal void ClearKeepingValue()
@@ -254,7 +252,7 @@ namespace DevExpress.XtraEditors
 		public event ChangingEventHandler EditValueChanging;
 		protected override void OnValueChanged(EventArgs e)
 		{
-			var a = new ChangingEventArgs(last, Value);
+			var a = new ChangingEventArgs();
 			EditValueChanging?.Invoke(this, a);
 			if (a.Cancel && last >= MinDate) { Value = last; return; }
 			last = Value;
@@ -281,7 +279,6 @@ namespace DevExpress.XtraEditors
 		public RadioGroup() { Properties = new RepositoryItemRadioGroup(); Properties.Bind(this); }
 		public RepositoryItemRadioGroup Properties { get; }
 		public event EventHandler SelectedIndexChanged;
-		public event EventHandler EditValueChanged;
 		public int SelectedIndex
 		{
 			get => selected;
@@ -293,7 +290,6 @@ namespace DevExpress.XtraEditors
 				pending = null;
 				for (int i = 0; i < Controls.Count; i++) ((RadioButton)Controls[i]).Checked = i == value;
 				SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
-				EditValueChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
 		public object EditValue
@@ -307,7 +303,7 @@ namespace DevExpress.XtraEditors
 			Controls.Clear();
 			foreach (var item in Properties.Items)
 			{
-				var b = new RadioButton { Text = item.Description, AutoCheck = false, Enabled = item.Enabled };
+				var b = new RadioButton { Text = item.Description, AutoCheck = false };
 				b.Click += (s, e) => SelectedIndex = Controls.IndexOf((Control)s);
 				Controls.Add(b);
 			}
@@ -333,22 +329,19 @@ namespace DevExpress.XtraEditors
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public FormatCondition Condition { get; set; }
 		public object Value1 { get; set; }
-		public object Value2 { get; set; }
-		public string Expression { get; set; }
 	}
 }
 
 namespace DevExpress.XtraEditors.Controls
 {
-	public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
-	public enum ButtonPredefines { Glyph, Close, Right, Left, Up, Down, Ellipsis, Combo, SpinUp, SpinDown, SpinRight, SpinLeft, OK, Delete, Undo, Redo, Plus, Minus, DropDown, Clear, Search, Separator }
+	public enum BorderStyles { Default, NoBorder, Simple }
+	public enum ButtonPredefines { Combo }
 	public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
 
 	public class EditorButton
 	{
 		public EditorButton() { }
-		public EditorButton(ButtonPredefines kind) { Kind = kind; }
-		public ButtonPredefines Kind { get; set; }
+		public EditorButton(ButtonPredefines kind) { }
 	}
 
 	public class EditorButtonCollection : System.Collections.ObjectModel.Collection<EditorButton>
@@ -356,12 +349,7 @@ namespace DevExpress.XtraEditors.Controls
 		public void AddRange(EditorButton[] buttons) { foreach (var b in buttons) Add(b); }
 	}
 
-	public class ChangingEventArgs : CancelEventArgs
-	{
-		public ChangingEventArgs(object oldValue, object newValue) { OldValue = oldValue; NewValue = newValue; }
-		public object OldValue { get; }
-		public object NewValue { get; set; }
-	}
+	public class ChangingEventArgs : CancelEventArgs { }
 
 	public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
 
@@ -372,7 +360,7 @@ namespace DevExpress.XtraEditors.Controls
 		public void AddRange(object[] items) { foreach (var i in items) Add(i); }
 		public void BeginUpdate() => Owner?.BeginUpdate();
 		public void EndUpdate() => Owner?.EndUpdate();
-		protected override void InsertItem(int index, object item) { base.InsertItem(index, item); Owner?.Items.Insert(index, item); Owner?.ShowPending(); }
+		protected override void InsertItem(int index, object item) { base.InsertItem(index, item); Owner?.Items.Insert(index, item); Owner?.ShowPending(true); }
 		protected override void RemoveItem(int index) { base.RemoveItem(index); Owner?.Items.RemoveAt(index); }
 		protected override void SetItem(int index, object item) { base.SetItem(index, item); if (Owner != null) Owner.Items[index] = item; }
 		protected override void ClearItems() { base.ClearItems(); Owner?.ClearKeepingValue(); }
@@ -380,11 +368,9 @@ namespace DevExpress.XtraEditors.Controls
 
 	public class RadioGroupItem
 	{
-		public RadioGroupItem() { }
 		public RadioGroupItem(object value, string description) { Value = value; Description = description; }
 		public object Value { get; set; }
 		public string Description { get; set; }
-		public bool Enabled { get; set; } = true;
 	}
 
 	public class RadioGroupItemCollection : System.Collections.ObjectModel.Collection<RadioGroupItem>
@@ -408,7 +394,6 @@ namespace DevExpress.XtraEditors.Repository
 	public class MaskProperties
 	{
 		public string EditMask { get; set; }
-		public bool UseMaskAsDisplayFormat { get; set; }
 	}
 
 	/// <summary>An editor's settings (DevExpress "Properties"); its appearance is applied to the editor it belongs to.</summary>
@@ -418,10 +403,8 @@ namespace DevExpress.XtraEditors.Repository
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
 		public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
-		public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
 		public bool AutoHeight { get; set; } = true;
 		public string Name { get; set; }
-		public virtual bool ReadOnly { get; set; }
 		BorderStyles border;
 		public BorderStyles BorderStyle
 		{
@@ -434,7 +417,6 @@ namespace DevExpress.XtraEditors.Repository
 			}
 		}
 		public event ChangingEventHandler EditValueChanging;
-		public event EventHandler EditValueChanged;
 		internal bool RaiseChanging(object sender, ChangingEventArgs e) { EditValueChanging?.Invoke(sender, e); return !e.Cancel; }
 		internal virtual void Bind(Control c) { Edit = c; Appearance.BindTo(c); }
 		public void BeginInit() { }
@@ -448,9 +430,6 @@ namespace DevExpress.XtraEditors.Repository
 		public MaskProperties Mask { get; } = new MaskProperties();
 		public int MaxLength { get => (Edit as TextBox)?.MaxLength ?? 0; set { if (Edit is TextBox t) t.MaxLength = value > 0 ? value : 32767; } }
 		public char PasswordChar { get => (Edit as TextBox)?.PasswordChar ?? '\0'; set { if (Edit is TextBox t) t.PasswordChar = value; } }
-		public bool UseSystemPasswordChar { get => (Edit as TextBox)?.UseSystemPasswordChar ?? false; set { if (Edit is TextBox t) t.UseSystemPasswordChar = value; } }
-		public override bool ReadOnly { get => base.ReadOnly; set { base.ReadOnly = value; if (Edit is TextBox t) t.ReadOnly = value; } }
-		public string NullText { get; set; }
 	}
 
 	public class RepositoryItemMemoEdit : RepositoryItemTextEdit
@@ -473,8 +452,6 @@ namespace DevExpress.XtraEditors.Repository
 	public class RepositoryItemComboBox : RepositoryItemButtonEdit
 	{
 		public ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
-		public int DropDownRows { get; set; }
-		public bool Sorted { get; set; }
 		internal override void Bind(Control c) { base.Bind(c); Items.Owner = (ComboBoxEdit)c; }
 	}
 
@@ -483,8 +460,6 @@ namespace DevExpress.XtraEditors.Repository
 		decimal min, max;
 		public decimal MinValue { get => min; set { min = value; (Edit as SpinEdit)?.ApplyRange(min, max); } }
 		public decimal MaxValue { get => max; set { max = value; (Edit as SpinEdit)?.ApplyRange(min, max); } }
-		public decimal Increment { get => (Edit as SpinEdit)?.Increment ?? 1; set { if (Edit is SpinEdit s) s.Increment = value; } }
-		public bool IsFloatValue { get; set; } = true;
 	}
 
 	public class RepositoryItemTimeEdit : RepositoryItemButtonEdit { }

@@ -21,7 +21,7 @@ using DevExpress.XtraGrid.Views.Grid;
 
 namespace DevExpress.XtraGrid
 {
-	public enum FormatConditionEnum { None, Equal, NotEqual, Between, NotBetween, Less, Greater, GreaterOrEqual, LessOrEqual, Expression }
+	public enum FormatConditionEnum { None, Equal, Greater, Expression }
 
 	public class StyleFormatCondition
 	{
@@ -30,7 +30,6 @@ namespace DevExpress.XtraGrid
 		public GridColumn Column { get; set; }
 		public FormatConditionEnum Condition { get; set; }
 		public object Value1 { get; set; }
-		public object Value2 { get; set; }
 		public string Expression { get; set; }
 	}
 
@@ -68,7 +67,7 @@ namespace DevExpress.XtraGrid
 
 namespace DevExpress.XtraGrid.Columns
 {
-	public enum FixedStyle { None, Left, Right }
+	public enum FixedStyle { None, Left }
 
 	public class OptionsColumn
 	{
@@ -122,8 +121,7 @@ namespace DevExpress.XtraGrid.Views.Base
 {
 	public class CellValueChangedEventArgs : EventArgs
 	{
-		public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value) { RowHandle = rowHandle; Column = column; Value = value; }
-		public int RowHandle { get; }
+		public CellValueChangedEventArgs(GridColumn column, object value) { Column = column; Value = value; }
 		public GridColumn Column { get; }
 		public object Value { get; }
 	}
@@ -131,8 +129,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 	public class FocusedRowChangedEventArgs : EventArgs
 	{
-		public FocusedRowChangedEventArgs(int prev, int focused) { PrevFocusedRowHandle = prev; FocusedRowHandle = focused; }
-		public int PrevFocusedRowHandle { get; }
+		public FocusedRowChangedEventArgs(int focused) { FocusedRowHandle = focused; }
 		public int FocusedRowHandle { get; }
 	}
 	public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
@@ -184,11 +181,9 @@ namespace DevExpress.XtraGrid.Views.Base
 		public GridColumnCollection Columns { get; }
 		public event FocusedRowChangedEventHandler FocusedRowChanged;
 		public event CellValueChangedEventHandler CellValueChanging;
-		public event CellValueChangedEventHandler CellValueChanged;
 		public event RowFilterEventHandler CustomRowFilter;
 		public event MouseEventHandler MouseDown;
 		public event EventHandler Click;
-		public event EventHandler DoubleClick;
 
 		internal IList List
 		{
@@ -198,15 +193,11 @@ namespace DevExpress.XtraGrid.Views.Base
 				return s is IListSource ls ? ls.GetList() : s as IList;
 			}
 		}
-		public int RowCount => Rows.Count;
 		public int GetDataSourceRowIndex(int rowHandle) => rowHandle >= 0 && rowHandle < Rows.Count ? Rows[rowHandle] : -1;
 		public int GetFocusedDataSourceRowIndex() => GetDataSourceRowIndex(focused);
 		public object GetRow(int rowHandle) { int i = GetDataSourceRowIndex(rowHandle); return i >= 0 && i < List.Count ? List[i] : null; }
 		public object GetRowCellValue(int rowHandle, GridColumn column) => column == null ? null : Field.Get(GetRow(rowHandle), column.FieldName);
-		public object GetRowCellValue(int rowHandle, string fieldName) => Field.Get(GetRow(rowHandle), fieldName);
-		public void SetRowCellValue(int rowHandle, GridColumn column, object value) { Field.Set(GetRow(rowHandle), column.FieldName, value); Reload(); }
 		public int FocusedRowHandle { get => focused; set => Focus(value); }
-		public GridColumn FocusedColumn { get; set; }
 		public void RefreshData() => Reload();
 
 		protected void Focus(int handle)
@@ -219,9 +210,8 @@ namespace DevExpress.XtraGrid.Views.Base
 				Building = b;
 			}
 			if (handle == focused) return;
-			int prev = focused;
 			focused = handle;
-			FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, handle));
+			FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(handle));
 		}
 		int FirstFocusable() { for (int i = 0; i < G.ColumnCount; i++) if (G.Columns[i].Visible) return i; return 0; }
 
@@ -229,9 +219,8 @@ namespace DevExpress.XtraGrid.Views.Base
 		{
 			object row = GetRow(handle);
 			if (row == null) return false;
-			CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(handle, column, value));
+			CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(column, value));
 			Field.Set(row, column.FieldName, value);
-			CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(handle, column, value));
 			return true;
 		}
 
@@ -241,7 +230,6 @@ namespace DevExpress.XtraGrid.Views.Base
 			g.CurrentCellChanged += (s, e) => { if (!Building && g.CurrentCell != null) Focus(g.CurrentCell.RowIndex); };
 			g.MouseDown += (s, e) => MouseDown?.Invoke(this, e);
 			g.Click += (s, e) => Click?.Invoke(this, e);
-			g.DoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
 			Reload();
 		}
 
@@ -346,11 +334,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 	public class GridViewAppearances
 	{
 		public AppearanceObject Row { get; } = new AppearanceObject();
-		public AppearanceObject FocusedRow { get; } = new AppearanceObject();
-		public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
 	}
-	public class OptionsBehavior { public DefaultBoolean AllowAddRows { get; set; } public DefaultBoolean AllowDeleteRows { get; set; } public bool Editable { get; set; } = true; public bool ReadOnly { get; set; } }
-	public class OptionsCustomization { public bool AllowColumnMoving { get; set; } public bool AllowFilter { get; set; } public bool AllowGroup { get; set; } public bool AllowQuickHideColumns { get; set; } public bool AllowSort { get; set; } }
+	public class OptionsBehavior { public DefaultBoolean AllowAddRows { get; set; } public DefaultBoolean AllowDeleteRows { get; set; } }
+	public class OptionsCustomization { public bool AllowColumnMoving { get; set; } public bool AllowFilter { get; set; } public bool AllowGroup { get; set; } public bool AllowQuickHideColumns { get; set; } }
 	public class OptionsDetail { public bool AllowZoomDetail { get; set; } public bool EnableMasterViewMode { get; set; } public bool ShowDetailTabs { get; set; } public bool SmartDetailExpand { get; set; } }
 	public class OptionsFilter { public bool AllowColumnMRUFilterList { get; set; } public bool AllowFilterEditor { get; set; } public bool AllowMRUFilterList { get; set; } }
 	public class OptionsFind { public bool AllowFindPanel { get; set; } }
@@ -414,7 +400,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			G.DefaultCellStyle.WrapMode = Appearance.Row.TextOptions.WordWrap == WordWrap.Wrap ? DataGridViewTriState.True : DataGridViewTriState.False;
 			G.DefaultCellStyle.Alignment = Align(Appearance.Row.TextOptions);
 			G.AutoSizeRowsMode = OptionsView.RowAutoHeight ? DataGridViewAutoSizeRowsMode.AllCells : DataGridViewAutoSizeRowsMode.None;
-			G.ReadOnly = !OptionsBehavior.Editable || OptionsBehavior.ReadOnly;
 		}
 
 		/// <summary>A click on an editable check cell: the check editor's EditValueChanging (may cancel), then CellValueChanging, then the value is posted.</summary>
@@ -425,7 +410,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			if (!col.OptionsColumn.AllowEdit || col.OptionsColumn.ReadOnly || G.ReadOnly) return;
 			Focus(r);
 			bool old = Convert.ToBoolean(GetRowCellValue(r, col) ?? false);
-			var a = new ChangingEventArgs(old, !old);
+			var a = new ChangingEventArgs();
 			if (col.ColumnEdit is RepositoryItemCheckEdit ri)
 			{
 				var editor = new CheckEdit { Checked = old };
@@ -444,14 +429,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 			for (int i = FormatRules.Count - 1; i >= 0; i--)
 			{
 				var f = FormatRules[i];
-				if (f.Rule != null && (f.ApplyToRow || f.Column == col) && Rule.Match((FormatConditionEnum)f.Rule.Condition, Field.Get(row, f.Column?.FieldName), f.Rule.Value1, f.Rule.Value2, f.Rule.Expression, row))
+				if (f.Rule != null && (f.ApplyToRow || f.Column == col) && Rule.Match((FormatConditionEnum)f.Rule.Condition, Field.Get(row, f.Column?.FieldName), f.Rule.Value1, null, row))
 					Put(s, f.Rule.Appearance);
 			}
 			for (int i = FormatConditions.Count - 1; i >= 0; i--)
 			{
 				var f = FormatConditions[i];
 				bool applies = f.ApplyToRow || f.Column == col || (f.Column == null && f.Condition != FormatConditionEnum.Expression);
-				if (applies && Rule.Match(f.Condition, Field.Get(row, f.Column?.FieldName), f.Value1, f.Value2, f.Expression, row)) Put(s, f.Appearance);
+				if (applies && Rule.Match(f.Condition, Field.Get(row, f.Column?.FieldName), f.Value1, f.Expression, row)) Put(s, f.Appearance);
 			}
 			if (!OptionsSelection.EnableAppearanceFocusedRow) { s.SelectionBackColor = s.BackColor; s.SelectionForeColor = s.ForeColor; }
 		}
@@ -469,17 +454,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 	{
 		static readonly Regex term = new Regex(@"^\s*\[(\w+)\]\s*(==|=|!=|<>|<=|>=|<|>)\s*(.+?)\s*$");
 
-		internal static bool Match(FormatConditionEnum c, object v, object v1, object v2, string expr, object row)
+		internal static bool Match(FormatConditionEnum c, object v, object v1, string expr, object row)
 		{
 			switch (c)
 			{
 				case FormatConditionEnum.Equal: return Compare(v, v1) == 0;
-				case FormatConditionEnum.NotEqual: return Compare(v, v1) != 0;
 				case FormatConditionEnum.Greater: return Compare(v, v1) > 0;
-				case FormatConditionEnum.GreaterOrEqual: return Compare(v, v1) >= 0;
-				case FormatConditionEnum.Less: return Compare(v, v1) < 0;
-				case FormatConditionEnum.LessOrEqual: return Compare(v, v1) <= 0;
-				case FormatConditionEnum.Between: return Compare(v, v1) >= 0 && Compare(v, v2) <= 0;
 				case FormatConditionEnum.Expression: return !string.IsNullOrEmpty(expr) && Regex.Split(expr, @"\s+and\s+", RegexOptions.IgnoreCase).All(t => Term(t, row));
 				default: return false;
 			}
@@ -517,7 +497,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-	public enum GridHitTest { None, Column, RowCell, Row, EmptyRow }
+	public enum GridHitTest { None, Column, RowCell }
 
 	public class GridHitInfo
 	{
@@ -527,7 +507,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 		public Point HitPoint { get; set; }
 		public bool InColumn => HitTest == GridHitTest.Column;
 		public bool InRowCell => HitTest == GridHitTest.RowCell;
-		public bool InRow => HitTest == GridHitTest.RowCell || HitTest == GridHitTest.Row;
 	}
 }
 
@@ -546,7 +525,7 @@ namespace DevExpress.XtraGrid.Menu
 			{
 				if (i.BeginGroup && strip.Items.Count > 0) strip.Items.Add(new ToolStripSeparator());
 				var item = i;
-				strip.Items.Add(new ToolStripMenuItem(i.Caption, null, (s, e) => item.PerformClick()) { Enabled = i.Enabled });
+				strip.Items.Add(new ToolStripMenuItem(i.Caption, null, (s, e) => item.PerformClick()));
 			}
 			strip.Show(view.GridControl, p);
 		}

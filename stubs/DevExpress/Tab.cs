@@ -35,14 +35,11 @@ namespace DevExpress.XtraTab
 		internal XtraTabPageCollection(XtraTabControl owner) { this.owner = owner; }
 		public void AddRange(XtraTabPage[] pages) { foreach (var p in pages) Add(p); }
 		public XtraTabPage Add(XtraTabPage page) { page.Owner = owner; All.Add(page); owner.Sync(); return page; }
-		public int Count => All.Count;
-		public XtraTabPage this[int index] => All[index];
 	}
 
 	public class XtraTabControl : TabControl, ISupportInitialize
 	{
 		XtraTabPage wanted;
-		bool syncing;
 		public XtraTabControl() { TabPages = new XtraTabPageCollection(this); Appearance.BindTo(this, true); }
 		public new XtraTabPageCollection TabPages { get; }
 		public new AppearanceObject Appearance { get; } = new AppearanceObject();
@@ -52,14 +49,11 @@ namespace DevExpress.XtraTab
 			get => SelectedTab as XtraTabPage;
 			set { wanted = value; if (value != null && base.TabPages.Contains(value)) SelectedTab = value; }
 		}
-		public event EventHandler SelectedPageChanged;
-		protected override void OnSelectedIndexChanged(EventArgs e) { base.OnSelectedIndexChanged(e); if (!syncing) SelectedPageChanged?.Invoke(this, e); }
 
 		/// <summary>Puts the visible pages, in their order, into the Windows Forms tab strip.</summary>
 		internal void Sync()
 		{
 			var selected = SelectedTabPage ?? wanted;
-			syncing = true;
 			int i = 0;
 			foreach (var p in TabPages.All)
 			{
@@ -68,7 +62,6 @@ namespace DevExpress.XtraTab
 				else if (!p.PageVisible && shown) base.TabPages.Remove(p);
 				if (p.PageVisible) i++;
 			}
-			syncing = false;
 			if (selected != null && base.TabPages.Contains(selected) && SelectedTab != selected) SelectedTab = selected;
 		}
 		public void BeginInit() { }

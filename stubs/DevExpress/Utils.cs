@@ -12,8 +12,8 @@ namespace DevExpress.Utils
 	public enum HorzAlignment { Default, Near, Center, Far }
 	public enum VertAlignment { Default, Top, Center, Bottom }
 	public enum WordWrap { Default, Wrap, NoWrap }
-	public enum DefaultBoolean { True, False, Default }
-	public enum FormatType { None, Numeric, DateTime, Custom }
+	public enum DefaultBoolean { True, False }
+	public enum FormatType { None, Numeric, DateTime }
 
 	public class FormatInfo
 	{
@@ -28,8 +28,6 @@ namespace DevExpress.Utils
 		public bool UseForeColor { get; set; }
 		public bool UseFont { get; set; }
 		public bool UseTextOptions { get; set; }
-		public bool UseBorderColor { get; set; }
-		public bool UseImage { get; set; }
 	}
 
 	public class TextOptions
@@ -45,18 +43,15 @@ namespace DevExpress.Utils
 	/// <summary>Colours, font and alignment of an element; a change is applied to the control that owns it.</summary>
 	public class AppearanceObject
 	{
-		Color back, fore, border; Font font;
+		Color back, fore; Font font;
 		public AppearanceObject() { TextOptions = new TextOptions(this); }
 		internal event Action Changed;
 		internal void Raise() => Changed?.Invoke();
 		public Color BackColor { get => back; set { back = value; Options.UseBackColor = true; Raise(); } }
-		public Color BackColor2 { get; set; }
 		public Color ForeColor { get => fore; set { fore = value; Options.UseForeColor = true; Raise(); } }
-		public Color BorderColor { get => border; set { border = value; Options.UseBorderColor = true; } }
 		public Font Font { get => font; set { font = value; Options.UseFont = true; Raise(); } }
 		public AppearanceOptions Options { get; } = new AppearanceOptions();
 		public TextOptions TextOptions { get; }
-		public HorzAlignment HAlignment => TextOptions.HAlignment;
 
 		/// <summary>Binds this appearance to a control: colours, font and horizontal alignment follow it (only the
 		/// background for a container, whose font and fore colour would pass to every child).</summary>
@@ -108,14 +103,11 @@ namespace DevExpress.Utils
 
 	public class ToolTipControlInfo
 	{
-		public ToolTipControlInfo(object obj, string text) { Object = obj; Text = text; }
-		public object Object { get; }
-		public string Text { get; }
+		public ToolTipControlInfo(object obj, string text) { }
 	}
 
 	public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
 	{
-		public ToolTipControllerGetActiveObjectInfoEventArgs(Control control, Point pt) { SelectedControl = control; ControlMousePosition = pt; }
 		public Control SelectedControl { get; }
 		public Point ControlMousePosition { get; }
 		public ToolTipControlInfo Info { get; set; }
@@ -127,11 +119,9 @@ namespace DevExpress.Utils
 	public class ToolTipController : Component
 	{
 		readonly ToolTip tip = new ToolTip();
-		public ToolTipController() { }
 		public ToolTipController(IContainer container) { container?.Add(this); }
 		public int AutoPopDelay { get => tip.AutoPopDelay; set => tip.AutoPopDelay = value; }
 		public int ReshowDelay { get => tip.ReshowDelay; set => tip.ReshowDelay = value; }
-		public int InitialDelay { get => tip.InitialDelay; set => tip.InitialDelay = value; }
 		public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
 		public void SetToolTip(Control control, string text) => tip.SetToolTip(control, text);
 
@@ -143,13 +133,10 @@ namespace DevExpress.Utils.Menu
 {
 	public class DXMenuItem
 	{
-		public DXMenuItem() { }
-		public DXMenuItem(string caption) { Caption = caption; }
-		public DXMenuItem(string caption, EventHandler click) : this(caption) { if (click != null) Click += click; }
+		public DXMenuItem(string caption, EventHandler click) { Caption = caption; if (click != null) Click += click; }
 		public string Caption { get; set; }
 		public object Tag { get; set; }
 		public bool BeginGroup { get; set; }
-		public bool Enabled { get; set; } = true;
 		public event EventHandler Click;
 		internal void PerformClick() => Click?.Invoke(this, EventArgs.Empty);
 	}

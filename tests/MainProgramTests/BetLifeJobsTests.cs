@@ -32,7 +32,7 @@ namespace MainProgramTests
 		internal static void Click(object o, string handler) => Call(o, handler, null, EventArgs.Empty);
 
 		// Opens a plug-in's own config dialog through the tab's Config button, fills it and saves it as the user does.
-		static void Configure(MainProgram p, string button, string dialog, Action<Form> fill, int tab = 0)
+		internal static void Configure(MainProgram p, string button, string dialog, Action<Form> fill, int tab = 0)
 		{
 			p.Invoke(() => p.Form.BeginInvoke((Action)(() => Click(GlobalModule.bettingSystems[tab], button))));
 			p.WaitFor(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == dialog), 20, dialog);

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 using SyveVo;
 using Xunit;
@@ -23,6 +24,8 @@ namespace MainProgramTests
 		{
 			this.program = program;
 		}
+
+		static BettingSystem Tab => GlobalModule.bettingSystems[0];
 
 		static bool RacesLoaded() => GlobalModule.bettingSystems?[0].Races?.Count > 0 && !GlobalModule.LoadingRaces;
 
@@ -99,12 +102,20 @@ namespace MainProgramTests
 		[Fact]
 		public void SettingsSavedOnCloseComeBackAtNextStart()
 		{
-			// Two program processes: the first (a first run) renames tab 1 and closes; the second starts on its file.
+			// Two program processes: the first (a first run) renames tab 1, configures its post-select plug-in and closes;
+			// the second starts on its file, with the plug-in's settings, and the tab goes ACTIVE.
 			program.RunNew(p =>
 			{
 				StartAndLoad(p);
 				Assert.Contains(p.Dialogs, d => d.StartsWith("First Time Setup"));
 				Rename(p, "Kept Tab");
+				p.Invoke(() =>
+				{
+					((CheckEdit)Field(Tab, "chkHorsePostSelectFiltering")).Checked = true;
+					ComboBoxEdit plugins = (ComboBoxEdit)Field(Tab, "cbHorsePostSelectFiltering");
+					plugins.SelectedIndex = plugins.FindStringExact("AddRanked");
+				});
+				BetLifeJobsTests.Configure(p, "btnHorseConfigPostSelectFiltering_Click", "AddRankedConfig", f => ((CheckBox)Field(f, "chkFav2")).Checked = true);
 				p.Close();
 				File.Copy(Path.Combine(p.Folder, "TheBetEngine.cfg"), Path.Combine(p.StandInData, "SetupJobs.cfg"));
 			});
@@ -113,8 +124,12 @@ namespace MainProgramTests
 				File.Copy(Path.Combine(p.StandInData, "SetupJobs.cfg"), Path.Combine(p.Folder, "TheBetEngine.cfg"));
 				StartAndLoad(p);
 				Assert.DoesNotContain(p.Dialogs, d => d.StartsWith("First Time Setup"));
-				Assert.Equal("Kept Tab", GlobalModule.bettingSystems[0].Criteria.Title);
+				Assert.Equal("Kept Tab", Tab.Criteria.Title);
 				Assert.True(File.Exists(Path.Combine(p.Folder, "Lastknownsafe", "TheBetEngine.cfg")));
+				Assert.Equal("2", MIVEFEN.Utils.Utils.EDCode(Tab.Criteria.Horses.PostSelectFilterParams, false));
+				p.Answers["Plugin"] = DialogResult.OK;
+				p.Invoke(() => ((ComboBoxEdit)Field(Tab, "cbStatus")).SelectedIndex = 0);
+				Assert.Equal(0, Tab.Parameters.Status);
 			});
 		}
 

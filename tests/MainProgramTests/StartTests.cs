@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using Newtonsoft.Json.Linq;
 using SyveVo;
@@ -34,7 +35,7 @@ namespace MainProgramTests
 				return new
 				{
 					Races = tab.Races.Select(r => $"{r.MarketID} {r.Venue} {r.Description}").ToArray(),
-					Rows = Enumerable.Range(0, view.RowCount).Select(i => (string)view.GetRowCellValue(i, "MarketID")).ToArray(),
+					Rows = Enumerable.Range(0, 99).Select(i => (string)view.GetRowCellValue(i, new GridColumn { FieldName = "MarketID" })).TakeWhile(id => id != null).ToArray(),
 					Window = p.Form.Visible && tab.Visible && p.Form.MainMenuStrip?.Items.Count > 0
 						&& AllStrips(p.Form).Any(s => s is StatusStrip && s.Items.Count > 0),
 				};

@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 using TBE.PluginsInterface;
 using Xunit;
 using static PluginTests2.PluginHost;
@@ -51,6 +52,18 @@ namespace PluginTests2
                 DialogDriver.Press(form, "btnCancel");
             });
             Assert.Equal("1.5|3|2|5|2.5|6|0", Decode(kept));
+
+            // AddRanked reopened after Initialise (as after a restart) shows its ranks.
+            plugin = Load<IPluginInterface>("AddRanked");
+            plugin.Initialise("Tab1", Encode("2"));
+            bool shown = false;
+            kept = DialogDriver.Run(plugin.Config, form =>
+            {
+                shown = ((CheckBox)form.Controls.Find("chkFav2", true)[0]).Checked;
+                DialogDriver.Press(form, "btnCancel");
+            });
+            Assert.True(shown);
+            Assert.Equal("2", Decode(kept));
         }
     }
 }

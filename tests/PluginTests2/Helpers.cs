@@ -122,17 +122,17 @@ namespace PluginTests2
         public static void Press(Form form, string button) => ((Button)All(form).Single(c => c.Name == button)).PerformClick();
 
         /// <summary>
-        /// Changes every field control: ticks flip (first, as some dialogs rebuild their boxes when a
-        /// tick changes), numbers become 2.50, other text gets "x" appended, spinners and lists move
-        /// on one, list boxes tick every item. Then presses Save.
+        /// Changes every field control: numbers become 2.50, other text gets "x" appended, then ticks
+        /// flip (what was typed must stay), spinners and lists move on one, list boxes tick every
+        /// item. Then presses Save.
         /// </summary>
         public static void ChangeAllAndSave(Form form)
         {
             var controls = All(form).ToList();
-            foreach (var chk in controls.OfType<CheckBox>()) chk.Checked = !chk.Checked;
-            foreach (var rb in controls.OfType<RadioButton>().Where(r => !r.Checked).Take(1)) rb.Checked = true;
             foreach (var txt in controls.OfType<TextBox>().Where(t => !t.ReadOnly && !(t.Parent is UpDownBase)))
                 txt.Text = double.TryParse(txt.Text, out _) ? "2.50" : txt.Text + "x";
+            foreach (var chk in controls.OfType<CheckBox>()) chk.Checked = !chk.Checked;
+            foreach (var rb in controls.OfType<RadioButton>().Where(r => !r.Checked).Take(1)) rb.Checked = true;
             foreach (var spin in controls.OfType<NumericUpDown>()) spin.Value = Math.Min(spin.Maximum, spin.Value + 1);
             foreach (var cb in controls.OfType<ComboBox>()) cb.SelectedIndex = (cb.SelectedIndex + 1) % cb.Items.Count;
             foreach (var clb in controls.OfType<CheckedListBox>())

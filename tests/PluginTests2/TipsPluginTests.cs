@@ -65,14 +65,14 @@ namespace PluginTests2
         public void LoadSelectionsFromFormattedCSV_reads_the_configured_columns_and_fails_on_a_bad_line_or_missing_file()
         {
             string file = Path.Combine(dir, "tips.csv");
-            File.WriteAllText(file, "Date,Time,Course,Horse,Units,System\n13/12/2026,14:30,Ascot,Dobbin (IRE),2,My System\n13/12/2026,15:00,York,Arrow,1,Other\n");
+            File.WriteAllText(file, "Date,Time,Course,Units,System,Horse\n13/12/2026,14:30,Ascot,2,My System,Dobbin (IRE)\n13/12/2026,15:00,York,1,Other,Arrow\n");
             var plugin = Load<IOneOffPluginInterface>("LoadSelectionsFromFormattedCSV");
-            // file|system|date,time,course,name,units,system columns|date format d/m/y|time as is|UTC|one header row
-            Assert.True(plugin.Initialise("Tab1", Encode(file + "|MySystem|1|2|3|4|5|6|1|1|True|1")));
+            // file|system|date,time,course,name (the last),units,system columns|date format d/m/y|time as is|UTC|one header row
+            Assert.True(plugin.Initialise("Tab1", Encode(file + "|MySystem|1|2|3|6|4|5|1|1|True|1")));
             var tip = Assert.Single(OneOff(plugin, out string error));
             Assert.Equal("2026-12-13 14:30 Dobbin 2", $"{tip.Date} {tip.Time} {tip.Name} {tip.Units}");
 
-            File.AppendAllText(file, "13/12/2026,half past,Ascot,Late,1,My System\n");
+            File.AppendAllText(file, "13/12/2026,half past,Ascot,1,My System,Late\n");
             Assert.Null(OneOff(plugin, out error));
             Assert.Equal("PLUGIN: LoadSelectionsFromFormattedCSV - cannot retrieve selections", error);
 

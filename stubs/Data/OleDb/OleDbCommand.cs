@@ -11,8 +11,6 @@ namespace System.Data.OleDb
 	{
 		public OleDbCommand() { }
 
-		public OleDbCommand(string cmdText) { CommandText = cmdText; }
-
 		public OleDbCommand(string cmdText, OleDbConnection connection) { CommandText = cmdText; Connection = connection; }
 
 		public string CommandText { get; set; }
@@ -51,7 +49,6 @@ namespace System.Data.OleDb
 
 	public sealed class OleDbParameter
 	{
-		public string ParameterName { get; set; }
 		public object Value { get; set; }
 	}
 
@@ -59,7 +56,7 @@ namespace System.Data.OleDb
 	{
 		public OleDbParameter AddWithValue(string parameterName, object value)
 		{
-			var p = new OleDbParameter { ParameterName = parameterName, Value = value };
+			var p = new OleDbParameter { Value = value };
 			Add(p);
 			return p;
 		}

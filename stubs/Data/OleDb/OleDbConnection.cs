@@ -18,8 +18,6 @@ namespace System.Data.OleDb
 
 		public string ConnectionString { get; set; }
 
-		public ConnectionState State => Sqlite == null ? ConnectionState.Closed : ConnectionState.Open;
-
 		public void Open()
 		{
 			string provider = SqliteBridge.Value(ConnectionString, "Provider");

@@ -17,9 +17,6 @@ namespace System.Data.OleDb
 		}
 
 		public object this[string name] => reader[name];
-		public object this[int i] => reader[i];
-		public bool HasRows => reader.HasRows;
-		public int FieldCount => reader.FieldCount;
 
 		public bool Read() => reader.Read();
 		public bool IsDBNull(int i) => reader.IsDBNull(i);
