@@ -33,7 +33,7 @@ namespace MainProgramTests
 
 		// Opens a plug-in's own config dialog through the tab's Config button, fills it and saves it as the user does, and
 		// waits until the plug-in has taken it.
-		static void Configure(MainProgram p, string button, string dialog, Action<Form> fill, int tab = 0)
+		internal static void Configure(MainProgram p, string button, string dialog, Action<Form> fill, int tab = 0)
 		{
 			p.Invoke(() => p.Form.BeginInvoke((Action)(() => Click(GlobalModule.bettingSystems[tab], button))));
 			p.WaitFor(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == dialog), 20, dialog);
