@@ -49,9 +49,7 @@ namespace PluginTests
         }
 
         /// <summary>A parameter string as the plug-ins' config dialogs store it.</summary>
-        public static string Config(string plain) => Utils.EDCode(plain, true);
-
-        public static string Encode(string plain) => Config(plain);
+        public static string Encode(string plain) => Utils.EDCode(plain, true);
 
         public static string Decode(string coded) => Utils.EDCode(coded, false);
     }

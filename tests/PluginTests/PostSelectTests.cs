@@ -29,8 +29,8 @@ namespace PluginTests
         public void AddRanked_appends_the_runners_of_the_ticked_ranks()
         {
             var plugin = Filter("AddRanked");
-            Assert.False(plugin.Initialise("Tab1", Config("1|4")));
-            Assert.True(plugin.Initialise("Tab1", Config("5")));   // ranks 1 and 3
+            Assert.False(plugin.Initialise("Tab1", Encode("1|4")));
+            Assert.True(plugin.Initialise("Tab1", Encode("5")));   // ranks 1 and 3
             var race = new Race(SportTypes.GREYHOUNDS, 3.0, 2.0, 5.0, 4.0);
             Assert.Equal(new[] { "101_1|102_1|104_1", "104_1|102_1", "" }, race.Filter(plugin, "101_1", "104_1"));
         }
@@ -39,7 +39,7 @@ namespace PluginTests
         public void CondNumSelections_keeps_as_many_selections_as_the_field_size_band_allows()
         {
             var plugin = Filter("CondNumSelections");
-            Assert.True(plugin.Initialise("Tab1", Config("1|6|2|7|14|3|15|20|4|21|50|5")));
+            Assert.True(plugin.Initialise("Tab1", Encode("1|6|2|7|14|3|15|20|4|21|50|5")));
             var race = new Race(SportTypes.HORSES, 2, 3, 4, 5, 6, 7, 8, 9);
             Assert.Equal(new[] { "101|102|103", "", "" }, race.Filter(plugin, "101|102|103|104|105", ""));
             race.Global.NumberOfRunners = 5;
@@ -52,7 +52,7 @@ namespace PluginTests
         public void DutchToTargetROI_widens_the_dutch_from_the_outsiders_while_the_ROI_holds()
         {
             var plugin = Filter("DutchToTargetROI");
-            Assert.True(plugin.Initialise("Tab1", Config("100|0|1000|0|True|True")));
+            Assert.True(plugin.Initialise("Tab1", Encode("100|0|1000|0|True|True")));
             var race = new Race(SportTypes.HORSES, 6.0, 2.0, 10.0, 4.0, 8.0);
             // {8,10} 344%, {6,8,10} 155%, {4,6,8,10} 56% is below the minimum; the favourite is ignored.
             Assert.Equal(new[] { "101|105|103", "", "" }, race.Filter(plugin, "101|102", "104"));
@@ -75,7 +75,7 @@ namespace PluginTests
         public void LargestMover_keeps_the_selections_with_the_largest_steamer_movement()
         {
             var plugin = Filter("LargestMover");
-            Assert.True(plugin.Initialise("Tab1", Config("2|False|False")));
+            Assert.True(plugin.Initialise("Tab1", Encode("2|False|False")));
             var race = new Race(SportTypes.HORSES, 2, 3, 4, 5);
             double[] moves = { 5, -20, 10, 1 };
             for (int i = 0; i < 4; i++) race.System.Runners[i].SteamerMovement = moves[i];
@@ -88,10 +88,10 @@ namespace PluginTests
         public void MinBookValue_keeps_the_selections_only_when_the_ranked_book_reaches_the_minimum()
         {
             var plugin = Filter("MinBookValue");
-            Assert.True(plugin.Initialise("Tab1", Config("1|3|90")));
+            Assert.True(plugin.Initialise("Tab1", Encode("1|3|90")));
             var race = new Race(SportTypes.HORSES, 5.0, 2.0, 10.0, 4.0);   // ranks 1-3: 50 + 25 + 20
             Assert.Equal(new[] { "101|102", "103", "" }, race.Filter(plugin, "101|102", "103"));
-            Assert.True(plugin.Initialise("Tab1", Config("1|3|150")));
+            Assert.True(plugin.Initialise("Tab1", Encode("1|3|150")));
             Assert.Equal(new[] { "", "", "PLUGIN: MinBookValue - Book value (95.00) is less than minimum (150.00)" }, race.Filter(plugin, "101|102", ""));
         }
 
@@ -99,10 +99,10 @@ namespace PluginTests
         public void UpToMaxBookValue_keeps_the_leading_selections_while_the_book_stays_under_the_maximum()
         {
             var plugin = Filter("UpToMaxBookValue");
-            Assert.True(plugin.Initialise("Tab1", Config("80")));
+            Assert.True(plugin.Initialise("Tab1", Encode("80")));
             var race = new Race(SportTypes.HORSES, 2.0, 4.0, 5.0, 10.0);   // 50, 75, 95
             Assert.Equal(new[] { "101|102", "", "" }, race.Filter(plugin, "101|102|103|104", ""));
-            Assert.True(plugin.Initialise("Tab1", Config("40")));
+            Assert.True(plugin.Initialise("Tab1", Encode("40")));
             Assert.Equal(new[] { "", "", "PLUGIN: UpToMaxBookValue - Book value of 1st fav (50.00) greater than specified maximum (40.00)" }, race.Filter(plugin, "101|102", ""));
         }
 
@@ -110,11 +110,11 @@ namespace PluginTests
         public void UpToMaxDutchROI_dutches_the_favourites_while_the_ROI_is_in_range()
         {
             var plugin = Filter("UpToMaxDutchROI");
-            Assert.True(plugin.Initialise("Tab1", Config("5|50|True")));
+            Assert.True(plugin.Initialise("Tab1", Encode("5|50|True")));
             var race = new Race(SportTypes.HORSES, 4.0, 2.0, 6.0, 8.0, 10.0);
             // {2} 100% is above the maximum, {2,4} 33%, {2,4,6} 9%, {2,4,6,8} -4% ends the search.
             Assert.Equal(new[] { "102|101|103", "", "" }, race.Filter(plugin, "101", "104"));
-            Assert.True(plugin.Initialise("Tab1", Config("5|0|True")));
+            Assert.True(plugin.Initialise("Tab1", Encode("5|0|True")));
             Assert.Equal(new[] { "", "", "PLUGIN: UpToMaxDutchROI - MaxROI needs to be higher than zero" }, race.Filter(plugin, "101", ""));
         }
 
@@ -122,10 +122,10 @@ namespace PluginTests
         public void MaxBookValue_drops_the_selections_when_the_ranked_book_exceeds_the_maximum()
         {
             var plugin = Filter("MaxBookValue");
-            Assert.True(plugin.Initialise("Tab1", Config("1|2|80")));
+            Assert.True(plugin.Initialise("Tab1", Encode("1|2|80")));
             var race = new Race(SportTypes.GREYHOUNDS, 2.0, 4.0, 5.0);   // ranks 1-2: 50 + 25
             Assert.Equal(new[] { "103", "101", "" }, race.Filter(plugin, "103", "101"));
-            Assert.True(plugin.Initialise("Tab1", Config("1|2|70")));
+            Assert.True(plugin.Initialise("Tab1", Encode("1|2|70")));
             Assert.Equal(new[] { "", "", "PLUGIN: MaxBookValue - Book value (75.00) exceeds maximum (70.00)" }, race.Filter(plugin, "103", ""));
         }
 
@@ -164,7 +164,7 @@ namespace PluginTests
         public void SelectedRaceNumber_passes_only_the_ticked_race_numbers()
         {
             var plugin = Filter("SelectedRaceNumber");
-            Assert.True(plugin.Initialise("Tab1", Config("5")));   // races 1 and 3
+            Assert.True(plugin.Initialise("Tab1", Encode("5")));   // races 1 and 3
             var race = new Race(SportTypes.GREYHOUNDS, 2, 3, 4);
             race.Global.RaceNumber = 3;
             Assert.Equal(new[] { "101", "102", "" }, race.Filter(plugin, "101", "102"));
@@ -176,10 +176,10 @@ namespace PluginTests
         public void SelectedTraps_keeps_the_selections_in_the_ticked_traps()
         {
             var plugin = Filter("SelectedTraps", SportTypes.GREYHOUNDS);
-            Assert.True(plugin.Initialise("Tab1", Config("5")));   // traps 1 and 3
+            Assert.True(plugin.Initialise("Tab1", Encode("5")));   // traps 1 and 3
             var race = new Race(SportTypes.GREYHOUNDS, 2, 3, 4, 5, 6, 7);
             Assert.Equal(new[] { "101|103", "", "" }, race.Filter(plugin, "101_1|102_1|103_1", "104"));
-            Assert.True(plugin.Initialise("Tab1", Config("0")));
+            Assert.True(plugin.Initialise("Tab1", Encode("0")));
             Assert.Equal(new[] { "", "", "PLUGIN: SelectedTraps - No valid selections" }, race.Filter(plugin, "101", ""));
         }
 
@@ -208,10 +208,10 @@ namespace PluginTests
         public void UpToMaxCombinedLiability_lays_selections_in_order_until_the_liability_limit()
         {
             var plugin = Filter("UpToMaxCombinedLiability");
-            Assert.True(plugin.Initialise("Tab1", Config("1|3|5|False")));
+            Assert.True(plugin.Initialise("Tab1", Encode("1|3|5|False")));
             var race = new Race(SportTypes.HORSES, 2.0, 4.0, 7.0);   // lay 2.02, 4.02, 7.02: one winner, so each liability alone
             Assert.Equal(new[] { "", "101|102", "" }, race.Filter(plugin, "", "101|102|103"));
-            Assert.True(plugin.Initialise("Tab1", Config("3|3|5|False")));
+            Assert.True(plugin.Initialise("Tab1", Encode("3|3|5|False")));
             Assert.Equal(new[] { "", "", "PLUGIN: UpToMaxCombinedLiability - Too few qualifying selections (2)" }, race.Filter(plugin, "", "101|102|103"));
         }
 
@@ -219,10 +219,10 @@ namespace PluginTests
         public void UpToMaxCombinedOdds_takes_at_most_MaxSelections_within_the_combined_odds()
         {
             var plugin = Filter("UpToMaxCombinedOdds");
-            Assert.True(plugin.Initialise("Tab1", Config("1|2|20|0|False")));
+            Assert.True(plugin.Initialise("Tab1", Encode("1|2|20|0|False")));
             var race = new Race(SportTypes.HORSES, 2.0, 3.0, 4.0);
             Assert.Equal(new[] { "101|102", "", "" }, race.Filter(plugin, "101|102|103", ""));
-            Assert.True(plugin.Initialise("Tab1", Config("2|3|4|0|False")));   // 2 + 3 is over 4
+            Assert.True(plugin.Initialise("Tab1", Encode("2|3|4|0|False")));   // 2 + 3 is over 4
             Assert.Equal(new[] { "", "", "PLUGIN: UpToMaxCombinedOdds - Too few qualifying selections (1)" }, race.Filter(plugin, "101|102|103", ""));
         }
     }

@@ -31,7 +31,7 @@ namespace PluginTests
         public void BSPAndMarketOdds_passes_runners_whose_projected_BSP_and_market_price_are_both_in_range()
         {
             var plugin = Processor("BSPAndMarketOdds", SportTypes.HORSES | SportTypes.GREYHOUNDS);
-            Assert.True(plugin.Initialise("Tab1", Config("True|2|5|True|2.5|6")));
+            Assert.True(plugin.Initialise("Tab1", Encode("True|2|5|True|2.5|6")));
             var race = new Race(SportTypes.HORSES, 2.0, 3.0, 4.0, 8.0);
             double[] bsp = { 2.2, 3.3, 5.5, 7.0 };
             for (int i = 0; i < 4; i++) race.Global.Runners[i].NearSPPrice = bsp[i];
@@ -48,7 +48,7 @@ namespace PluginTests
         public void RaceGenderChecks_passes_the_runners_of_a_race_of_the_allowed_genders_only()
         {
             var plugin = Processor("RaceGenderChecks", SportTypes.HORSES);
-            Assert.True(plugin.Initialise("Tab1", Config("True|1|False|0|0|0|0")));   // male-only races
+            Assert.True(plugin.Initialise("Tab1", Encode("True|1|False|0|0|0|0")));   // male-only races
             var race = new Race(SportTypes.HORSES, 2, 3, 4);
             string[] sex = { "g", "c", "h" };
             for (int i = 0; i < 3; i++) race.Global.Runners[i].BFSex = sex[i];
@@ -65,8 +65,8 @@ namespace PluginTests
         public void MaxDistance_rejects_runners_priced_too_far_from_the_favourite()
         {
             var plugin = Processor("MaxDistance", SportTypes.HORSES | SportTypes.GREYHOUNDS);
-            Assert.False(plugin.Initialise("Tab1", Config("1.5|0|0")));
-            Assert.True(plugin.Initialise("Tab1", Config("1.5|0|0|0|0|0|0|0|1")));   // 1.5 points from the favourite
+            Assert.False(plugin.Initialise("Tab1", Encode("1.5|0|0")));
+            Assert.True(plugin.Initialise("Tab1", Encode("1.5|0|0|0|0|0|0|0|1")));   // 1.5 points from the favourite
             var race = new Race(SportTypes.HORSES, 3.0, 2.0, 4.0, 6.0);
             Assert.Equal(new[] { true, true, false, false }, race.Process(plugin));
             Assert.Equal("Runner3 - Distance to favourite (2) outside range", race.System.Runners[2].Commentary);
