@@ -194,11 +194,11 @@ namespace LoadSelectionsFromFormattedCSV
             errorMsg = string.Empty;
 
             // Minimum column count a row needs before it is processed. Example: Date 1, Time 2,
-            // Course 3, Name 4, Units 5, System 0 gives max(0, 2, 3, 3, 4, -1) = 4, so rows need
+            // Course 3, Name 4, Units 5, System 0 gives max(0, 1, 2, 3, 4, -1) = 4, so rows need
             // at least 5 columns. Shorter rows are skipped silently.
             int iMaxItems = Math.Max(0, DateField - 1);
-            iMaxItems = Math.Max(iMaxItems, TimeField);
-            iMaxItems = Math.Max(iMaxItems, CourseField);
+            iMaxItems = Math.Max(iMaxItems, TimeField - 1);
+            iMaxItems = Math.Max(iMaxItems, CourseField - 1);
             iMaxItems = Math.Max(iMaxItems, NameField - 1);
             iMaxItems = Math.Max(iMaxItems, UnitsField - 1);
             iMaxItems = Math.Max(iMaxItems, SystemNameField - 1);

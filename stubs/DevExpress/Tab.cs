@@ -18,14 +18,14 @@ namespace DevExpress.XtraTab
 
 	public class XtraTabPage : TabPage
 	{
-		bool visible = true, enabled = true;
+		bool visible = true;
 		internal XtraTabControl Owner;
 		public XtraTabPage() { Appearance.PageClient.BindTo(this, true); }
 		public PageAppearance Appearance { get; } = new PageAppearance();
 		/// <summary>A hidden page is taken out of the tab strip and put back at its place when shown.</summary>
 		public bool PageVisible { get => visible; set { visible = value; Owner?.Sync(); } }
-		/// <summary>A disabled page shows its header but its controls do not respond.</summary>
-		public bool PageEnabled { get => enabled; set { enabled = value; foreach (Control c in Controls) c.Enabled = value; } }
+		/// <summary>One setting with Enabled: a disabled page shows its header but its controls do not respond.</summary>
+		public bool PageEnabled { get => Enabled; set => Enabled = value; }
 	}
 
 	public class XtraTabPageCollection

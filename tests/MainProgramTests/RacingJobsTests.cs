@@ -370,12 +370,21 @@ namespace MainProgramTests
 			p.WaitFor(() => RacingTab.Tab(tab).Parameters.Status == 2, 60, "the tab stopped by its limit");
 		}
 
+		// Action RESET and Link limits open the Session and Linked limit pages at once, STOP and unticking grey them again.
 		// A target of "10%" then "25" is 25 (not 25% of the bank). Backing the favourite that wins (1.05 at 3.0, less 5%
 		// commission) passes a cycle profit target of 1.00.
 		[Fact]
 		public void ProfitTargetStopsTheTabAfterAWin() => program.Run(p =>
 		{
 			p.WaitFor(RacingTab.Idle, 90, "today's races");
+			bool[] Pages(int action, bool link) => p.Invoke(() =>
+			{
+				RacingTab.Pick(RacingTab.Tab(0), "cbAction", action);
+				RacingTab.Check(RacingTab.Tab(0), "chkLinkLimits", link);
+				return new[] { "txtSessionProfitTarget", "txtLinkedProfitTarget" }.Select(box => RacingTab.Control<TextEdit>(RacingTab.Tab(0), box).Enabled).ToArray();
+			});
+			Assert.Equal(new[] { true, true }, Pages(1, true));
+			Assert.Equal(new[] { false, false }, Pages(0, false));
 			double[] targets = p.Invoke(() =>
 			{
 				BettingSystem t = RacingTab.Tab(0);

@@ -83,6 +83,15 @@ namespace PluginTests2
 
             File.Delete(file);
             Assert.Null(OneOff(plugin, out error));
+
+            // Course last, then time last: the good row is read, the same row one column short is skipped.
+            foreach (var (columns, row) in new[] { ("1|2|6|3|4|5", "13/12/2026,14:30,Dobbin,2,My System,Ascot"), ("1|6|2|3|4|5", "13/12/2026,Ascot,Dobbin,2,My System,14:30") })
+            {
+                File.WriteAllText(file, "header\n" + row + "\n" + row.Substring(0, row.LastIndexOf(',')) + "\n");
+                plugin.Initialise("Tab1", Encode(file + "|MySystem|" + columns + "|1|1|True|1"));
+                tip = Assert.Single(OneOff(plugin, out error));
+                Assert.Equal("14:30 ASCOT Dobbin", $"{tip.Time} {tip.Course} {tip.Name}");
+            }
         }
 
         [Fact]
