@@ -1,11 +1,13 @@
 using System;
+using System.IO;
 using DevExpress.XtraEditors;
+using Mono.Data.Sqlite;
 using SyveVo;
 using Xunit;
 
 namespace MainProgramTests
 {
-	// A class of its own: its stand-in's first market is settled as a dead heat.
+	// A class of its own: its stand-in's first market is settled as a dead heat, its second after a runner is withdrawn.
 	public class SettledBetsJobsTests : IClassFixture<HarnessFixture>
 	{
 		readonly HarnessFixture program;
@@ -40,6 +42,24 @@ namespace MainProgramTests
 			Assert.InRange(double.Parse(p.Invoke(() => Tab.Races[0].DisplayProfits)), profit - 0.006, profit + 0.006);
 			Assert.Equal(1, p.Invoke(() => Tab.Parameters.WinningRun));
 			Assert.Equal(PelmeLin.TBEBetMatchedStatus.Matched, p.Invoke(() => bet.BetMatchedStatus));
+
+			// Then the +65 race's bet, matched, has its runner withdrawn: the exchange's voided bet reaches the program as
+			// voided, and the race, settled from its declared winner, records it Lapsed (CheckBets settles every bet on a
+			// non-runner as lapsed, whatever the exchange said).
+			p.Invoke(() => { GlobalModule.StartHorseMonitoring = 90; Tab.Criteria.Horses.TimeToBet = 70 * 60; });
+			p.WaitFor(() => Tab.Races[1].Bets?.Count > 0 && !string.IsNullOrEmpty(Tab.Races[1].Bets[0].BetReference), 90, "a live bet on the second race");
+			var withdrawn = p.Invoke(() => Tab.Races[1].Bets[0]);
+			p.WaitFor(() => GlobalModule.BetsByID.TryGetValue(withdrawn.BetReference, out PelmeLin.TBEBet s) && s.BetMatchedStatus == PelmeLin.TBEBetMatchedStatus.Matched, 30, "the second bet matched");
+			p.StandIn($"void?marketId={withdrawn.MarketID}&selectionId={withdrawn.SelectionID}");
+			p.WaitFor(() => GlobalModule.BetsByID[withdrawn.BetReference].BetMatchedStatus == PelmeLin.TBEBetMatchedStatus.Voided, 30, "the second bet voided");
+			p.StandIn($"settle?marketId={withdrawn.MarketID}&winner={p.Invoke(() => Tab.Races[1].Runners.Find(r => r.SelectionID != withdrawn.SelectionID).SelectionID)}");
+			using (SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(p.Folder, "TheBetEngine.mdb")))
+			{
+				db.Open();
+				SqliteCommand result = new SqliteCommand("SELECT Result FROM BetsPlaced WHERE BetReference = @betReference", db);
+				result.Parameters.AddWithValue("@betReference", withdrawn.BetReference);
+				p.WaitFor(() => result.ExecuteScalar() as string == "Lapsed", 60, "the withdrawn runner's bet settled");
+			}
 		});
 	}
 }

@@ -193,7 +193,7 @@ namespace BetfairNG
                 switch (status)
                 {
                     case TBEBetStatus.BetWonFirstPrice: bet.SizeMatched = o.SizeSettled ?? 0; bet.BetMatchedStatus = TBEBetMatchedStatus.Matched; break;
-                    case TBEBetStatus.BetVoid: bet.SizeVoided = bet.Size; break;
+                    case TBEBetStatus.BetVoid: bet.SizeVoided = bet.Size; bet.BetMatchedStatus = TBEBetMatchedStatus.Voided; break;
                     case TBEBetStatus.BetLapsed: bet.SizeLapsed = bet.Size; break;
                     case TBEBetStatus.BetCancelled: bet.SizeCancelled = bet.Size; break;
                 }
