@@ -67,6 +67,8 @@ namespace AddFav
         private string GetFav(MonitoredRaces systemRaceDetails)
         {
             string Fav = null;
+            if (systemRaceDetails == null || systemRaceDetails.Runners == null)
+                return Fav;
             for (int runner = 0; runner < systemRaceDetails.Runners.Count; runner++)
                 if (systemRaceDetails.Runners[runner].CurrentRank == 1)
                     Fav = (Fav == null) ? $"{systemRaceDetails.Runners[runner].SelectionID}_1" : $"{Fav}|{systemRaceDetails.Runners[runner].SelectionID}_1";
