@@ -151,10 +151,10 @@ namespace AddRanked
             {
                 // Ranks is a bit mask where bit n-1 stands for rank n, so rank 1 tests 1, rank 3
                 // tests 4, and a mask of 5 adds ranks 1 and 3. A rank of 0 gives Math.Pow 0.5,
-                // which casts to 0, and a zero mask always passes the test.
+                // which casts to 0, so an unranked runner is never added.
                 int rankMask = (int)Math.Pow(2, systemRaceDetails.Runners[pos].CurrentRank - 1);
                 // Runners already picked are skipped, so no selection is appended twice.
-                if ((rankMask & Ranks) == rankMask && !selectionIds.Contains(systemRaceDetails.Runners[pos].SelectionID))
+                if (rankMask != 0 && (rankMask & Ranks) == rankMask && !selectionIds.Contains(systemRaceDetails.Runners[pos].SelectionID))
                 {
                     // Added runners take the form "id_1", joined by '|' in runner order. Null is
                     // kept until the first match so the caller can tell that nothing was added.
