@@ -225,7 +225,8 @@ namespace CondNumSelections
         {
             // Re-encodes from the current fields, so a nine-field string comes back as twelve
             // fields.
-            PluginParams = SaveConfig();
+            if (Initialised)
+                PluginParams = SaveConfig();
             return PluginParams;
         }
 
