@@ -340,7 +340,7 @@ namespace DutchToTargetROI
             for (int i = theRunners.Count - 2; !bStop && i >= nStop; i--)
             {
                 List<RaceRunner> theSubSet = GetRunnerSubset(theRunners, i, theRunners.Count - 1, maxOdds);
-                if (theSubSet != null)
+                if (theSubSet != null && theSubSet.Count > 1)
                 {
                     dROI = GetROI(theSubSet);
                     Diagnostics.LogDebug(TabName, PluginName, String.Format("ROI:{0:F2} Selections:{1}", dROI, GetSelectionString(theSubSet)));
@@ -365,7 +365,7 @@ namespace DutchToTargetROI
         /// </summary>
         private bool IsValidROI(double ROI)
         {
-            if (ROI <= 0d) return false;
+            if (double.IsNaN(ROI) || ROI <= 0d) return false;
             if (MinROI > 0d && ROI < MinROI) return false;
             if (MaxROI > 0d && ROI > MaxROI) return false;
             return true;
