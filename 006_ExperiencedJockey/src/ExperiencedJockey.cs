@@ -130,7 +130,7 @@ namespace ExperiencedJockey
                         sJockey = globalRaceDetails.Runners[iRunnerIdx].MetaData["JOCKEY_NAME"];
                         
                         // look for amateur-style titles in the jockey name
-                        if (sJockey.Contains("Mr ") || sJockey.Contains("Mrs ") || sJockey.Contains("Ms ") || sJockey.Contains("Ms "))
+                        if (sJockey.Contains("Mr ") || sJockey.Contains("Mrs ") || sJockey.Contains("Ms ") || sJockey.Contains("Miss "))
                         {
                             bResult = false;
                             theRunner.Commentary = string.Format("{0} - Amateur jockey ({1})", calculations.sSelectionName, sJockey);
