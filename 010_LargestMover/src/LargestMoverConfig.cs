@@ -44,7 +44,7 @@ namespace LargestMover
         private void btnSave_Click(object sender, EventArgs e)
         {
             // Items are "1" to "10", so index 0 maps to 1.
-            MaxSelections = cbMaxSelections.SelectedIndex + 1;
+            MaxSelections = cbMaxSelections.FindStringExact(cbMaxSelections.Text.Trim()) + 1;
             ReturnJoint = chkReturnJoint.Checked;
             DrifterCalc = rbDrifter.Checked;
         }
