@@ -184,7 +184,7 @@ namespace MinBookValue
 
             if (selectionsToCheck.Split('|').Length == 0) { return string.Empty; }
 
-            List<RaceRunner> runners = GetAndRankRunners(globalRaceDetails, Parameters);
+            List<RaceRunner> runners = GetAndRankRunners(globalRaceDetails, nBetType);
 
             if (runners == null)
             {
@@ -251,7 +251,7 @@ namespace MinBookValue
         }
 
         //*********************************************************************************************
-        private List<RaceRunner> GetAndRankRunners(BetfairRaces globalRaceInfo, BetParameters Parameters)
+        private List<RaceRunner> GetAndRankRunners(BetfairRaces globalRaceInfo, int nBetType)
         {
             List<RaceRunner> runnerDetails = new List<RaceRunner>();
 
@@ -262,14 +262,14 @@ namespace MinBookValue
                 {
                     RaceRunner rr = new RaceRunner();
                     rr.SelectionID = bri.SelectionID;
-                    // The price side follows Parameters.BetType: 1 takes the best lay price, and
-                    // any other value takes the best back price.
-                    rr.Odds        = Parameters.BetType == 1 ? bri.Lay1Price : bri.Back1Price;
+                    // The price side follows nBetType: 1 takes the best lay price, and any other
+                    // value takes the best back price.
+                    rr.Odds        = nBetType == 1 ? bri.Lay1Price : bri.Back1Price;
                     // This is the implied probability as a percentage, rounded to two places: odds
-                    // 3.0 give 33.33 and odds 2.0 give 50. A zero price gives positive infinity,
-                    // because double division does not throw.
+                    // 3.0 give 33.33 and odds 2.0 give 50. A runner with no offered price is left
+                    // out of both the ranking and the sum.
                     rr.BookValue   = Math.Round(100 / rr.Odds, 2);
-                    runnerDetails.Add(rr);
+                    if (rr.Odds > 0) { runnerDetails.Add(rr); }
                 }
             }
 
