@@ -164,7 +164,7 @@ namespace UpToMaxBookValue
                 return string.Empty;
 
             // Get the runners in order of price
-            List<RaceRunner> lRankedRunners = GetAndRankRunners(globalRaceDetails, Parameters);
+            List<RaceRunner> lRankedRunners = GetAndRankRunners(globalRaceDetails, nBetType);
             if ((lRankedRunners == null) || (lRankedRunners.Count == 0))
             {
                 // No runners to evaluate
@@ -218,10 +218,10 @@ namespace UpToMaxBookValue
             return nRaceRunnerIndex;
         }
         /// <summary>
-        /// Non-runners are left out. The price side is chosen by Parameters.BetType: 1 means lay,
+        /// Non-runners are left out. The price side is chosen by nBetType: 1 means lay,
         /// anything else means back.
         /// </summary>
-        private List<RaceRunner> GetAndRankRunners(BetfairRaces globalRaceInfo, MIVEFEN.Data.BetParameters Parameters)
+        private List<RaceRunner> GetAndRankRunners(BetfairRaces globalRaceInfo, int nBetType)
         {
             List<RaceRunner> theRunners = new List<RaceRunner>();
 
@@ -232,7 +232,7 @@ namespace UpToMaxBookValue
                 {
                     RaceRunner theRunner = new RaceRunner();
                     theRunner.SelectionID = runner.SelectionID;
-                    theRunner.Odds = Parameters.BetType == 1 ? runner.Lay1Price : runner.Back1Price;
+                    theRunner.Odds = nBetType == 1 ? runner.Lay1Price : runner.Back1Price;
                     // Book percentage is 100 / odds, rounded to 2 dp. Odds of 2.5 give 40.00 and
                     // odds of 3.0 give 33.33. Odds of 0 give infinity, which always exceeds the
                     // maximum.
@@ -246,6 +246,9 @@ namespace UpToMaxBookValue
                 // Sort 
                 theRunners.Sort(delegate(RaceRunner x, RaceRunner y)
                 {
+                    // Runners without a price (odds of 0) sort after all priced runners.
+                    if ((x.Odds <= 0) != (y.Odds <= 0))
+                        return x.Odds <= 0 ? 1 : -1;
                     return x.Odds.CompareTo(y.Odds);
                 });
 
