@@ -380,7 +380,10 @@ namespace UpToMaxDutchROI
                     rr.Odds = (Parameters.BetType == 1 ? runner.Lay1Price : runner.Back1Price);
                     // Implied book percentage; a price of 4.0 gives 25.
                     rr.BookValue = Math.Round(100 / rr.Odds, 2);
-                    listPrices.Add(rr);
+                    if (rr.Odds > 0)
+                    {
+                        listPrices.Add(rr);
+                    }
                 }
             }
 
