@@ -220,7 +220,7 @@ namespace MaxDistance
                     {
                         if (Criteria.Dogs.SelectionType == (int)Constants.TYPE.PREPLAY)
                         {
-                            if (Criteria.Dogs.DistToFavUnits == 0)
+                            if (DistToFavUnits == 0)
                             {
                                 //Points
                                 dDistToFav = GetPointOddsByRank(calculations.dOdds, calculations.nRank, calculations.nRank[calculations.nRunner]) - GetPointOddsByRank(calculations.dOdds, calculations.nRank, 1);
@@ -235,7 +235,7 @@ namespace MaxDistance
                         {
                             if (Criteria.Dogs.AutoSubType == 2) //PU
                             {
-                                if (Criteria.Dogs.DistToFavUnits == 0)
+                                if (DistToFavUnits == 0)
                                 {
                                     //PU Points
                                     dDistToFav = GetValueByRank(calculations.dMatchedAmounts, calculations.nRank, calculations.nRank[calculations.nRunner]) - GetValueByRank(calculations.dMatchedAmounts, calculations.nRank, 1);
@@ -248,7 +248,7 @@ namespace MaxDistance
                             }
                             else
                             {
-                                if (Criteria.Dogs.DistToFavUnits == 0)
+                                if (DistToFavUnits == 0)
                                 {
                                     //Points
                                     dDistToFav = GetPointOddsByRank(calculations.dOdds, calculations.nRank, calculations.nRank[calculations.nRunner]) - GetPointOddsByRank(calculations.dOdds, calculations.nRank, 1);
@@ -334,7 +334,7 @@ namespace MaxDistance
                     {
                         if (Criteria.Dogs.SelectionType == (int)Constants.TYPE.PREPLAY)
                         {
-                            if (Criteria.Dogs.DistToPrevUnits == 0)
+                            if (DistToPrevUnits == 0)
                             {
                                 //Points
                                 dDistToPrev = GetPointOddsByRank(calculations.dOdds, calculations.nRank, calculations.nRank[calculations.nRunner]) - GetPointOddsByRank(calculations.dOdds, calculations.nRank, calculations.nRank[calculations.nRunner] - 1);
@@ -349,7 +349,7 @@ namespace MaxDistance
                         {
                             if (Criteria.Dogs.AutoSubType == 2) //PU
                             {
-                                if (Criteria.Dogs.DistToPrevUnits == 0)
+                                if (DistToPrevUnits == 0)
                                 {
                                     //PU Points
                                     dDistToPrev = GetValueByRank(calculations.dMatchedAmounts, calculations.nRank, calculations.nRank[calculations.nRunner]) - GetValueByRank(calculations.dMatchedAmounts, calculations.nRank, calculations.nRank[calculations.nRunner] - 1);
@@ -362,7 +362,7 @@ namespace MaxDistance
                             }
                             else
                             {
-                                if (Criteria.Dogs.DistToPrevUnits == 0)
+                                if (DistToPrevUnits == 0)
                                 {
                                     //Points
                                     dDistToPrev = GetPointOddsByRank(calculations.dOdds, calculations.nRank, calculations.nRank[calculations.nRunner]) - GetPointOddsByRank(calculations.dOdds, calculations.nRank, calculations.nRank[calculations.nRunner] - 1);
@@ -441,7 +441,7 @@ namespace MaxDistance
                     {
                         if (Criteria.Dogs.SelectionType == (int)Constants.TYPE.PREPLAY)
                         {
-                            if (Criteria.Dogs.DistToNextUnits == 0)
+                            if (DistToNextUnits == 0)
                             {
                                 //Points
                                 dDistToNext = GetPointOddsByRank(calculations.dOdds, calculations.nRank, calculations.nRank[calculations.nRunner] + 1) - GetPointOddsByRank(calculations.dOdds, calculations.nRank, calculations.nRank[calculations.nRunner]);
@@ -456,7 +456,7 @@ namespace MaxDistance
                         {
                             if (Criteria.Dogs.AutoSubType == 2) //PU
                             {
-                                if (Criteria.Dogs.DistToNextUnits == 0)
+                                if (DistToNextUnits == 0)
                                 {
                                     //PU Points
                                     dDistToNext = GetValueByRank(calculations.dMatchedAmounts, calculations.nRank, calculations.nRank[calculations.nRunner] + 1) - GetValueByRank(calculations.dMatchedAmounts, calculations.nRank, calculations.nRank[calculations.nRunner]);
@@ -469,7 +469,7 @@ namespace MaxDistance
                             }
                             else
                             {
-                                if (Criteria.Dogs.DistToNextUnits == 0)
+                                if (DistToNextUnits == 0)
                                 {
                                     //Points
                                     dDistToNext = GetPointOddsByRank(calculations.dOdds, calculations.nRank, calculations.nRank[calculations.nRunner] + 1) - GetPointOddsByRank(calculations.dOdds, calculations.nRank, calculations.nRank[calculations.nRunner]);
@@ -497,7 +497,7 @@ namespace MaxDistance
             // and passes.
             if (bResult && calculations.nRank[calculations.nRunner] !=  SpecificRank && DistToSpecific > 0)
             {
-                if (calculations.nRank[calculations.nRunner] != Criteria.Horses.SpecificRank)
+                if (calculations.nRank[calculations.nRunner] != SpecificRank)
                 {
                     if (globalRaceDetails.Sport == (int)Constants.SPORT.HORSE)
                     {
@@ -548,7 +548,7 @@ namespace MaxDistance
                     {
                         if (Criteria.Dogs.SelectionType == (int)Constants.TYPE.PREPLAY)
                         {
-                            if (Criteria.Dogs.DistToSpecificUnits == 0)
+                            if (DistToSpecificUnits == 0)
                             {
                                 //Points
                                 dDistToSpecific = GetPointOddsByRank(calculations.dOdds, calculations.nRank, calculations.nRank[calculations.nRunner]) - GetPointOddsByRank(calculations.dOdds, calculations.nRank, SpecificRank);
@@ -563,7 +563,7 @@ namespace MaxDistance
                         {
                             if (Criteria.Dogs.AutoSubType == 2) //PU
                             {
-                                if (Criteria.Dogs.DistToSpecificUnits == 0)
+                                if (DistToSpecificUnits == 0)
                                 {
                                     //PU Points
                                     dDistToSpecific = GetValueByRank(calculations.dMatchedAmounts, calculations.nRank, calculations.nRank[calculations.nRunner]) - GetValueByRank(calculations.dMatchedAmounts, calculations.nRank, SpecificRank);
@@ -576,7 +576,7 @@ namespace MaxDistance
                             }
                             else
                             {
-                                if (Criteria.Dogs.DistToSpecificUnits == 0)
+                                if (DistToSpecificUnits == 0)
                                 {
                                     //Points
                                     dDistToSpecific = GetPointOddsByRank(calculations.dOdds, calculations.nRank, calculations.nRank[calculations.nRunner]) - GetPointOddsByRank(calculations.dOdds, calculations.nRank, SpecificRank);
