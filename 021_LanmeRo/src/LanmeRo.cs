@@ -150,9 +150,9 @@ namespace LanmeRo
                 // subscription error and returns the empty list.
                 if (userID == 1)
                 {
-                    // The caller's separator and filter arguments are not passed on: a comma
-                    // separator, "." decimals and the long line format are always used here.
-                    selEntries = GetSelectionsFromURL(0, ".", false, false, false, false, false, out errorMsg);
+                    // The feed is always read as a comma separator, "." decimals and the long
+                    // line format; the caller's filter arguments are passed on.
+                    selEntries = GetSelectionsFromURL(0, ".", false, false, mustRun, excludeWin, excludePlace, out errorMsg);
 
                     // A null result means the download or parsing failed; an empty list means the
                     // feed had no usable lines.
