@@ -168,7 +168,10 @@ namespace LayTrader
                 }
             }
             else
+            {
                 errorMsg = "PLUGIN: LayTrader - Invalid pre-conditions - Horse racing required and all runners must be ticked";
+                laySelections = String.Empty;
+            }
         }
 
         /// <summary>
@@ -270,7 +273,7 @@ namespace LayTrader
 
                                     //Logic for if valid selection go in here
                                     //dmovement - not a factor until we actually get into the cut-offs
-                                    if (dSnap1Odds >= cutoff1 && dSnap1Odds <= cutoff2 && dSnap2Odds <= cutoff3)
+                                    if (dSnap1Odds >= cutoff1 && dSnap1Odds <= cutoff2 && dSnap2Odds >= 1.01 && dSnap2Odds <= cutoff3)
                                     {
                                         objLayTraderRunners.Add(runnerInfo);
                                         Diagnostics.LogDebug(PluginName, TabName, string.Format("{0} added as potential selection", runnerInfo.SelectionID));
