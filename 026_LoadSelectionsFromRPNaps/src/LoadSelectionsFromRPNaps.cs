@@ -195,7 +195,7 @@ namespace LoadSelectionsFromRPNaps
                                 // Each data row needs at least four cells: the horse name in the
                                 // first and the tipster in the fourth.
                                 HtmlNodeCollection cells = rows[i].SelectNodes("./td");
-                                if (cells != null)
+                                if (cells != null && cells.Count >= 4)
                                 {
                                     // InnerText keeps HTML entities as written, so &acute; is
                                     // replaced with an apostrophe before the name is split.
