@@ -286,7 +286,7 @@ namespace RaceSelectionsFromURL
                                 double units = 1.0;
                                 // Units default to 1.0 when the fifth field is absent or not a
                                 // number, e.g. "abc" gives 1.0.
-                                if (fields.Length > 4) units = GetDouble(fields[4].Trim(), units);
+                                if (fields.Length > 4) units = GetDouble(Utils.ConvertDoubleString(fields[4].Trim(), decimalSeparator, false), units);
 
                                 if ((raceTime == time) && (Utils.NormaliseCourseName(raceCourse) == Utils.NormaliseCourseName(course)))
                                 {
