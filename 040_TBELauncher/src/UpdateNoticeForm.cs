@@ -58,11 +58,11 @@ namespace TBELauncher
 				{
 					if (version.Updates[i].From == "1.0.0.0")
 					{
-						sb.AppendLine($"<p style=\"font-family:Arial,Sans-Serif; font-size=13pt;\"><strong>Changes from all versions prior to version {version.Updates[i].To}</strong></p>");
+						sb.AppendLine($"<p style=\"font-family:Arial,Sans-Serif; font-size=13pt;\"><strong>Changes from all versions prior to version {System.Net.WebUtility.HtmlEncode(version.Updates[i].To)}</strong></p>");
 					}
 					else
 					{
-						sb.AppendLine($"<p style=\"font-family:Arial,Sans-Serif; font-size=13pt;\"><strong>Changes from version {version.Updates[i].From} to version {version.Updates[i].To}</strong></p>");
+						sb.AppendLine($"<p style=\"font-family:Arial,Sans-Serif; font-size=13pt;\"><strong>Changes from version {System.Net.WebUtility.HtmlEncode(version.Updates[i].From)} to version {System.Net.WebUtility.HtmlEncode(version.Updates[i].To)}</strong></p>");
 					}
 					if (version.Updates[i].Additions != null && version.Updates[i].Additions.Count > 0)
 					{
@@ -70,7 +70,7 @@ namespace TBELauncher
 						sb.AppendLine("<ol>");
 						for (int j = 0; j < version.Updates[i].Additions.Count; j++)
 						{
-							sb.AppendLine($"<li>{version.Updates[i].Additions[j].Text}</li>");
+							sb.AppendLine($"<li>{System.Net.WebUtility.HtmlEncode(version.Updates[i].Additions[j].Text)}</li>");
 						}
 						sb.AppendLine("</ol>");
 						sb.AppendLine("</p>");
@@ -82,7 +82,7 @@ namespace TBELauncher
 						sb.AppendLine("<ol>");
 						for (int j = 0; j < version.Updates[i].Fixes.Count; j++)
 						{
-							sb.AppendLine($"<li>{version.Updates[i].Fixes[j].Text}</li>");
+							sb.AppendLine($"<li>{System.Net.WebUtility.HtmlEncode(version.Updates[i].Fixes[j].Text)}</li>");
 						}
 						sb.AppendLine("</ol>");
 						sb.AppendLine("</p>");
@@ -94,7 +94,7 @@ namespace TBELauncher
 						sb.AppendLine("<ol>");
 						for (int j = 0; j < version.Updates[i].Changes.Count; j++)
 						{
-							sb.AppendLine($"<li>{version.Updates[i].Changes[j].Text}</li>");
+							sb.AppendLine($"<li>{System.Net.WebUtility.HtmlEncode(version.Updates[i].Changes[j].Text)}</li>");
 						}
 						sb.AppendLine("</ol>");
 						sb.AppendLine("</p>");
