@@ -107,6 +107,7 @@ namespace SyveVo
             }
             catch (Exception xcp)
             {
+                (xcp as WebException)?.Response?.Close();
                 Utils.LogException("ReadFeed failed", xcp);
             }
             return newData;
@@ -157,9 +158,9 @@ namespace SyveVo
             }
             if (sReturn != string.Empty)
             {
-                // Drops the leading comma and the last character. For ", A, B" this gives " A, "
+                // Drops the leading comma. For ", A, B" this gives " A, B"
                 // and then "A, B" after the trim.
-                sReturn = sReturn.Substring(1, sReturn.Length - 2);
+                sReturn = sReturn.Substring(1);
             }
             return sReturn.Trim();
         }
