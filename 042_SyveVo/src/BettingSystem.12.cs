@@ -426,10 +426,11 @@ namespace SyveVo
 											this.Parameters.LiveProfit += liveProfit;
 											this.Parameters.TestProfit += testProfit;
 											this.Parameters.SequenceProfit += profit;
-											// The sequence low point only moves down and is never
-											// above zero. Example: at -10, a profit of -5 gives
-											// -15, while a profit of +5 leaves it at -10.
-											double newLowPoint = this.Parameters.SequenceLowPoint + profit;
+											// The sequence low point is the lowest sequence profit
+											// reached, only moves down and is never above zero.
+											// Example: at -10, a sequence profit of -15 gives -15,
+											// while a sequence profit of -5 leaves it at -10.
+											double newLowPoint = this.Parameters.SequenceProfit;
 											this.Parameters.SequenceLowPoint = Math.Min(this.Parameters.SequenceLowPoint, newLowPoint);
 											this.Parameters.SequenceLowPoint = Math.Min(0.0, this.Parameters.SequenceLowPoint);
 											if (this.Parameters.CurrentProfit > this.Parameters.HighestProfit)
