@@ -310,9 +310,10 @@ namespace SyveVo
 					Races[raceIndexByRaceNo].SortName = GlobalModule.TodaysBetfairRaces[raceNo].SortName;
 				}
 
-				// Re-sorted because a changed start time moves the race's sort name; any stored
-				// index into Races may point at another race after this.
+				// Re-sorted because a changed start time moves the race's sort name; associated
+				// race indices into Races are recomputed after this.
 				Races.Sort((MonitoredRaces x, MonitoredRaces y) => x.SortName.CompareTo(y.SortName));
+				UpdateAssocRaceIndices();
 				grdRaces.RefreshDataSource();
 			}
 		}
