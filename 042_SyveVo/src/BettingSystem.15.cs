@@ -77,8 +77,14 @@ namespace SyveVo
 
         private void RankByOdds(double[] dUnrankedOdds, int[] nUnrankedIDs, double[] dRankedOdds, int[] nRankedIDs)
         {
-            dRankedOdds = new double[dUnrankedOdds.Length];
-            nRankedIDs = new int[nUnrankedIDs.Length];
+            if (dRankedOdds == null)
+            {
+                dRankedOdds = new double[dUnrankedOdds.Length];
+            }
+            if (nRankedIDs == null)
+            {
+                nRankedIDs = new int[nUnrankedIDs.Length];
+            }
 
             for (int rnr = 0; rnr < dUnrankedOdds.Length; rnr++)
             {
