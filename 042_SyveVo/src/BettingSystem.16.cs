@@ -127,7 +127,7 @@ namespace SyveVo
                 // without choosing anything. Debug output is written only when the commentary text
                 // has changed, which keeps repeated polls from flooding the log.
                 SetCommentary(theRace, "No race information available");
-                if (Parameters.LogDebug && theRace.CommentaryChanged)
+                if (Parameters != null && Parameters.LogDebug && theRace.CommentaryChanged)
                 {
                     Utils.LogDebug(DebugLog, string.Format("{0}: {1}", nRace, theRace.Commentary));
                 }
@@ -448,7 +448,7 @@ namespace SyveVo
                     // state decides the wait. Each-way bets also wait on the second market.
                     if (Criteria.Horses.RankWithWinForPlace || Criteria.Horses.WinForPlace)
                     {
-                        if ((GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0) ||
+                        if ((nAssocRace >= 0 && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0) ||
                             (Criteria.Horses.EWBet && GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.InPlayDelay == 0))
                         {
                             SetCommentary(theRace, "Waiting for associated market to go InPlay");
@@ -462,7 +462,7 @@ namespace SyveVo
                     else
                     {
                         if ((GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay == 0) ||
-                            (Criteria.Horses.EWBet && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0))
+                            (Criteria.Horses.EWBet && nAssocRace >= 0 && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0))
                         {
                             SetCommentary(theRace, "Waiting for race to go InPlay");
                             if (Parameters.LogDebug && theRace.CommentaryChanged)
@@ -477,7 +477,7 @@ namespace SyveVo
                 {
                     if (Criteria.Horses.RankWithPlaceForWin || Criteria.Horses.PlaceForWin)
                     {
-                        if ((GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0) ||
+                        if ((nAssocRace >= 0 && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0) ||
                            (Criteria.Horses.EWBet && GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.InPlayDelay == 0))
                         {
                             SetCommentary(theRace, "Waiting for associated market to go InPlay");
@@ -491,7 +491,7 @@ namespace SyveVo
                     else
                     {
                         if ((GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay == 0) ||
-                            (Criteria.Horses.EWBet && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0))
+                            (Criteria.Horses.EWBet && nAssocRace >= 0 && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0))
                         {
                             SetCommentary(theRace, "Waiting for race to go InPlay");
                             if (Parameters.LogDebug && theRace.CommentaryChanged)
@@ -887,12 +887,11 @@ namespace SyveVo
                             }
                             else if (GlobalModule.RankWithLayOdds)
                             {
-                                // This branch sorts nArrSelectionIDs (this market's IDs) against
-                                // the associated lay odds, unlike the neighbouring associated
-                                // branches, which sort nArrAssocSelectionIDs.
-                                Array.Sort(arrAssocLayOdds1, nArrSelectionIDs);
+                                // This branch sorts nArrAssocSelectionIDs against the associated
+                                // lay odds, like the neighbouring associated branches.
+                                Array.Sort(arrAssocLayOdds1, nArrAssocSelectionIDs);
                                 CopyArray(arrAssocLayOdds1, ref arrOdds, arrAssocLayOdds1.Length);
-                                CopyArray(nArrSelectionIDs, ref naSelectionIDs, nArrSelectionIDs.Length);
+                                CopyArray(nArrAssocSelectionIDs, ref naSelectionIDs, nArrAssocSelectionIDs.Length);
                                 nZeroOrMinus = -(int)eRankingFields.Lay;
                             }
                             else
@@ -973,9 +972,9 @@ namespace SyveVo
                             }
                             else if (GlobalModule.RankWithLayOdds)
                             {
-                                Array.Sort(arrAssocLayOdds1, nArrSelectionIDs);
+                                Array.Sort(arrAssocLayOdds1, nArrAssocSelectionIDs);
                                 CopyArray(arrAssocLayOdds1, ref arrOdds, arrAssocLayOdds1.Length);
-                                CopyArray(nArrSelectionIDs, ref naSelectionIDs, nArrSelectionIDs.Length);
+                                CopyArray(nArrAssocSelectionIDs, ref naSelectionIDs, nArrAssocSelectionIDs.Length);
                                 nZeroOrMinus = -(int)eRankingFields.Lay;
                             }
                             else
@@ -2319,7 +2318,7 @@ namespace SyveVo
                     //
                     if (bRunnerOK && Criteria.Horses.StopAfterXBets > 0)
                     {
-                        if (theRace.AttemptedBets.Count >= Criteria.Horses.StopAfterXBets ||
+                        if ((theRace.AttemptedBets != null && theRace.AttemptedBets.Count >= Criteria.Horses.StopAfterXBets) ||
                             (theRace.ProcessingIDs != null && theRace.ProcessingIDs.Count >= Criteria.Horses.StopAfterXBets) ||
                             GetSelectionCount(backSelectionIDs) >= Criteria.Horses.StopAfterXBets ||
                             GetSelectionCount(laySelectionIDs) >= Criteria.Horses.StopAfterXBets)
@@ -2537,7 +2536,7 @@ namespace SyveVo
                         //
                         // Gender check
                         //
-                        if (bRunnerOK)
+                        if (bRunnerOK && nIdx >= 0)
                         {
                             Int32 nBFGenderIdVal = GetGenderValueFromBetfair(GlobalModule.TodaysBetfairRaces[nRace].Runners[nIdx].BFSex);
                             // Gender is a bit mask. An unknown gender (0 or less) always passes.
@@ -2556,7 +2555,7 @@ namespace SyveVo
                         //
                         // Age check - skipped if the age is not known
                         //
-                        if (bRunnerOK)
+                        if (bRunnerOK && nIdx >= 0)
                         {
                             Int32 nBFAgeVal = GlobalModule.TodaysBetfairRaces[nRace].Runners[nIdx].Age;
                             // An age of 0 or less means unknown and skips the check.
@@ -2578,7 +2577,7 @@ namespace SyveVo
                         //
                         // Weight checks
                         //
-                        if (bRunnerOK)
+                        if (bRunnerOK && nIdx >= 0)
                         {
                             Int32 nWeight = GlobalModule.TodaysBetfairRaces[nRace].Runners[nIdx].Weight;
                             // Either bound of 0 is unset, and an unknown weight of 0 passes.
@@ -2610,8 +2609,8 @@ namespace SyveVo
                         string sWeightRank = Criteria.Horses.WeightRank;
                         // RankWeightsWithGaps chooses the rank that counts ties with gaps, so 1,
                         // 1, 3, rather than the dense 1, 1, 2.
-                        int nWeightRank = Criteria.RankWeightsWithGaps ? GlobalModule.TodaysBetfairRaces[nRace].Runners[nIdx].WeightRankWithGaps : GlobalModule.TodaysBetfairRaces[nRace].Runners[nIdx].WeightRank;
-                        if (bRunnerOK && !IsAllowableRanking(nWeightRank, sWeightRank))
+                        int nWeightRank = (nIdx < 0) ? 0 : (Criteria.RankWeightsWithGaps ? GlobalModule.TodaysBetfairRaces[nRace].Runners[nIdx].WeightRankWithGaps : GlobalModule.TodaysBetfairRaces[nRace].Runners[nIdx].WeightRank);
+                        if (bRunnerOK && nIdx >= 0 && !IsAllowableRanking(nWeightRank, sWeightRank))
                         {
                             bRunnerOK = false;
                             bGroupBetOK = false;
@@ -2625,7 +2624,7 @@ namespace SyveVo
                         //
                         // Form checks
                         //
-                        if (bRunnerOK)
+                        if (bRunnerOK && nIdx >= 0)
                         {
                             // "No form" rejection applies only when none of the last-run checks is
                             // on. When a check is on, CheckForm decides how blank form is handled.
@@ -2684,7 +2683,7 @@ namespace SyveVo
                         //
                         // Days since last run checks
                         //
-                        if (bRunnerOK)
+                        if (bRunnerOK && nIdx >= 0)
                         {
                             Int32 nDaysSince = GlobalModule.TodaysBetfairRaces[nRace].Runners[nIdx].DSLR;
                             // Either bound of 0 is unset. The Min and Max tests are exclusive
@@ -2716,8 +2715,8 @@ namespace SyveVo
                     // DSLR rank check
                     //
                     string sDSLRRank = Criteria.Horses.DSLRRank;
-                    int nDSLRRank = Criteria.RankDSLRWithGaps ? GlobalModule.TodaysBetfairRaces[nRace].Runners[nIdx].DSLRRankWithGaps : GlobalModule.TodaysBetfairRaces[nRace].Runners[nIdx].DSLRRank;
-                    if (bRunnerOK && !IsAllowableRanking(nDSLRRank, sDSLRRank))
+                    int nDSLRRank = (nIdx < 0) ? 0 : (Criteria.RankDSLRWithGaps ? GlobalModule.TodaysBetfairRaces[nRace].Runners[nIdx].DSLRRankWithGaps : GlobalModule.TodaysBetfairRaces[nRace].Runners[nIdx].DSLRRank);
+                    if (bRunnerOK && nIdx >= 0 && !IsAllowableRanking(nDSLRRank, sDSLRRank))
                     {
                         bRunnerOK = false;
                         bGroupBetOK = false;
