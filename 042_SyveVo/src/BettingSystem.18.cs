@@ -109,7 +109,7 @@ namespace SyveVo
                 // numbering as the main market.
                 if(nSortType != -1)
                     dAssocOdds1 = ReorderArrayUsingSelectionID( nAssocRace, nRankRunnerIDs, nOrigAssocRunnerIDs, dAssocOdds1 ); 
-                bAssocNonRunnerStatus = ReorderArrayUsingSelectionID(nRace, nRankRunnerIDs, nOrigAssocRunnerIDs, bAssocNonRunnerStatus);
+                bAssocNonRunnerStatus = ReorderArrayUsingSelectionID(nAssocRace, nRankRunnerIDs, nOrigAssocRunnerIDs, bAssocNonRunnerStatus);
                 dAssocOdds2 = ReorderArrayUsingSelectionID( nAssocRace, nRankRunnerIDs, nOrigAssocRunnerIDs, dAssocOdds2 ); 
                 dAssocOdds3 = ReorderArrayUsingSelectionID( nAssocRace, nRankRunnerIDs, nOrigAssocRunnerIDs, dAssocOdds3 ); 
                 dAssocBackOdds1 = ReorderArrayUsingSelectionID( nAssocRace, nRankRunnerIDs, nOrigAssocRunnerIDs, dAssocBackOdds1 ); 
@@ -127,9 +127,9 @@ namespace SyveVo
                 dAssocMatchedPercentages = ReorderArrayUsingSelectionID( nAssocRace, nRankRunnerIDs, nOrigAssocRunnerIDs, dAssocMatchedPercentages ); 
 
                 if(nSortType != -6)
-                    dAssocProjBSPOdds = ReorderArrayUsingSelectionID( nRace, nRankRunnerIDs, nOrigAssocRunnerIDs, dAssocProjBSPOdds ); 
+                    dAssocProjBSPOdds = ReorderArrayUsingSelectionID( nAssocRace, nRankRunnerIDs, nOrigAssocRunnerIDs, dAssocProjBSPOdds ); 
                 if(nSortType != -7)
-                    dAssocActualBSPOdds = ReorderArrayUsingSelectionID( nRace, nRankRunnerIDs, nOrigAssocRunnerIDs, dAssocActualBSPOdds );
+                    dAssocActualBSPOdds = ReorderArrayUsingSelectionID( nAssocRace, nRankRunnerIDs, nOrigAssocRunnerIDs, dAssocActualBSPOdds );
                 nAssocIndices = ReorderArrayUsingSelectionID( nAssocRace, nRankRunnerIDs, nOrigAssocRunnerIDs, nAssocIndices ); 
                 nAssocFCIndices = ReorderArrayUsingSelectionID( nAssocRace, nRankRunnerIDs, nOrigAssocRunnerIDs, nAssocFCIndices );
                 nAssocRatings = ReorderArrayUsingSelectionID( nAssocRace, nRankRunnerIDs, nOrigAssocRunnerIDs, nAssocRatings ); 
