@@ -386,14 +386,14 @@ namespace SyveVo
                 {
                     if (chkHorses.Checked && chkHorseDutch.Checked)
                     {
-                        if (cbBetType.SelectedIndex == (int)BettingTypes.Back && rgHorseDutchType.SelectedIndex == (int)DutchTypes.Profit)
+                        if (cbBetType.SelectedIndex == (int)BettingTypes.Back && rgHorseDutchType.SelectedIndex != (int)DutchTypes.Profit)
                         {
                             cbStatus.EditValue = "INACTIVE";
                             msg = "When dutch backing with a % Recovery staking plan, you must set the dutch type to Profit.\n\nPlease adjust your settings on the Dutch tab";
                             MessageBox.Show(msg, GlobalModule.programName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             checkedOut = false;
                         }
-                        else if (cbBetType.SelectedIndex == (int)BettingTypes.Lay && rgHorseDutchType.SelectedIndex == (int)DutchTypes.Stake)
+                        else if (cbBetType.SelectedIndex == (int)BettingTypes.Lay && rgHorseDutchType.SelectedIndex != (int)DutchTypes.Stake)
                         {
                             cbStatus.EditValue = "INACTIVE";
                             msg = "When dutch laying with a % Recovery staking plan, you must set the dutch type to Stake.\n\nPlease adjust your settings on the Dutch tab";
@@ -403,14 +403,14 @@ namespace SyveVo
                     }
                     else if (chkDogs.Checked && chkDogDutch.Checked)
                     {
-                        if (cbBetType.SelectedIndex == (int)BettingTypes.Back && rgDogDutchType.SelectedIndex == (int)DutchTypes.Profit)
+                        if (cbBetType.SelectedIndex == (int)BettingTypes.Back && rgDogDutchType.SelectedIndex != (int)DutchTypes.Profit)
                         {
                             cbStatus.EditValue = "INACTIVE";
                             msg = "When dutch backing with a % Recovery staking plan, you must set\nthe dutch type to Profit.\n\nPlease adjust your settings on the Dutch tab";
                             MessageBox.Show(msg, GlobalModule.programName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             checkedOut = false;
                         }
-                        else if (cbBetType.SelectedIndex == (int)BettingTypes.Lay && rgDogDutchType.SelectedIndex == (int)DutchTypes.Stake)
+                        else if (cbBetType.SelectedIndex == (int)BettingTypes.Lay && rgDogDutchType.SelectedIndex != (int)DutchTypes.Stake)
                         {
                             cbStatus.EditValue = "INACTIVE";
                             msg = "When dutch laying with a % Recovery staking plan, you must set the dutch type to Stake.\n\nPlease adjust your settings on the Dutch tab";
