@@ -374,7 +374,7 @@ namespace SyveVo
             // 2.
             bool sameOdds = false;
             int lastDiffRank = 0;
-            for (int ii = 1; (!sameOdds) && (ii < numRunners); ii++)
+            for (int ii = 1; (!sameOdds) && (ii < numRunners) && (ii < Rank.Length); ii++)
             {
                 if (Rank[ii] == ii + 1)
                 {
