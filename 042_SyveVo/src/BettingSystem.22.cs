@@ -245,7 +245,7 @@ namespace SyveVo
 				}
 				return;
 			}
-			if (theRace.SelectedRunners.Count > 0 && theRace.AttemptedBets.Count >= theRace.SelectedRunners.Count)
+			if (theRace.SelectedRunners != null && theRace.AttemptedBets != null && theRace.SelectedRunners.Count > 0 && theRace.AttemptedBets.Count >= theRace.SelectedRunners.Count)
 			{
 				return;
 			}
@@ -270,7 +270,7 @@ namespace SyveVo
 			}
 			// While in-play bets are allowed, nothing is selected until the market reports an
 			// in-play delay.
-			if (Criteria.Dogs.AllowInPlayBets && ((GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay == 0) || (Criteria.Dogs.EWBet && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0)))
+			if (Criteria.Dogs.AllowInPlayBets && ((GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay == 0) || (Criteria.Dogs.EWBet && nAssocRace >= 0 && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0)))
 			{
 				SetCommentary(theRace, "Waiting for race to go InPlay");
 				if (Parameters.LogDebug && theRace.CommentaryChanged)
@@ -511,9 +511,9 @@ namespace SyveVo
 						}
 						else if (GlobalModule.RankWithLayOdds)
 						{
-							Array.Sort(assocLayOdds1, raceSelectionIDs);
+							Array.Sort(assocLayOdds1, assocSelectionIDs);
 							CopyArray(assocLayOdds1, ref rankOdds, assocLayOdds1.Length);
-							CopyArray(raceSelectionIDs, ref rankSelectionIDs, raceSelectionIDs.Length);
+							CopyArray(assocSelectionIDs, ref rankSelectionIDs, assocSelectionIDs.Length);
 							reorderType = -11;
 						}
 						else
@@ -577,9 +577,9 @@ namespace SyveVo
 					}
 					else if (GlobalModule.RankWithLayOdds)
 					{
-						Array.Sort(assocLayOdds1, raceSelectionIDs);
+						Array.Sort(assocLayOdds1, assocSelectionIDs);
 						CopyArray(assocLayOdds1, ref rankOdds, assocLayOdds1.Length);
-						CopyArray(raceSelectionIDs, ref rankSelectionIDs, raceSelectionIDs.Length);
+						CopyArray(assocSelectionIDs, ref rankSelectionIDs, assocSelectionIDs.Length);
 						reorderType = -11;
 					}
 					else
@@ -875,7 +875,7 @@ namespace SyveVo
 				CopyArray(raceMatchedPct, ref matchedPercentages, raceMatched.Length);
 				CopyArray(raceOrderIndex, ref bfIndex, raceOrderIndex.Length);
 			}
-			if (GlobalModule.TodaysBetfairRaces[nRace].BSPMarket && GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay > 0 && Criteria.Dogs.AllowInPlayBets && Criteria.Dogs.BetWithBSPOdds)
+			if (GlobalModule.TodaysBetfairRaces[nRace].BSPMarket && GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay > 0 && Criteria.Dogs.AllowInPlayBets)
 			{
 				if (Criteria.Dogs.BetWithBSPOdds || RequireBSPFromBothMarkets(nRace, theRace))
 				{
@@ -1014,7 +1014,7 @@ namespace SyveVo
 						}
 						// Returning mid-loop keeps the selections already added to the output
 						// strings for earlier runners in this call.
-						if (isSelection && Criteria.Dogs.StopAfterXBets > 0 && (theRace.AttemptedBets.Count >= Criteria.Dogs.StopAfterXBets || (theRace.ProcessingIDs != null && theRace.ProcessingIDs.Count >= Criteria.Dogs.StopAfterXBets) || GetSelectionCount(backSelectionIDs) >= Criteria.Dogs.StopAfterXBets || GetSelectionCount(laySelectionIDs) >= Criteria.Dogs.StopAfterXBets))
+						if (isSelection && Criteria.Dogs.StopAfterXBets > 0 && ((theRace.AttemptedBets != null && theRace.AttemptedBets.Count >= Criteria.Dogs.StopAfterXBets) || (theRace.ProcessingIDs != null && theRace.ProcessingIDs.Count >= Criteria.Dogs.StopAfterXBets) || GetSelectionCount(backSelectionIDs) >= Criteria.Dogs.StopAfterXBets || GetSelectionCount(laySelectionIDs) >= Criteria.Dogs.StopAfterXBets))
 						{
 							string stopMessage = $"Stop after {Criteria.Dogs.StopAfterXBets} set and count already reached. Processing cut-short";
 							if (Parameters.LogDebug && theRace.CommentaryChanged)
