@@ -126,7 +126,7 @@ namespace SyveVo
             {
                 //quit if no data
                 SetCommentary(theRace, "No race information available");
-                if (Parameters.LogDebug && theRace.CommentaryChanged)
+                if (Parameters != null && Parameters.LogDebug && theRace.CommentaryChanged)
                     Utils.LogDebug(DebugLog, $"{nRace}: {theRace.Commentary}");
                 return;
             }
@@ -404,7 +404,7 @@ namespace SyveVo
                 {
                     if (Criteria.Horses.RankWithWinForPlace || Criteria.Horses.WinForPlace)
                     {
-                        if ((GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0) ||
+                        if ((nAssocRace >= 0 && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0) ||
                             (Criteria.Horses.EWBet && GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.InPlayDelay == 0))
                         {
                             //wait until associated (Win) market goes in-play
@@ -417,7 +417,7 @@ namespace SyveVo
                     else
                     {
                         if ((GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay == 0) ||
-                            (Criteria.Horses.EWBet && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0))
+                            (Criteria.Horses.EWBet && nAssocRace >= 0 && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0))
                         {
                             //wait until primary (Place) market goes in-play
                             SetCommentary(theRace, "Waiting for race to go InPlay");
@@ -431,7 +431,7 @@ namespace SyveVo
                 {
                     if (Criteria.Horses.RankWithPlaceForWin || Criteria.Horses.PlaceForWin)
                     {
-                        if ((GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0) ||
+                        if ((nAssocRace >= 0 && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0) ||
                             (Criteria.Horses.EWBet && GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.InPlayDelay == 0))
                         {
                             //wait until associated (Place) market goes in-play
@@ -444,7 +444,7 @@ namespace SyveVo
                     else
                     {
                         if ((GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay == 0) ||
-                            (Criteria.Horses.EWBet && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0))
+                            (Criteria.Horses.EWBet && nAssocRace >= 0 && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0))
                         {
                             //wait until primary (Win) market goes in-play
                             SetCommentary(theRace, "Waiting for race to go InPlay");
@@ -713,9 +713,9 @@ namespace SyveVo
                         }
                         else if (GlobalModule.RankWithLayOdds)
                         {
-                            Array.Sort(dTmpLayOdds, iSelectionIDs);
+                            Array.Sort(dTmpLayOdds, iTmpSelectionIDs);
                             CopyArray(dTmpLayOdds, ref dRankOdds, dTmpLayOdds.Length);
-                            CopyArray(iSelectionIDs, ref iRankSelectionIDs, iSelectionIDs.Length);
+                            CopyArray(iTmpSelectionIDs, ref iRankSelectionIDs, iTmpSelectionIDs.Length);
                             ValidSelection = -11;//LAY Odds
                         }
                         else
@@ -781,9 +781,9 @@ namespace SyveVo
                         }
                         else if (GlobalModule.RankWithLayOdds)
                         {
-                            Array.Sort(dTmpLayOdds, iSelectionIDs);
+                            Array.Sort(dTmpLayOdds, iTmpSelectionIDs);
                             CopyArray(dTmpLayOdds, ref dRankOdds, dTmpLayOdds.Length);
-                            CopyArray(iSelectionIDs, ref iRankSelectionIDs, iSelectionIDs.Length);
+                            CopyArray(iTmpSelectionIDs, ref iRankSelectionIDs, iTmpSelectionIDs.Length);
                             ValidSelection = -11;//LAY Odds
                         }
                         else
@@ -1510,7 +1510,7 @@ namespace SyveVo
 
             // This block applies only to BSP markets that have turned in-play with in-play betting
             // allowed. It decides whether the in-play prices are complete enough to bet on.
-            if (GlobalModule.TodaysBetfairRaces[nRace].BSPMarket && GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay > 0 && Criteria.Horses.AllowInPlayBets && Criteria.Horses.BetWithBSPOdds)
+            if (GlobalModule.TodaysBetfairRaces[nRace].BSPMarket && GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay > 0 && Criteria.Horses.AllowInPlayBets)
             {
                 if (Criteria.Horses.BetWithBSPOdds || RequireBSPFromBothMarkets(nRace, theRace))
                 {
@@ -1799,7 +1799,7 @@ namespace SyveVo
                         {
                             almsg = theRace.Runners[rowIndex].ShortName;
                             horseIndex = GlobalModule.slistHorseData.IndexOfKey(almsg);
-                            if (horseIndex < 0)
+                            if (horseIndex < 0 || j < 0)
                             {
                                 if (Criteria.Horses.FlagsAreMandated)
                                 {
