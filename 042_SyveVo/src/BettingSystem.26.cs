@@ -287,12 +287,14 @@ namespace SyveVo
                 //Try and get Currency
                 Utils.GetAccountDetails();
 
-                // The GBP fallback is only created when AccountDetails is still null after the
-                // fetch. If the fetch returns details without a currency, no fallback is set and
-                // the Currency read below sees whatever the fetch left.
+                // Empty account details are created when AccountDetails is still null after the
+                // fetch, and the GBP fallback is set whenever the currency is still missing.
                 if (GlobalModule.AccountDetails == null)
                 {
                     GlobalModule.AccountDetails = new TBEAccountDetails();
+                }
+                if (GlobalModule.AccountDetails.Currency == null)
+                {
                     // This fallback currency is the one the opening description calls pounds
                     // sterling. The three numeric arguments are passed as given.
                     GlobalModule.AccountDetails.Currency = new TBECurrency("GBP", 10, 1, 2);
