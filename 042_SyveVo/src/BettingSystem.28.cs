@@ -368,10 +368,10 @@ namespace SyveVo
                         {  // Is the race distance selected?
                             bRaceDistanceOK = true;
                         }
-                        // Unlike the second word, course1 here has no non-zero guard, so course1 =
-                        // 0 always passes. New Zealand also reuses the AUS race type and distance
+                        // As with the other multi-word masks, each course word only counts when
+                        // its value is non-zero. New Zealand also reuses the AUS race type and distance
                         // filters.
-                        if ((course1 & Criteria.Horses.NZCourses) == course1 || (course2 > 0) && ((course2 & Criteria.Horses.NZCourses2) == course2))
+                        if ((course1 > 0) && ((course1 & Criteria.Horses.NZCourses) == course1) || (course2 > 0) && ((course2 & Criteria.Horses.NZCourses2) == course2))
                         {  // Is the course type selected?
                             bCourseOK = true;
                         }
