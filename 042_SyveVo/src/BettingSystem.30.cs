@@ -434,13 +434,15 @@ namespace SyveVo
                     Races[i].Included = true;
                 }
 
-                // MustRun is rebuilt from every runner in the race, not only the ones flagged
-                // MustRun.
+                // MustRun is rebuilt from the runners in the race that are flagged MustRun.
                 List<long> MustRun = new List<long>();
 
                 for (int n = 0; n < Races[i].Runners.Count; n++)
                 {
-                    MustRun.Add(Races[i].Runners[n].SelectionID);
+                    if (Races[i].Runners[n] != null && Races[i].Runners[n].MustRun)
+                    {
+                        MustRun.Add(Races[i].Runners[n].SelectionID);
+                    }
                 }
 
                 Races[i].MustRun = MustRun;
