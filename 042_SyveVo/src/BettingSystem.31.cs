@@ -258,13 +258,12 @@ namespace SyveVo
 
                         if(!Utils.IsBlank(Criteria.QualifyingRaceSeq))
                         {
-                            // If the sequence is set and QualifyingRaces is null while
-                            // default-to-include is true, the second and third tests still read
-                            // QualifyingRaces.Count, so a null list only avoids a dereference when
-                            // the first test already succeeds.
+                            // If the sequence is set and QualifyingRaces is null, the second and
+                            // third tests are not evaluated, so a null list only skips the race
+                            // when default-to-include is false.
                             if((QualifyingRaces == null && Parameters.QualifyingRaceDefaultToInclude == false) ||
-                               (Races[myIndex].QualifiedRaceNo > QualifyingRaces.Count && Parameters.QualifyingRaceDefaultToInclude == false) ||
-                               ((Races[myIndex].QualifiedRaceNo <= QualifyingRaces.Count) && QualifyingRaces[Races[myIndex].QualifiedRaceNo-1] <= 0))
+                               (QualifyingRaces != null && Races[myIndex].QualifiedRaceNo > QualifyingRaces.Count && Parameters.QualifyingRaceDefaultToInclude == false) ||
+                               (QualifyingRaces != null && (Races[myIndex].QualifiedRaceNo <= QualifyingRaces.Count) && QualifyingRaces[Races[myIndex].QualifiedRaceNo-1] <= 0))
                             {
                                 SetCommentary(Races[myIndex], "Qualifying race skipped due to qualifying sequence rules");
 
