@@ -325,7 +325,7 @@ namespace SyveVo
 	            if(Criteria.Dogs.AllowInPlayBets)
 	            {
 		            if((GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay==0) ||
-			            (Criteria.Dogs.EWBet && (GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay==0)))
+			            (Criteria.Dogs.EWBet && (nAssocRace >= 0 && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay==0)))
 		            {
 			            SetCommentary(theRace,"Waiting for race to go InPlay");
 			            if(Parameters.LogDebug && theRace.CommentaryChanged)
@@ -1308,8 +1308,7 @@ namespace SyveVo
 	            if(GlobalModule.TodaysBetfairRaces[nRace].BSPMarket && 
 		            GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && 
 		            theRace.InPlayDelay>0 && 
-		            Criteria.Dogs.AllowInPlayBets &&
-                    Criteria.Dogs.BetWithBSPOdds)
+		            Criteria.Dogs.AllowInPlayBets)
 	            {
 	                // Confirmed BSP is required for this market. For each-way bets, or when both
 	                // markets are needed, it is also required for the associated market.
