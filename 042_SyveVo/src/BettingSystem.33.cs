@@ -149,7 +149,9 @@ namespace SyveVo
                     // which can be the associated market (see GetSnapshotRaceIndex) and not the
                     // race being evaluated.
                     case TBEConstants.SNAPSHOT_ODDS_TYPES.BSP:
-                        dSnapshot2Odds = GlobalModule.TodaysBetfairRaces[nSnapshotRace].MarketInfo.Runners[nMarketRunnerIndex].ActualSPPrice;
+                        int nSnapshotMarketRunnerIndex = Utils.GetMarketInfoRunnerIndexByID(nSnapshotRace, nRunnerID);
+                        if (nSnapshotMarketRunnerIndex >= 0)
+                            dSnapshot2Odds = GlobalModule.TodaysBetfairRaces[nSnapshotRace].MarketInfo.Runners[nSnapshotMarketRunnerIndex].ActualSPPrice;
                         break;
                 }
 
