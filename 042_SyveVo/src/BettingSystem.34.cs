@@ -69,9 +69,8 @@ namespace SyveVo
                 if ((nBetType == (int)TBEBetMode.Back && Parameters.PlacingBackBets == string.Empty) ||
                     (nBetType == (int)TBEBetMode.Lay && Parameters.PlacingLayBets == string.Empty))
                 {
-                    // nEWBetting is set once per call, not per runner. Once a win bet is refused
-                    // below it stays false, so no later runner in this pass gets a place bet
-                    // either.
+                    // nEWBetting is set again for each runner below. Once that runner's win bet
+                    // is refused it stays false, so the runner gets no place bet either.
                     if (Criteria.Dogs.EWBet)
                         nEWBetting = true;
 
@@ -119,6 +118,8 @@ namespace SyveVo
                                 // stake carries over from the previous runner in the loop, so it
                                 // must be cleared before the staking plan runs.
                                 stake = 0;
+                                if (Criteria.Dogs.EWBet)
+                                    nEWBetting = true;
                                 // The name is looked up before the runner index, so the "not
                                 // found" log message below can still report it.
                                 selectionName = GetSelectionByID(nRace, Convert.ToInt32(arrSelectionIDs[i]), string.Empty, false);
@@ -244,6 +245,7 @@ namespace SyveVo
                                         if (nUseOdds == 0)  //Get BSP
                                         {
                                             nEntryType = "BSP";
+                                            bspplimit = bspLimit;
                                             if (Criteria.Dogs.BetWithBSPOdds)
                                             {
                                                 if (GlobalModule.TodaysBetfairRaces[nRace].MarketType == (int)TBEMarketType.Win)
@@ -1017,13 +1019,13 @@ namespace SyveVo
                     {
                         selectedPct = GetSelectionPct(nPlaceIndex, Races[nPlaceIndex].Bets.Count);
                         valid = true;
-                        // Exposure for the place race is rewound before its checks, whatever their
-                        // outcome.
-                        RewindAllExposureOnRace(nPlaceRace, Races[nPlaceIndex]);
-
+                        // Exposure for the place race is rewound only when one of its checks
+                        // fails.
                         if (Races[nPlaceIndex].Bets == null || Races[nPlaceIndex].Bets.Count == 0)
                         {
                             valid = false;
+                            RewindAllExposureOnRace(nPlaceRace, Races[nPlaceIndex]);
+
                             if (Parameters.LogDebug)
                                 Utils.LogDebug(DebugLog, string.Format("{0}: Bets discarded - {1}", nPlaceRace, denyReason));
 
@@ -1066,7 +1068,7 @@ namespace SyveVo
                             {
                                 if (Parameters.ActiveStakePlan == "Kelly")
                                 {
-                                    CalculateKellyDutchStake(Races[nIndex]);
+                                    CalculateKellyDutchStake(Races[nPlaceIndex]);
                                     stakePlace = Parameters.AdjStake;
                                 }
 
