@@ -251,10 +251,10 @@ namespace SyveVo
                                         // extra races are not included by default, or when the
                                         // entry for its position is zero or negative. When
                                         // QualifyingRaces is null and DefaultToInclude is true,
-                                        // the second clause still reads QualifyingRaces.Count.
+                                        // the race is included.
                                         if ((QualifyingRaces == null && Parameters.QualifyingRaceDefaultToInclude == false) ||
-                                            (Races[nRaceIndex].QualifiedRaceNo > QualifyingRaces.Count && Parameters.QualifyingRaceDefaultToInclude == false) ||
-                                            (Races[nRaceIndex].QualifiedRaceNo <= QualifyingRaces.Count && QualifyingRaces[Races[nRaceIndex].QualifiedRaceNo - 1] <= 0))
+                                            (QualifyingRaces != null && Races[nRaceIndex].QualifiedRaceNo > QualifyingRaces.Count && Parameters.QualifyingRaceDefaultToInclude == false) ||
+                                            (QualifyingRaces != null && Races[nRaceIndex].QualifiedRaceNo <= QualifyingRaces.Count && QualifyingRaces[Races[nRaceIndex].QualifiedRaceNo - 1] <= 0))
                                         {
                                             SetCommentary(Races[nRaceIndex], "Qualifying race skipped due to qualifying sequence rules");
                                             if (Parameters.LogDebug == true)
