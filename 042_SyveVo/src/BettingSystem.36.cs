@@ -119,6 +119,8 @@ namespace SyveVo
                             // sets dStake for some plans. Without the reset a value from the
                             // previous runner would carry over.
                             dStake = 0d;
+                            if (Criteria.Horses.EWBet)
+                                bPlacedOK = true;
                             strSelectionName = GetSelectionByID(nRace, Convert.ToInt32(selectionsToProcess[nSelectionsIndex]), "", false);
                             runnerIndex = GetRunnerIndex3ByID(Races[nIndex], Convert.ToInt32(selectionsToProcess[nSelectionsIndex]));
 
@@ -246,6 +248,7 @@ namespace SyveVo
                                     if (nUseOdds == 0) // BSP selected
                                     {
                                         strPlaceRunnerPrice = "BSP";
+                                        dPlaceMaxOdds = dMaxOdds;
                                         if (Criteria.Horses.BetWithBSPOdds)
                                         {
                                             if (GlobalModule.TodaysBetfairRaces[nRace].MarketType ==
@@ -1094,11 +1097,11 @@ namespace SyveVo
 
                         if (bFailedOK)
                         {
-                            // The place Kelly call is given the win race, and it runs even when
+                            // The place Kelly call is given the place race, and it runs even when
                             // Dutch is off.
                             if (Parameters.ActiveStakePlan == "Kelly")
                             {
-                                CalculateKellyDutchStake(Races[nIndex]);
+                                CalculateKellyDutchStake(Races[nPlaceIndex]);
                                 dPlaceStake = Parameters.AdjStake;
                             }
 
