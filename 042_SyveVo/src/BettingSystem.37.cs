@@ -734,7 +734,7 @@ namespace SyveVo
                         // Confirm that all stakes are within specified max; setting this bet instruction (race) as invalid otherwise
                         double totalAllowedStake = Math.Round((theStake * maxMultiplier), 2, MidpointRounding.ToEven);
 
-                        if ((nDutchType == 1) && (totalStake > totalAllowedStake))
+                        if ((Math.Round(maxMultiplier, 2) > 0.0) && (nDutchType == 1) && (totalStake > totalAllowedStake))
                         {
                             if (Parameters.LogDebug)
                             {
