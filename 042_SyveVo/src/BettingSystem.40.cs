@@ -787,18 +787,23 @@ namespace SyveVo
                     if (Parameters.LogDebug)
                         Utils.LogDebug(DebugLog, string.Format("{0}: UpdateBets called. Bet count: {1}", raceNo, theRace.Bets.Count));
 
+                    bool raceCounted = theRace.RaceCountedForLimits;
                     for (int i = 0; i < theRace.Bets.Count; i++)
                     {
                         if (theRace.Bets[i] != null)
                         {
-                            // Test bets count as matched straight away. Each test bet sets
-                            // betsPlaced without checking RaceCountedForLimits, so every call on a
-                            // race with test bets adds one to SessionRaceCount.
+                            // Test bets count as matched straight away. They are marked matched
+                            // when placed, so each is counted only on the first call for its race
+                            // (raceCounted), and the race once towards SessionRaceCount.
                             if (theRace.Bets[i].TestMode)
                             {
                                 theRace.Bets[i].BetMatchedStatus = PelmeLin.TBEBetMatchedStatus.Matched;
-                                Parameters.SessionBetCount++;
-                                betsPlaced = 1;
+                                if (!raceCounted)
+                                {
+                                    Parameters.SessionBetCount++;
+                                    theRace.RaceCountedForLimits = true;
+                                    betsPlaced = 1;
+                                }
                             }
                             else
                             {
