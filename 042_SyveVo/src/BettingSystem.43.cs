@@ -544,9 +544,8 @@ namespace SyveVo
                 book = Math.Round(book, 2, MidpointRounding.AwayFromZero);
 
                 // The valid values are exactly 0, or anything from 1.00 up to 100.00. Something
-                // like 0.5 is rejected. A negative entry passes both checks and is accepted as
-                // entered.
-                if (book > 0 && book < 1.0)
+                // like 0.5 is rejected. A negative entry is rejected as well.
+                if (book < 0 || (book > 0 && book < 1.0))
                 {
                     ((TextEdit)sender).ForeColor = Color.Red;
 
@@ -611,10 +610,9 @@ namespace SyveVo
                 // refreshes when the mouse moves to a different cell.
                 object o = hInfo.HitTest.ToString() + hInfo.RowHandle.ToString();
 
-                // The grid row handle is used directly as an index into Races, which assumes the
-                // row order matches the list. A sorted or filtered view would show the wrong
-                // race's commentary.
-                MonitoredRaces race = Races[hInfo.RowHandle];
+                // The grid row handle is converted to a data-source index so it matches the Races
+                // list when the grid is sorted or filtered.
+                MonitoredRaces race = Races[view.GetDataSourceRowIndex(hInfo.RowHandle)];
 
                 // Races with no commentary, or with only "Bets selected", get no tooltip.
                 if (race.Commentary != string.Empty && race.Commentary != "Bets selected")
