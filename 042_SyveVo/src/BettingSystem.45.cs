@@ -448,20 +448,20 @@ namespace SyveVo
         {
             // 2^63 − 1 here means every course in that group is allowed. Any group with a
             // different value counts as filtered.
-            if ((Criteria.Horses.AUSCourses1 != Math.Pow(2, 63) - 1) || (Criteria.Horses.AUSCourses2 != Math.Pow(2, 63) - 1) ||
-                (Criteria.Horses.AUSCourses3 != Math.Pow(2, 63) - 1) || (Criteria.Horses.AUSCourses4 != Math.Pow(2, 63) - 1) ||
-                (Criteria.Horses.AUSCourses5 != Math.Pow(2, 63) - 1))
+            if ((Criteria.Horses.AUSCourses1 != long.MaxValue) || (Criteria.Horses.AUSCourses2 != long.MaxValue) ||
+                (Criteria.Horses.AUSCourses3 != long.MaxValue) || (Criteria.Horses.AUSCourses4 != long.MaxValue) ||
+                (Criteria.Horses.AUSCourses5 != long.MaxValue))
             {
                 return true;
             }
 
-            if (Criteria.Horses.NZCourses != Math.Pow(2, 63) - 1)
+            if (Criteria.Horses.NZCourses != long.MaxValue)
             {
                 return true;
             }
 
-            if ((Criteria.Horses.USACourses1 != Math.Pow(2, 63) - 1) || (Criteria.Horses.USACourses2 != Math.Pow(2, 63) - 1) ||
-                (Criteria.Horses.USACourses3 != Math.Pow(2, 63) - 1) || (Criteria.Horses.USACourses4 != Math.Pow(2, 63) - 1))
+            if ((Criteria.Horses.USACourses1 != long.MaxValue) || (Criteria.Horses.USACourses2 != long.MaxValue) ||
+                (Criteria.Horses.USACourses3 != long.MaxValue) || (Criteria.Horses.USACourses4 != long.MaxValue))
             {
                 return true;
             }
