@@ -263,6 +263,7 @@ namespace SyveVo
                             Parameters.AdjStake = Parameters.Stake;
                             Parameters.DisplayStake = Parameters.AdjStake.ToString("F2");
                             Parameters.Back_Retirement_Target = Math.Round(Parameters.Stake * Parameters.Back_Retirement_Divisor, 2, MidpointRounding.ToEven);
+                            Parameters.Back_Retirement_CurrentDivisor = Parameters.Back_Retirement_Divisor;
                             Parameters.Back_Retirement_CurrentTarget = Parameters.Back_Retirement_Target;
                             Parameters.Back_Retirement_SeqTargets.Add(Parameters.Back_Retirement_Target);
                             Parameters.Back_Retirement_SeqNo = 0;
@@ -442,6 +443,7 @@ namespace SyveVo
                                                         balance, Parameters.Lay_Maria_BankHigh, Parameters.Lay_Maria_Stake1, Parameters.Lay_Maria_Stake2, Parameters.Lay_Maria_Stake3));
                     }
                 }
+                Parameters.Lay_Maria_FirstBetOfDay = false;
             }
             else
             {
