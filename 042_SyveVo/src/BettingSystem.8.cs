@@ -559,12 +559,12 @@ namespace SyveVo
                 {
                     Utils.LogDebug(DebugLog, "Recovery Amount is negative (loss over-recovered). Recovery reset");
                 }
-                Parameters.Stake = Parameters.Lay_PctRecovery_DefaultStake;
-                Parameters.AdjStake = Parameters.Lay_PctRecovery_DefaultStake;
+                Parameters.Stake = Parameters.DefaultStake;
+                Parameters.AdjStake = Parameters.Stake;
                 Parameters.DisplayStake = Parameters.AdjStake.ToString("F2");
                 Parameters.RecoveryBets = -1;
                 ResetRecoveryCounts();
-                Parameters.Lay_PctRecovery_RecoveryStake = 0;
+                Parameters.Back_PctRecovery_RecoveryStake = 0;
                 Parameters.PctRecoveryTargetThisBet = 0;
                 Parameters.PctRecoveryLastWin = 0;
                 return;
@@ -629,12 +629,12 @@ namespace SyveVo
                 {
                     Utils.LogDebug(DebugLog, "Recovery Amount is negative (loss over-recovered). Recovery reset");
                 }
-                Parameters.Stake = Parameters.Lay_PctRecovery_DefaultStake;
-                Parameters.AdjStake = Parameters.Lay_PctRecovery_DefaultStake;
+                Parameters.Stake = Parameters.DefaultStake;
+                Parameters.AdjStake = Parameters.Stake;
                 Parameters.DisplayStake = Parameters.AdjStake.ToString("F2");
                 Parameters.RecoveryBets = -1;
                 ResetRecoveryCounts();
-                Parameters.Lay_PctRecovery_RecoveryStake = 0;
+                Parameters.Back_PctRecovery_RecoveryStake = 0;
                 Parameters.PctRecoveryTargetThisBet = 0;
                 Parameters.PctRecoveryLastWin = 0;
                 return;
