@@ -43,10 +43,9 @@ namespace SyveVo
 
             for (int n = 0; n < GlobalModule.TodaysBetfairRaces[nRace].Runners.Length; n++)
             {
-                // The value collected follows FCOddsSource, but the range test on the next line
-                // always reads SLFCIndex.
+                // The value collected and range-tested follows FCOddsSource.
                 var fcIndex = Criteria.Horses.FCOddsSource == 1 ? GlobalModule.TodaysBetfairRaces[nRace].Runners[n].RPFCIndex : GlobalModule.TodaysBetfairRaces[nRace].Runners[n].SLFCIndex;
-                if (GlobalModule.TodaysBetfairRaces[nRace].Runners[n].SLFCIndex > 0 && GlobalModule.TodaysBetfairRaces[nRace].Runners[n].SLFCIndex < 99)
+                if (fcIndex > 0 && fcIndex < 99)
                 {
                     if (!fcIndexes.Contains(fcIndex))
                     {
@@ -303,6 +302,7 @@ namespace SyveVo
             bool bCheckRunning = true;
 
             int nFirstIndex = Parameters.LinkSeqIndex;
+            int nStartIndex = nFirstIndex;
             int nBSIndex = Parameters.LinkedTabsForStaking[nSeqIndexResult];
 
             while (bCheckRunning)
@@ -310,15 +310,15 @@ namespace SyveVo
                 if (GlobalModule.bettingSystems[nBSIndex].Parameters.Status != (byte)BettingStatus.Running)
                 {
                     nSeqIndexResult = GetNextSeqIndex(nSeqIndexResult);
-                    if (nSeqIndexResult == nFirstIndex)
+                    if (nSeqIndexResult == nStartIndex || nSeqIndexResult == nFirstIndex)
                     {
                         bCheckRunning = false;
                     }
                     else
                     {
-                        // nFirstIndex moves with each step, so the comparison above only catches
-                        // GetNextSeqIndex returning the same index. The Tag test below is the main
-                        // way the cycle ends.
+                        // nFirstIndex moves with each step, so the comparison above catches
+                        // GetNextSeqIndex returning the same index, and nStartIndex ends the loop
+                        // after one full cycle. The Tag test below can end it sooner.
                         nFirstIndex = nSeqIndexResult;
                         nBSIndex = Parameters.LinkedTabsForStaking[nSeqIndexResult];
                         // Track back to 'this' index - done it once round the loop!
