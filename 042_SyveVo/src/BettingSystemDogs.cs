@@ -280,7 +280,7 @@ namespace SyveVo
                 // play. In-play betting therefore waits, and for each-way bets it also waits on
                 // the associated race.
                 if ((GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay == 0) || (Criteria.Dogs.EWBet &&
-                    GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0))
+                    nAssocRace >= 0 && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0))
                 {
                     SetCommentary(theRace, "Waiting for race to go InPlay");
 
@@ -309,7 +309,7 @@ namespace SyveVo
                     }
                 }
 
-                if (GlobalModule.TodaysBetfairRaces[nAssocRace].BSPMarket && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay &&
+                if (nAssocRace >= 0 && assocRace != null && GlobalModule.TodaysBetfairRaces[nAssocRace].BSPMarket && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay &&
                     GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay > 0 && Criteria.Dogs.AllowInPlayBets)
                 {
                     if (Criteria.Dogs.BetWithBSPOdds && assocRace.ProcessedActualBSP)
@@ -582,12 +582,11 @@ namespace SyveVo
                             }
                             else if (GlobalModule.RankWithLayOdds)
                             {
-                                // This branch sorts the associated lay odds but moves the
-                                // monitored race's runner IDs. Both arrays have the same length
-                                // here only when both races list the same number of runners.
-                                Array.Sort(dAssocBFLayOdds1, lRunnerIDs);
+                                // This branch sorts the associated lay odds and moves the
+                                // associated race's runner IDs with them.
+                                Array.Sort(dAssocBFLayOdds1, lAssocRunnerIDs);
                                 CopyArray(dAssocBFLayOdds1, ref dRankOdds, dAssocBFLayOdds1.Length);
-                                CopyArray(lRunnerIDs, ref lRunnerIDsUsed, lRunnerIDs.Length);
+                                CopyArray(lAssocRunnerIDs, ref lRunnerIDsUsed, lAssocRunnerIDs.Length);
                                 iSortedOn = -11;         
                             }
                             else                                // Ranking with BF Odds 1
@@ -656,9 +655,9 @@ namespace SyveVo
                             }
                             else if (GlobalModule.RankWithLayOdds)
                             {
-                                Array.Sort(dAssocBFLayOdds1, lRunnerIDs);
+                                Array.Sort(dAssocBFLayOdds1, lAssocRunnerIDs);
                                 CopyArray(dAssocBFLayOdds1, ref dRankOdds, dAssocBFLayOdds1.Length);
-                                CopyArray(lRunnerIDs, ref lRunnerIDsUsed, lRunnerIDs.Length);
+                                CopyArray(lAssocRunnerIDs, ref lRunnerIDsUsed, lAssocRunnerIDs.Length);
                                 iSortedOn = -11;         
                             }
                             else                                // Ranking with BF Odds 1
@@ -1017,11 +1016,8 @@ namespace SyveVo
 
             // For 'live in-play bets', can we assume that the BSP prices we're interested in have actually appeared?
             if (GlobalModule.TodaysBetfairRaces[nRace].BSPMarket && GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && 
-                theRace.InPlayDelay > 0 && Criteria.Dogs.AllowInPlayBets && Criteria.Dogs.BetWithBSPOdds)
+                theRace.InPlayDelay > 0 && Criteria.Dogs.AllowInPlayBets)
             {
-                // The first operand repeats a condition already required above, so this branch
-                // always runs when the block is entered. The live and current-price branches below
-                // are then not reached from here.
                 if (Criteria.Dogs.BetWithBSPOdds || RequireBSPFromBothMarkets(nRace, theRace))
                 {
                     // The associated race's BSP is also required for each-way bets or when both
@@ -1163,7 +1159,7 @@ namespace SyveVo
                         // This counts bets already made or in process plus selections gathered
                         // earlier in this pass. Once the limit is reached, the rest of the race is
                         // not assessed and any selections gathered so far are still returned.
-                        if (theRace.AttemptedBets.Count >= Criteria.Dogs.StopAfterXBets ||
+                        if ((theRace.AttemptedBets != null && theRace.AttemptedBets.Count >= Criteria.Dogs.StopAfterXBets) ||
                             (theRace.ProcessingIDs != null && theRace.ProcessingIDs.Count >= Criteria.Dogs.StopAfterXBets) ||
                             GetSelectionCount(backSelectionIDs) >= Criteria.Dogs.StopAfterXBets ||
                             GetSelectionCount(laySelectionIDs) >= Criteria.Dogs.StopAfterXBets)
