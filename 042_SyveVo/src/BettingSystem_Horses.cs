@@ -248,8 +248,8 @@ namespace SyveVo
                     {
                         // When the place market is ranked or priced from the win market, it is the
                         // associated market's in-play state that matters. This branch indexes
-                        // nAssocRace without first checking that it is non-negative.
-                        if ((GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0) || (Criteria.Horses.EWBet && GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.InPlayDelay == 0))
+                        // nAssocRace only after checking that it is non-negative.
+                        if ((nAssocRace >= 0 && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0) || (Criteria.Horses.EWBet && GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.InPlayDelay == 0))
                         {
                             SetCommentary(theRace, "Waiting for associated market to go InPlay");
                             if (Parameters.LogDebug && theRace.CommentaryChanged)
@@ -257,7 +257,7 @@ namespace SyveVo
                             return;
                         }
                     }
-                    else if ((GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay == 0) || (Criteria.Horses.EWBet && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0))
+                    else if ((GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay == 0) || (Criteria.Horses.EWBet && nAssocRace >= 0 && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0))
                     {
                         SetCommentary(theRace, "Waiting for race to go InPlay");
                         if (Parameters.LogDebug && theRace.CommentaryChanged)
@@ -269,7 +269,7 @@ namespace SyveVo
                 {
                     if (Criteria.Horses.RankWithPlaceForWin || Criteria.Horses.PlaceForWin)
                     {
-                        if ((GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0) || (Criteria.Horses.EWBet && GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.InPlayDelay == 0))
+                        if ((nAssocRace >= 0 && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0) || (Criteria.Horses.EWBet && GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.InPlayDelay == 0))
                         {
                             SetCommentary(theRace, "Waiting for associated market to go InPlay");
                             if (Parameters.LogDebug && theRace.CommentaryChanged)
@@ -277,7 +277,7 @@ namespace SyveVo
                             return;
                         }
                     }
-                    else if ((GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay == 0) || (Criteria.Horses.EWBet && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0))
+                    else if ((GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay == 0) || (Criteria.Horses.EWBet && nAssocRace >= 0 && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay == 0))
                     {
                         SetCommentary(theRace, "Waiting for race to go InPlay");
                         if (Parameters.LogDebug && theRace.CommentaryChanged)
@@ -301,7 +301,7 @@ namespace SyveVo
                     else if (Criteria.Horses.BetWithLiveOdds && theRace.ProcessedLivePrices)
                         mainBSP = true;
                 }
-                if (GlobalModule.TodaysBetfairRaces[nAssocRace].BSPMarket && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay > 0 && Criteria.Horses.AllowInPlayBets)
+                if (nAssocRace >= 0 && assocRace != null && GlobalModule.TodaysBetfairRaces[nAssocRace].BSPMarket && GlobalModule.TodaysBetfairRaces[nAssocRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nAssocRace].MarketInfo.InPlayDelay > 0 && Criteria.Horses.AllowInPlayBets)
                 {
                     if (Criteria.Horses.BetWithBSPOdds && assocRace.ProcessedActualBSP)
                         assocBSP = true;
@@ -530,12 +530,12 @@ namespace SyveVo
                         {
                             if (GlobalModule.RankWithLayOdds)
                             {
-                                // This branch sorts the main selectionIDs against assocLayOdds,
-                                // unlike the neighbouring branches, which sort assocSelectionIDs.
-                                Array.Sort(assocLayOdds, selectionIDs);
+                                // This branch sorts assocSelectionIDs against assocLayOdds,
+                                // like the neighbouring branches.
+                                Array.Sort(assocLayOdds, assocSelectionIDs);
                                 // Create a copy so that amends to odds doesn't get applied twice!
                                 CopyArray(assocLayOdds, ref newOdds, assocLayOdds.Length);
-                                CopyArray(selectionIDs, ref selectionIDs2, selectionIDs.Length);
+                                CopyArray(assocSelectionIDs, ref selectionIDs2, assocSelectionIDs.Length);
                                 arrCnt = -11;
                             }
                             else
@@ -612,10 +612,10 @@ namespace SyveVo
                         {
                             if (GlobalModule.RankWithLayOdds)
                             {
-                                Array.Sort(assocLayOdds, selectionIDs);
+                                Array.Sort(assocLayOdds, assocSelectionIDs);
                                 // Create a copy so that amends to odds doesn't get applied twice!
                                 CopyArray(assocLayOdds, ref newOdds, assocLayOdds.Length);
-                                CopyArray(selectionIDs, ref selectionIDs2, selectionIDs.Length);
+                                CopyArray(assocSelectionIDs, ref selectionIDs2, assocSelectionIDs.Length);
                                 arrCnt = -11;
                             }
                             else
@@ -1137,7 +1137,7 @@ namespace SyveVo
 
             // Check whether BSP prices have been received, ie. the trading has gone inPlay. If more than one second has elapsed since market went inPlay, we can accept that
             // the trading may have been allowed to continue the next day.
-            if (GlobalModule.TodaysBetfairRaces[nRace].BSPMarket && GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay > 0 && Criteria.Horses.AllowInPlayBets && Criteria.Horses.BetWithBSPOdds)
+            if (GlobalModule.TodaysBetfairRaces[nRace].BSPMarket && GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && theRace.InPlayDelay > 0 && Criteria.Horses.AllowInPlayBets)
             {
                 if (Criteria.Horses.BetWithBSPOdds || RequireBSPFromBothMarkets(nRace, theRace))
                 {
@@ -1235,13 +1235,14 @@ namespace SyveVo
             // rOdds[i] and the reordered arrays.
             for (int i = 0; i < selectionIDs2.Length; i++)
             {
-                // arrIndex points into the global runner list and can be negative. The Country < 3
-                // checks further down index with it without checking it again.
+                // arrIndex points into the global runner list and can be negative. A runner with a
+                // negative one is rejected before the Country < 3 checks that index with it.
                 arrIndex = Utils.GetRunnerIndexByID(nRace, selectionIDs2[i]);
                 if (arrIndex >= 0)
                     strNames = GlobalModule.TodaysBetfairRaces[nRace].Runners[arrIndex].Name;
                 else
                 {
+                    strNames = selectionIDs2[i].ToString();
                     if (Parameters.LogDebug)
                         Utils.LogDebug(DebugLog, string.Format("{0}: Failed to find runner index for selection {1}", nRace, selectionIDs2[i]));
                     if (arrIndex == -2)
@@ -1318,6 +1319,11 @@ namespace SyveVo
                                     Utils.LogDebug(DebugLog, string.Format("{0}: {1}", nRace, theRace.Runners[idx].Commentary));
                             }
                         }
+                    }
+                    if (b && arrIndex < 0 && GlobalModule.TodaysBetfairRaces[nRace].Country < 3)
+                    {
+                        b = false;
+                        theRace.Runners[idx].Commentary = string.Format("{0} - Runner data not found", strNames);
                     }
                     // Country values below 3 get the flag, gender, tissue price, age, weight, form
                     // and DSLR checks. Other countries skip them all.
