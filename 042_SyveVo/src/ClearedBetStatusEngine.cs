@@ -241,6 +241,8 @@ namespace SyveVo
             if (Active) return null; // Already cooking.
             Active = true;
             List<string> returnData = new List<string>();
+            lock (lockItems)
+            {
             // Pulls the round-robin cursor back into range after items have been removed.
             if (Indexer >= ItemsToProcess.Count) Indexer = ItemsToProcess.Count - 1;
             int startingIndex = Indexer;
@@ -277,6 +279,7 @@ namespace SyveVo
                 }
                 // Stops after one full lap even if the batch is not full.
                 if (Indexer == startingIndex) listScaned = true;
+            }
             }
             if (returnData.Count > 0)
                 Console.WriteLine("{0:HH:mm:ss.fff} - {1} - CBSE: {2} items added - LastRefresh: {3:HH:mm:ss.fff}", DateTime.UtcNow, ID, returnData.Count, lastRefresh);
