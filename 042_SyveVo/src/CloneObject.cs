@@ -32,17 +32,19 @@ namespace SyveVo
             else if (type.IsArray)
             {
                 if (circular.ContainsKey(obj)) return circular[obj];
-                // The element type is looked up in the array type's own assembly, so arrays of
-                // types from other assemblies get a null type here.
-                Type elementType = Type.GetType(type.FullName.Replace("[]", string.Empty) + ", " + type.Assembly.FullName);
+                // The copy keeps the element type, rank and lengths of the source array.
+                Type elementType = type.GetElementType();
                 var array = obj as Array;
-                Array copied = Array.CreateInstance(elementType, array.Length);
+                int[] lengths = new int[array.Rank];
+                for (int d = 0; d < array.Rank; d++) lengths[d] = array.GetLength(d);
+                Array copied = Array.CreateInstance(elementType, lengths);
                 // The copy is registered before the elements are copied, so an array that holds
                 // itself points to the copy.
                 circular[obj] = copied;
                 for (int i = 0; i < array.Length; i++)
                 {
-                    var element = array.GetValue(i);
+                    int[] indices = IndicesOf(lengths, i);
+                    var element = array.GetValue(indices);
                     object data = null;
                     if (element != null && circular.ContainsKey(element))
                     {
@@ -52,7 +54,7 @@ namespace SyveVo
                     {
                         data = Process(element, circular);
                     }
-                    copied.SetValue(data, i);
+                    copied.SetValue(data, indices);
                 }
                 return Convert.ChangeType(copied, obj.GetType());
             }
@@ -65,20 +67,34 @@ namespace SyveVo
                 // Registered before the fields are copied, so cycles back to this object end at
                 // the copy.
                 circular[obj] = toRet;
-                // Only fields declared on this type and public or protected inherited ones are
-                // returned; private fields of base classes are not copied.
-                FieldInfo[] fields = type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-                foreach (var field in fields)
+                // Fields declared on this type and on every base class, private ones included,
+                // are copied.
+                for (Type current = type; current != null; current = current.BaseType)
                 {
-                    var fieldValue = field.GetValue(obj);
-                    if (fieldValue == null) continue;
-                    object clonedFieldValue = circular.ContainsKey(fieldValue) ? circular[fieldValue] : Process(fieldValue, circular);
-                    field.SetValue(toRet, clonedFieldValue);
+                    FieldInfo[] fields = current.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                    foreach (var field in fields)
+                    {
+                        var fieldValue = field.GetValue(obj);
+                        if (fieldValue == null) continue;
+                        object clonedFieldValue = circular.ContainsKey(fieldValue) ? circular[fieldValue] : Process(fieldValue, circular);
+                        field.SetValue(toRet, clonedFieldValue);
+                    }
                 }
                 return toRet;
             }
             else
                 throw new ArgumentException("Unknown type");
+        }
+
+        private static int[] IndicesOf(int[] lengths, int index)
+        {
+            int[] indices = new int[lengths.Length];
+            for (int d = lengths.Length - 1; d >= 0; d--)
+            {
+                indices[d] = index % lengths[d];
+                index /= lengths[d];
+            }
+            return indices;
         }
     }
 }
