@@ -218,12 +218,9 @@ namespace SyveVo
                         strTypes = string.Format("{0}|{1}", strTypes, Convert.ToString(GlobalModule.ukDogRaceTypes.GetByIndex(index)));
                     }
                 }
-                // If no selected item matches a key, UKRaceTypes keeps the value it had before
-                // Save.
-                if (strTypes != string.Empty)
-                {
-                    UKRaceTypes = string.Format("{0}|", strTypes);
-                }
+                // If no selected item matches a key, UKRaceTypes is saved as "|", which selects
+                // no type.
+                UKRaceTypes = string.Format("{0}|", strTypes);
             }
             if (listAUSAvailable.Items.Count == 0)
             {
@@ -241,10 +238,7 @@ namespace SyveVo
                         strTypes = string.Format("{0}|{1}", strTypes, Convert.ToString(GlobalModule.ausDogRaceTypes.GetByIndex(index)));
                     }
                 }
-                if (strTypes != string.Empty)
-                {
-                    AUSRaceTypes = string.Format("{0}|", strTypes);
-                }
+                AUSRaceTypes = string.Format("{0}|", strTypes);
             }
             // Save has no DialogResult of its own, so the form is closed here after ReturnCode is
             // set.
