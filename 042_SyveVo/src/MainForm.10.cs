@@ -437,7 +437,7 @@ namespace SyveVo
 						}
 						// Status 7 needs this system's key in both Snapshot1 and Snapshot2. A null
 						// list throws inside the try and leaves the index at -1.
-						if (snapshot1Index >= 0 && snapshot2Index >= 0)
+						if (systemRaceIndexByMarketID >= 0 && snapshot1Index >= 0 && snapshot2Index >= 0)
 						{
 							GlobalModule.bettingSystems[theResponse.RequestingSystem].Races[systemRaceIndexByMarketID].SnapshotStatus = 7;
 						}
