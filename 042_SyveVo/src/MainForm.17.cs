@@ -201,8 +201,8 @@ namespace SyveVo
 		}
 
 		/// <summary>
-		/// The horse list is cleared before the loaded check. If horse data is already flagged as
-		/// loaded, the method returns with the list empty and does not reload.
+		/// The horse list is cleared only when horse data is not yet flagged as loaded. If it is
+		/// already loaded, the method returns and leaves the list as it is.
 		/// </summary>
 		private void LoadHorseInfo(bool forcedUpdate)
 		{
@@ -226,10 +226,9 @@ namespace SyveVo
 			if (forcedUpdate)
 				horseInfoCSVExists = false;
 
-			GlobalModule.slistHorseData.Clear();
-
 			if (!GlobalModule.HorseDataLoaded)
 			{
+				GlobalModule.slistHorseData.Clear();
 				if (GlobalModule.LogErrors)
 					Utils.LogDebug(GlobalModule.DebugLog, "Horse data is not already loaded");
 
@@ -733,7 +732,7 @@ namespace SyveVo
 							r.MeetingTimeType = reader.IsDBNull(7) ? (int)Enums.RaceTime.Main : reader.GetInt32(7);
 
 							if (r.CourseType == -1)
-								GetMeetingType(reader.GetString(1));
+								r.CourseType = GetMeetingType(reader.GetString(1));
 
 							if (GlobalModule.slistRaceData.ContainsKey(r.ID))
 							{
@@ -919,10 +918,9 @@ namespace SyveVo
 			Array.Sort(dslrs, ids);
 
 			int nCurRank = 0;
-			// Because the running value starts at 0, runners whose DSLR is 0 all get rank 0 and
-			// the first nonzero value gets rank 1. Example: DSLR 0, 5, 5, 12 gives ranks 0, 1, 1,
-			// 2.
-			int nCurDSLR = 0;
+			// The running value starts empty, so the first runner always opens rank 1, also
+			// with a DSLR of 0. Example: DSLR 0, 5, 5, 12 gives ranks 1, 2, 2, 3.
+			int? nCurDSLR = null;
 			for (n = 0; n < dslrs.Length; n++)
 			{
 				int nIndex = GetIndexFromRunnerList(ids[n], GlobalModule.TodaysBetfairRaces[nRace].Runners);
