@@ -52,7 +52,7 @@ namespace SyveVo
             Array.Sort(DSLRList, unorderedRunnerNames);
 
             int rank = 0;
-            int lastweight = 0;
+            int? lastweight = null;
 
             for (int i = 0; i < DSLRList.Length; i++)
             {
@@ -63,8 +63,8 @@ namespace SyveVo
 
                 if (nIndex >= 0)
                 {
-                    // lastweight starts at 0, so a first runner whose value is 0 takes this branch
-                    // and is ranked 0, not 1. After a tie, nRankHelper counts how many runners
+                    // lastweight starts empty, so the first ranked runner always takes the else
+                    // branch and is ranked 1. After a tie, nRankHelper counts how many runners
                     // shared the rank, so the next value jumps past them.
                     if (DSLRList[i] == lastweight)
                     {
