@@ -274,7 +274,7 @@ namespace SyveVo
                             if ((GlobalModule.bettingSystems[nSystem].Parameters.BetType != 2 &&
                                 !GlobalModule.bettingSystems[nSystem].Criteria.Horses.AllRunners) ||
                                 GlobalModule.bettingSystems[nSystem].Criteria.Horses.Dutch ||
-                                (GlobalModule.bettingSystems[nSystem].Criteria.Horses.AllRunners &&
+                                (GlobalModule.bettingSystems[nSystem].Criteria.Horses.AllRunners && nIndex >= 0 &&
                                 GlobalModule.bettingSystems[nSystem].Races[nRace].AttemptedBets.Count >= GlobalModule.TodaysBetfairRaces[nIndex].NumberOfRunners))
                             {
                                 GlobalModule.bettingSystems[nSystem].Races[nRace].AwaitingResult = nAwaitingResult;
