@@ -573,6 +573,7 @@ namespace SyveVo
                 catch (Exception ex)
                 {
                     Utils.LogException(string.Format("Error in GetSettledBetsUpdates ({0})", n), ex);
+                    result = -99;
                     // Each exception counts toward the limit of 300 that the completion handler
                     // checks.
                     GlobalModule.TodaysBetfairRaces[n].CheckSettledBetsCount++;
