@@ -220,8 +220,11 @@ namespace SyveVo
                     Utils.LogDebug(GlobalModule.DebugLog, "===========>Comms restored. BETTING RE-ENABLED");
                 }
                 GlobalModule.BettingSuspended = false;
-                // error message is cleared. No new ones will catch attention (below)
-                ClearError(true);
+                // error message is cleared unless a timed one from DisplayError is still showing
+                if (GlobalModule.ErrorDisplayTime == nullDate)
+                {
+                    ClearError(true);
+                }
             }
             #endregion
 
