@@ -491,8 +491,9 @@ namespace SyveVo
                     UpdateStatusCaption("No more races", false);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Utils.LogException("Error in timTicker", ex);
             }
             finally
             {
@@ -838,8 +839,8 @@ namespace SyveVo
                                     CopyLiveOdds(nRace, GlobalModule.TodaysBetfairRaces[nRace].AssocRaceNo);
 
                                     // Ensure that this race has the correct going
-                                    GlobalModule.TodaysBetfairRaces[GlobalModule.TodaysBetfairRaces[nRace].AssocRaceNo].Going =
-                                        GlobalModule.TodaysBetfairRaces[nRace].Going;
+                                    GlobalModule.TodaysBetfairRaces[nRace].Going =
+                                        GlobalModule.TodaysBetfairRaces[GlobalModule.TodaysBetfairRaces[nRace].AssocRaceNo].Going;
                                 }
                                 else
                                 {
@@ -873,16 +874,16 @@ namespace SyveVo
 
         private void CopyLiveOdds(int nRace, int nAssocRace)
         {
-            // Runners are matched by SelectionID. A runner with no match in nRace keeps the odds
-            // it already has.
+            // Runners are matched by SelectionID. A runner of nRace with no match in nAssocRace
+            // keeps the odds it already has.
             for (int i = 0; i < GlobalModule.TodaysBetfairRaces[nAssocRace].Runners.Length; i++)
             {
                 int horseLine = GetRunnerIndexByID(nRace, GlobalModule.TodaysBetfairRaces[nAssocRace].Runners[i].SelectionID);
 
                 if (horseLine >= 0)
                 {
-                    GlobalModule.TodaysBetfairRaces[nAssocRace].Runners[i].TracksideOdds = GlobalModule.TodaysBetfairRaces[nRace].Runners[horseLine].TracksideOdds;
-                    GlobalModule.TodaysBetfairRaces[nAssocRace].Runners[i].SLBookieOdds = GlobalModule.TodaysBetfairRaces[nRace].Runners[horseLine].SLBookieOdds;
+                    GlobalModule.TodaysBetfairRaces[nRace].Runners[horseLine].TracksideOdds = GlobalModule.TodaysBetfairRaces[nAssocRace].Runners[i].TracksideOdds;
+                    GlobalModule.TodaysBetfairRaces[nRace].Runners[horseLine].SLBookieOdds = GlobalModule.TodaysBetfairRaces[nAssocRace].Runners[i].SLBookieOdds;
                 }
             }
         }
