@@ -179,7 +179,7 @@ namespace SyveVo
                                 GlobalModule.TodaysBetfairRaces[nRace].BetUpdateStatus = 2;
                                 Utils.LogDebug(GlobalModule.DebugLog, $"{nRace} - Failed to retrieve matched/unmatched bets");
                                 // A negative retVal also suppresses the place-market inference
-                                // below, which needs retVal == 0.
+                                // below, which needs retVal >= 0.
                                 retVal = -1; // Don't bother trying twice in one iteration
                             }
                             UpdateRaceCommentary(nRace);
@@ -261,8 +261,8 @@ namespace SyveVo
                         else
                         {
                             // Place markets are only inferred when the bet refresh in this call
-                            // did not fail (retVal == 0).
-                            if (GlobalModule.UseLastMatchedOddsOnInPlayPlace && (retVal == 0))
+                            // did not fail (retVal >= 0).
+                            if (GlobalModule.UseLastMatchedOddsOnInPlayPlace && (retVal >= 0))
                             {
                                 List<long> WinningSelections = new List<long>();
                                 bool allMarketsLive = true;
