@@ -1024,7 +1024,7 @@ namespace SyveVo
 							{
 								Utils.LogException(string.Format("Failed to convert race distance. Race: {0}", raceType), e);
 							}
-							raceItems[1] = "1000m";
+							raceItems = new string[] { raceItems[0], "1000m" };
 						}
 					}
 
@@ -1061,7 +1061,7 @@ namespace SyveVo
 							{
 								Utils.LogException(string.Format("Failed to convert race distance. Race: {0}", raceType), e);
 							}
-							raceItems[1] = "400m";
+							raceItems = new string[] { raceItems[0], "400m" };
 						}
 
 						raceDistanceFlag = ConvertDogDistanceToFlag(raceItems[1].Trim().ToLower(), country);
