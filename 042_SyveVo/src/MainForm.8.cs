@@ -713,6 +713,10 @@ namespace SyveVo
 			for (int i = 0; i < runners.Length; i++)
 			{
 				BetfairRunnerInfo betfairRunnerInfo = runners[i];
+				if (betfairRunnerInfo == null)
+				{
+					continue;
+				}
 				if (betfairRunnerInfo.NonRunner)
 				{
 					betfairRunnerInfo.PctVolume = 0.0;
