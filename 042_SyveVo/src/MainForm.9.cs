@@ -514,10 +514,10 @@ namespace SyveVo
                 HashSet<string> marketsToCheck = new HashSet<string>();
                 marketsToCheck.Add(GlobalModule.TodaysBetfairRaces[nRace].MarketID);
 
-                // The problem count is reset before the call is made. A failure in the catch block
-                // below then increments it from zero.
-                GlobalModule.CommsProblemCount = 0;
+                // The problem count is reset only after the call returns without error. A failure in
+                // the catch block below then increments it from its previous value.
                 listMUBets = GlobalModule.TheAPI.ListCurrentBetsByMarket(GlobalModule.TodaysBetfairRaces[nRace].ExchangeID, marketsToCheck);
+                GlobalModule.CommsProblemCount = 0;
 
                 // The race lists are created only when at least one bet comes back. An empty or
                 // null reply returns 0 and leaves the lists as they were.
@@ -1028,8 +1028,8 @@ namespace SyveVo
                         string shortName = rdr.GetString(0);
                         nextHorse.ShortName = shortName;
                         nextHorse.Gender = rdr.GetString(1);
-                        nextHorse.CourseWinner = rdr.GetString(2);
-                        nextHorse.DistanceWinner = rdr.GetString(3);
+                        nextHorse.CourseWinner = rdr.GetString(3);
+                        nextHorse.DistanceWinner = rdr.GetString(2);
                         nextHorse.CDWinner = rdr.GetString(4);
                         nextHorse.BeatenFav = rdr.GetString(5);
 
