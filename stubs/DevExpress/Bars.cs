@@ -12,7 +12,7 @@ namespace DevExpress.XtraBars
 	public enum BarItemVisibility { Always, Never }
 	public enum BarStaticItemSize { None, Content, Spring }
 	public enum BarDockStyle { None, Top, Bottom }
-	[Flags] public enum BarCanDockStyle { None = 0, Left = 2, Bottom = 16 }
+	[Flags] public enum BarCanDockStyle { None = 0, Left = 2, Top = 4, Bottom = 16 }
 
 	public class ItemClickEventArgs : EventArgs
 	{
