@@ -33,7 +33,8 @@ public class RSSManager
         // DTDs are ignored and no resolver is set, so the reader fetches no external entities.
         settings.DtdProcessing = DtdProcessing.Ignore;
         settings.XmlResolver = (XmlResolver) null;
-        using (XmlReader reader = XmlReader.Create(httpWebRequest.GetResponse().GetResponseStream(), settings))
+        using (WebResponse response = httpWebRequest.GetResponse())
+        using (XmlReader reader = XmlReader.Create(response.GetResponseStream(), settings))
           dataSet.ReadXml(reader);
         if (dataSet.Tables != null && dataSet.Tables["item"] != null && dataSet.Tables["item"].Rows != null)
         {
@@ -60,6 +61,7 @@ public class RSSManager
       }
       catch (Exception ex)
       {
+        (ex as WebException)?.Response?.Close();
         Utils.LogException($"ReadFeed failed for {url} - Timeout: {httpWebRequest.Timeout}", ex);
         ++GlobalModule.RSSCommsProblemCount;
       }
