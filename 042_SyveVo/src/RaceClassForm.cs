@@ -201,8 +201,8 @@ namespace SyveVo
 		/// <summary>
 		/// An empty Available list is stored as the "|ALL|" marker instead of a code list, so any
 		/// class added to GlobalModule.ukRaceClasses later also loads as selected. If no selected
-		/// item maps to a code, UKRaceClasses keeps its previous value. Cancel never reaches this
-		/// handler, so it leaves UKRaceClasses untouched.
+		/// item maps to a code, UKRaceClasses is "|", which selects no class. Cancel never reaches
+		/// this handler, so it leaves UKRaceClasses untouched.
 		/// </summary>
 		private void btnSave_Click(object sender, EventArgs e)
 		{
@@ -223,12 +223,9 @@ namespace SyveVo
 						text = string.Format("{0}|{1}", text, Convert.ToString(GlobalModule.ukRaceClasses.GetByIndex(num)));
 					}
 				}
-				if (text != string.Empty)
-				{
-					// Each code ends up between pipes, e.g. codes "A" and "B" give "|A|B|", which
-					// LoadUKRaceClasses finds by searching for "|A|".
-					UKRaceClasses = $"{text}|";
-				}
+				// Each code ends up between pipes, e.g. codes "A" and "B" give "|A|B|", which
+				// LoadUKRaceClasses finds by searching for "|A|".
+				UKRaceClasses = $"{text}|";
 			}
 			Close();
 		}
