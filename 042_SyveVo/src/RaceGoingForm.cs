@@ -167,12 +167,9 @@ namespace SyveVo
 						text = $"{text}|{GlobalModule.ukRaceGoing[num].ToLower()}";
 					}
 				}
-				// When no selected entry maps to a known going, UKRaceGoing keeps whatever value
-				// it had before.
-				if (text != "")
-				{
-					UKRaceGoing = $"{text}|";
-				}
+				// When no selected entry maps to a known going, UKRaceGoing is "|", which selects
+				// no going.
+				UKRaceGoing = $"{text}|";
 			}
 			Close();
 		}
