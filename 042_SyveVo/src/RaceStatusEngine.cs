@@ -141,15 +141,21 @@ namespace SyveVo
         {
             if (Busy) return;
             Busy = true;
-            for (int stream = 0; stream < MaxParallelStreams; stream++)
+            try
             {
-                List<string> racesToProcess = GetRacesToProcess();
-                if (racesToProcess != null && racesToProcess.Count > 0)
+                for (int stream = 0; stream < MaxParallelStreams; stream++)
                 {
-                    GetRaceStatusForStream(racesToProcess);
+                    List<string> racesToProcess = GetRacesToProcess();
+                    if (racesToProcess != null && racesToProcess.Count > 0)
+                    {
+                        GetRaceStatusForStream(racesToProcess);
+                    }
                 }
             }
-            Busy = false;
+            finally
+            {
+                Busy = false;
+            }
         }
         private List<string> GetRacesToProcess()
         {
@@ -157,6 +163,8 @@ namespace SyveVo
             if (Active) return null;
             Active = true;
             List<string> racesToSend = new List<string>();
+            lock (lockRaces)
+            {
             if (Indexer >= RacesToProcess.Count) Indexer = RacesToProcess.Count - 1;
             int startIndexer = Indexer;
             int tested = 0;
@@ -181,6 +189,7 @@ namespace SyveVo
                     Indexer = 0;
                 }
                 if (Indexer == startIndexer) finished = true;
+            }
             }
             if (racesToSend.Count == 0) racesToSend = null;
             Active = false;
