@@ -544,14 +544,10 @@ namespace SyveVo
 						strSelected = string.Format("{0}|{1}", strSelected, Convert.ToString(GlobalModule.ukRaceTypesFull.GetByIndex(pos)));
 					}
 				}
-				// If no selected item maps to a code, UKRaceTypes is not assigned here and keeps
-				// the value it had when the form opened.
-				if ((strSelected != string.Empty))
-				{
-					// Adds the closing pipe so the stored form is "|X|Y|", as the Contains check
-					// in LoadUKRaceTypes expects.
-					UKRaceTypes = string.Format("{0}|", strSelected);
-				}
+				// Adds the closing pipe so the stored form is "|X|Y|", as the Contains check in
+				// LoadUKRaceTypes expects. If no selected item maps to a code, UKRaceTypes is "|",
+				// so no race type is selected.
+				UKRaceTypes = string.Format("{0}|", strSelected);
 			}
 			// Same rule as the UK block: an empty Available list stores "|ALL|", otherwise the
 			// mapped codes are wrapped in pipes.
@@ -570,10 +566,7 @@ namespace SyveVo
 						strSelected = string.Format("{0}|{1}", strSelected, Convert.ToString(GlobalModule.usaRaceTypesFull.GetByIndex(pos)));
 					}
 				}
-				if ((strSelected != string.Empty))
-				{
-					USARaceTypes = string.Format("{0}|", strSelected);
-				}
+				USARaceTypes = string.Format("{0}|", strSelected);
 			}
 			// Same rule as the UK block, using rsaRaceTypesFull.
 			if (listRSAAvailable.Items.Count == 0)
@@ -591,10 +584,7 @@ namespace SyveVo
 						strSelected = string.Format("{0}|{1}", strSelected, Convert.ToString(GlobalModule.rsaRaceTypesFull.GetByIndex(pos)));
 					}
 				}
-				if ((strSelected != string.Empty))
-				{
-					RSARaceTypes = string.Format("{0}|", strSelected);
-				}
+				RSARaceTypes = string.Format("{0}|", strSelected);
 			}
 			// Same rule as the UK block, using ausRaceTypesFull.
 			if (listAUSAvailable.Items.Count == 0)
@@ -612,10 +602,7 @@ namespace SyveVo
 						strSelected = string.Format("{0}|{1}", strSelected, Convert.ToString(GlobalModule.ausRaceTypesFull.GetByIndex(pos)));
 					}
 				}
-				if ((strSelected != string.Empty))
-				{
-					AUSRaceTypes = string.Format("{0}|", strSelected);
-				}
+				AUSRaceTypes = string.Format("{0}|", strSelected);
 			}
 			// Same rule as the UK block, using uaeRaceTypesFull.
 			if (listUAEAvailable.Items.Count == 0)
@@ -633,10 +620,7 @@ namespace SyveVo
 						strSelected = string.Format("{0}|{1}", strSelected, Convert.ToString(GlobalModule.uaeRaceTypesFull.GetByIndex(pos)));
 					}
 				}
-				if ((strSelected != string.Empty))
-				{
-					UAERaceTypes = string.Format("{0}|", strSelected);
-				}
+				UAERaceTypes = string.Format("{0}|", strSelected);
 			}
 			// The checkbox sits on the UK tab but is saved as a single setting, separate from the
 			// region strings.
