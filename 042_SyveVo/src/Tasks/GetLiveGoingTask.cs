@@ -72,6 +72,8 @@ namespace SyveVo.Tasks
                     GlobalModule.SLStatus = "Unknown";
                 }
 
+                if (ex.Response != null) ex.Response.Close();
+
                 myResponse = new LiveGoingResponse(_RaceNo, null);
                 OnGetLiveGoing(myResponse);
             }
