@@ -69,6 +69,8 @@ namespace SyveVo.Tasks
                     GlobalModule.SLStatus = "Unknown";
                 }
 
+                if (ex.Response != null) ex.Response.Close();
+
                 myResponse = new LiveOddsResponse(_RaceNo, null);
                 OnGetTracksideOdds(myResponse);
             }
