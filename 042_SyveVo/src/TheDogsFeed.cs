@@ -34,7 +34,7 @@ namespace SyveVo
             GetMeetingDetails(rawHtmlResults, feedItems);
             if (feedItems != null)
             {
-                for (int item = 0; error == 0 && item < feedItems.Count; item++)
+                for (int item = 0; item < feedItems.Count; item++)
                 {
                     if (GlobalModule.OutstandingDogResults.Contains(feedItems[item].MarketID))
                     {
@@ -64,8 +64,9 @@ namespace SyveVo
                     sr.Close();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                (ex as WebException)?.Response?.Close();
             }
             return rawHtmlResults;
         }
@@ -135,8 +136,9 @@ namespace SyveVo
                     sr.Close();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                (ex as WebException)?.Response?.Close();
             }
             return rawHtmlResults;
         }
