@@ -405,10 +405,10 @@ namespace SyveVo
                         Parameters.LiveProfit += dFinalLiveProfit;
                         Parameters.TestProfit += dFinalTestProfit;
                         Parameters.SequenceProfit += dAdjProfit;
-                        // SequenceLowPoint moves down only by losses and is capped at 0. For
-                        // example, with the low point at -10 and a loss of 5 it becomes -15; a
-                        // profit of 5 would give -5, and Min keeps it at -10.
-                        double checkLow = Parameters.SequenceLowPoint + dAdjProfit;
+                        // SequenceLowPoint is the lowest sequence profit reached and is capped at
+                        // 0. For example, with the low point at -10 a sequence profit of -15 makes
+                        // it -15; a sequence profit of -5 leaves it at -10.
+                        double checkLow = Parameters.SequenceProfit;
                         Parameters.SequenceLowPoint = Math.Min(Parameters.SequenceLowPoint, checkLow);
                         Parameters.SequenceLowPoint = Math.Min(0, Parameters.SequenceLowPoint);
 

@@ -141,6 +141,30 @@ namespace MainProgramTests
 			Assert.All(r.all, s => Assert.Equal(1, s));
 			Assert.Equal(0, r.back);   // all ACTIVE brings back the tab that was active
 			Assert.Equal(0, r.mode);
+
+			// Dutch backing on a % Recovery plan needs the Profit dutch type: Stake is refused, Profit is made ACTIVE.
+			p.Answers["you must set the dutch type to Profit"] = DialogResult.OK;
+			int[] dutch = p.Invoke(() =>
+			{
+				BettingSystem t = Tab(0);
+				ComboBoxEdit plans = Combo(t, "cbStakePlan"), status = Combo(t, "cbStatus");
+				GlobalModule.RecoveryStakingEnabled = true;
+				t.LoadStakingPlans();
+				plans.SelectedIndex = plans.FindStringExact("% Recovery");
+				F<CheckEdit>(t, "chkHorseDutch").Checked = true;
+				int[] got = new[] { 0, 1 }.Select(type =>
+				{
+					F<RadioGroup>(t, "rgHorseDutchType").SelectedIndex = type;
+					status.SelectedIndex = 0;
+					int s = t.Parameters.Status;
+					status.SelectedIndex = 1;
+					return s;
+				}).ToArray();
+				F<CheckEdit>(t, "chkHorseDutch").Checked = false;
+				plans.SelectedIndex = plans.FindStringExact("Level");
+				return got;
+			});
+			Assert.Equal(new[] { 1, 0 }, dutch);
 		});
 
 		[Fact]
@@ -302,6 +326,21 @@ namespace MainProgramTests
 			Assert.Equal("Fibonacci", fib.kept);
 			Assert.Equal("Level", fib.now);
 			Assert.Equal(0, fib.recovery);
+
+			// % Recovery backing: a win that over-recovers goes back to the back default stake and clears the back target.
+			double[] pct = p.Invoke(() =>
+			{
+				t.Parameters.DefaultStake = 2;
+				t.Parameters.Lay_PctRecovery_DefaultStake = 5;
+				t.Parameters.Back_PctRecovery_RecoverOver = 5;
+				t.Parameters.RecoveryBets = 0;
+				t.Parameters.RecoveryAmount = 1;
+				t.Parameters.PctRecoveryTargetThisBet = 3;
+				t.Parameters.Back_PctRecovery_RecoveryStake = 3;
+				Call(t, "CalcBackPctRecoveryNoDutch", 0, 1, 0.0, 0.0);
+				return new[] { t.Parameters.AdjStake, t.Parameters.Back_PctRecovery_RecoveryStake };
+			});
+			Assert.Equal(new[] { 2.0, 0 }, pct);
 
 			p.Invoke(() => { t.Parameters.SessionWinCount = 3; t.Parameters.CurrentProfit = 5; });
 			Dialog(p, () => Click(t, "btnResetStake"), d => d is ResetStakeForm, d => F<Button>(d, "btnResetStakeCountPL").PerformClick());
