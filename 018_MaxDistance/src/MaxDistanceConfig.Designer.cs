@@ -36,7 +36,7 @@ namespace MaxDistance {
       this.DistToPrevUnits = this.cbDistToPrevUnits.SelectedIndex;
       this.DistToNextUnits = this.cbDistToNextUnits.SelectedIndex;
       this.DistToSpecificUnits = this.cbDistToSpecificUnits.SelectedIndex;
-      this.SpecificRank = this.cbSpecificRank.SelectedIndex + 1;
+      this.SpecificRank = this.cbSpecificRank.FindStringExact(this.cbSpecificRank.Text.Trim()) + 1;
     }
 
     private void LoadConfig() {

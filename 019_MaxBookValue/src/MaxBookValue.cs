@@ -221,9 +221,9 @@ namespace MaxBookValue
             if(selectionsToCheck.Split('|').Length == 0)
                 return String.Empty;
 
-            // Ranking is rebuilt on every call and priced by Parameters.BetType, so the back and
-            // lay checks see the same totals.
-            List<RaceRunner> lstRunners = GetAndRankRunners(globalRaceDetails, Parameters);
+            // Ranking is rebuilt on every call and priced by nBetType, so the back check uses
+            // back prices and the lay check lay prices.
+            List<RaceRunner> lstRunners = GetAndRankRunners(globalRaceDetails, nBetType);
             if(lstRunners == null)
             {
                 theResult = String.Empty;
@@ -276,7 +276,7 @@ namespace MaxBookValue
         /// </summary>
         /// <param name="globalRaceInfo"></param>
         /// <returns></returns>
-        private List<RaceRunner> GetAndRankRunners(BetfairRaces globalRaceInfo, BetParameters Parameters)
+        private List<RaceRunner> GetAndRankRunners(BetfairRaces globalRaceInfo, int nBetType)
         {
             List<RaceRunner> lstRunners = new List<RaceRunner>();
             foreach(BetfairRunnerInfo info in globalRaceInfo.MarketInfo.Runners)
@@ -287,12 +287,13 @@ namespace MaxBookValue
                     RaceRunner theRunner = new RaceRunner();
                     theRunner.SelectionID = info.SelectionID;
                     // Use back or lay to reflect what we are doing
-                    theRunner.Odds = (Parameters.BetType == 1) ? info.Lay1Price : info.Back1Price;
+                    theRunner.Odds = (nBetType == 1) ? info.Lay1Price : info.Back1Price;
                     // Implied percentage rounded to 2 dp: odds 2.0 give 50.00 and odds 3.0 give
-                    // 33.33. A price of 0 gives positive infinity, so an in-range runner with that
-                    // price makes the total exceed any maximum.
+                    // 33.33. A runner with no offered price is left out of both the ranking and
+                    // the sum.
                     theRunner.BookValue = Math.Round((100.0 / theRunner.Odds), 2);
-                    lstRunners.Add(theRunner);
+                    if(theRunner.Odds > 0)
+                        lstRunners.Add(theRunner);
                 }
             }
 

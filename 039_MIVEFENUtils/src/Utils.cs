@@ -852,7 +852,7 @@ namespace MIVEFEN.Utils
                 {
                     Console.WriteLine("Short format - Units field detected. Units set to {0}", sSplitArray[4].Trim());
                     // Units default to 1 if the text does not parse.
-                    theSelectionFileEntry.Units = GetDouble(sSplitArray[4].Trim(), 1);
+                    theSelectionFileEntry.Units = GetDouble(ConvertDoubleString(sSplitArray[4].Trim(), decimalSeparator, false), 1);
                 }
 
                 theSelectionFileEntry.MustRun = bMustRun;

@@ -56,6 +56,10 @@ namespace PluginTests
             var race = new Race(SportTypes.HORSES, 6.0, 2.0, 10.0, 4.0, 8.0);
             // {8,10} 344%, {6,8,10} 155%, {4,6,8,10} 56% is below the minimum; the favourite is ignored.
             Assert.Equal(new[] { "101|105|103", "", "" }, race.Filter(plugin, "101|102", "104"));
+            // Top to bottom from the favourite, which has no back price: no ROI, so nothing is backed.
+            Assert.True(plugin.Initialise("Tab1", Encode("100|0|1000|1|True|False")));
+            race.Global.Runners[1].Back1Price = 0;
+            Assert.Equal(new[] { "", "", "" }, race.Filter(plugin, "101|102", ""));
             race.Parameters.BetType = 1;
             Assert.Equal(new[] { "", "", "PLUGIN: DutchToTargetROI - Bet Type must be BACK" }, race.Filter(plugin, "101", ""));
         }
@@ -93,6 +97,8 @@ namespace PluginTests
             Assert.Equal(new[] { "101|102", "103", "" }, race.Filter(plugin, "101|102", "103"));
             Assert.True(plugin.Initialise("Tab1", Encode("1|3|150")));
             Assert.Equal(new[] { "", "", "PLUGIN: MinBookValue - Book value (95.00) is less than minimum (150.00)" }, race.Filter(plugin, "101|102", ""));
+            race.Global.Runners[3].Back1Price = 0;   // no price offered: left out, ranks 1-3 are 50 + 20 + 10
+            Assert.Equal(new[] { "", "", "PLUGIN: MinBookValue - Book value (80.00) is less than minimum (150.00)" }, race.Filter(plugin, "101|102", ""));
         }
 
         [Fact]
@@ -143,7 +149,7 @@ namespace PluginTests
             // 103 was below 3.0 at the snapshot and 104 is above 5.0 now; 101 drifted 1.5, 102 0.6.
             Assert.Equal(new[] { "", "101", "" }, race.Select(plugin, "104", "101|102|103|104"));
             race.Global.Sport = SportTypes.GREYHOUNDS;
-            Assert.Equal(new[] { "", "101|102", "PLUGIN: LayTrader - Invalid pre-conditions - Horse racing required and all runners must be ticked" }, race.Select(plugin, "", "101|102"));
+            Assert.Equal(new[] { "", "", "PLUGIN: LayTrader - Invalid pre-conditions - Horse racing required and all runners must be ticked" }, race.Select(plugin, "", "101|102"));
         }
 
         [Fact]

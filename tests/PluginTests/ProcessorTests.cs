@@ -70,6 +70,10 @@ namespace PluginTests
             var race = new Race(SportTypes.HORSES, 3.0, 2.0, 4.0, 6.0);
             Assert.Equal(new[] { true, true, false, false }, race.Process(plugin));
             Assert.Equal("Runner3 - Distance to favourite (2) outside range", race.System.Runners[2].Commentary);
+            // 1.5 points from the 3rd favourite (4.0), checked for the favourite too whatever the tab's own specific rank.
+            Assert.True(plugin.Initialise("Tab1", Encode("0|0|0|1.5|0|0|0|0|3")));
+            race.Criteria.Horses.SpecificRank = 1;
+            Assert.Equal(new[] { true, false, true, false }, race.Process(plugin));
             Assert.False(plugin.RequiresAssocRaceInfo());
             Assert.False(plugin.RequiresBSPOnBothMarkets(race.Parameters, race.Criteria, race.Global, race.System));
         }
