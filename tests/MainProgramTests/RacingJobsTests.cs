@@ -104,6 +104,18 @@ namespace MainProgramTests
 			// A place market carries its places from the exchange, and its win market is paired with it.
 			Assert.Equal(2, p.Invoke(() => GlobalModule.TodaysBetfairRaces.First(r => r.MarketID == "1.300000002").NumberOfWinners));
 			Assert.Equal("1.300000002", p.Invoke(() => GlobalModule.TodaysBetfairRaces.First(r => r.MarketID == "1.300000001").AssocMarketID));
+			// The place market takes the live show odds of its win market, which keeps its own.
+			double[] odds = p.Invoke(() =>
+			{
+				int win = GlobalModule.TodaysBetfairRaces.FindIndex(r => r.MarketID == "1.300000001"), place = GlobalModule.TodaysBetfairRaces.FindIndex(r => r.MarketID == "1.300000002");
+				GlobalModule.TodaysBetfairRaces[win].Runners.First(r => r.SelectionID == 1001).TracksideOdds = 3.25;
+				RacingTab.Call(p.Form, "CopyLiveOdds", place, win);
+				return new[] { place, win }.Select(i => GlobalModule.TodaysBetfairRaces[i].Runners.First(r => r.SelectionID == 1001).TracksideOdds).ToArray();
+			});
+			Assert.Equal(new[] { 3.25, 3.25 }, odds);
+			// An Australian race type of one word has no distance: horses take 1000m, dogs 400m.
+			Assert.Equal(RacingTab.Call(typeof(MainForm), "AnalyseRaceDistance", 1, 16, "R1 1000m"), RacingTab.Call(typeof(MainForm), "AnalyseRaceDistance", 1, 16, "R1"));
+			Assert.Equal(RacingTab.Call(typeof(MainForm), "AnalyseRaceDistance", 2, 16, "R1 400m"), RacingTab.Call(typeof(MainForm), "AnalyseRaceDistance", 2, 16, "R1"));
 		});
 
 		// A tab whose filters changed is not made ACTIVE until its races are reloaded.
@@ -157,6 +169,9 @@ namespace MainProgramTests
 			Assert.Equal(new object[] { "g", 5, 165, 21, "1-23" }, new object[] { runners["PRINCEVALIANT"].BFSex, runners["PRINCEVALIANT"].Age, runners["PRINCEVALIANT"].Weight, runners["PRINCEVALIANT"].DSLR, runners["PRINCEVALIANT"].Form });
 			Assert.Equal(3, p.Invoke(() => (int)RacingTab.Call(p.Form, "GetRaceClass", race.SLRaceID)));
 			Assert.Equal(1, p.Invoke(() => ((System.Collections.SortedList)RacingTab.Control<object>(p.Form, "slistCourseInfo")).Count));
+			// Loaded horse data stays when the load runs again (as while the race data is still missing).
+			p.Invoke(() => RacingTab.Call(p.Form, "LoadHorseInfo", false));
+			Assert.Equal(2, GlobalModule.slistHorseData.Count);
 
 			// Forced: the remote database only (its connection needs the hidden credentials): nothing behind the check.
 			p.Invoke(() =>
