@@ -35,7 +35,8 @@ public class AusRSSManager
         XmlReaderSettings settings = new XmlReaderSettings();
         settings.DtdProcessing = DtdProcessing.Ignore;
         settings.XmlResolver = (XmlResolver) null;
-        using (XmlReader reader = XmlReader.Create(httpWebRequest.GetResponse().GetResponseStream(), settings))
+        using (WebResponse response = httpWebRequest.GetResponse())
+        using (XmlReader reader = XmlReader.Create(response.GetResponseStream(), settings))
           dataSet.ReadXml(reader);
         if (dataSet.Tables["item"] != null)
         {
@@ -56,6 +57,7 @@ public class AusRSSManager
       }
       catch (Exception ex)
       {
+        (ex as WebException)?.Response?.Close();
         Utils.LogException($"ReadFeed failed for {url} - Timeout: {httpWebRequest.Timeout}", ex);
       }
     }

@@ -257,6 +257,19 @@ namespace MainProgramTests
 			}
 			Assert.Equal(0, RacesWith("Ayr"));
 			Assert.True(RacesWith(null) > 0);
+			// Every UK race type taken out of the selection: no UK race is loaded (then all again).
+			void RaceTypes(string button)
+			{
+				Dialog(p, () => Click(first, "btnHorseRaceTypeConfig"), d => d is RaceTypeForm, d =>
+				{
+					Click(d, button);
+					F<Button>(d, "btnSave").PerformClick();
+				});
+				Reload(p, first);
+			}
+			RaceTypes("btnUKRemoveAll");
+			Assert.Equal(0, p.Invoke(() => first.Races.Count));
+			RaceTypes("btnUKAddAll");
 		});
 
 		[Fact]

@@ -105,6 +105,14 @@ namespace MainProgramTests
 			Assert.Equal(1, race.CheckedResults & 1);
 			Assert.Equal("2. Dark Arrow", race.Winner);
 			Assert.Contains(GlobalModule.RaceResults, r => r.MarketID == race.MarketID && r.Winner == "2. Dark Arrow");
+
+			// An outstanding race listed first whose result page has no result does not stop the feed reaching this race.
+			string early = Utils.GetShortName($"{race.UKStartTime:yyyy-MM-dd}00:01Romford");
+			Put(p, "/Results.aspx", $"<table><tr class=\"rgRow\"><td>Romford</td><td>A5</td><td>{race.UKStartTime:dd/MM/yyyy}</td><td>00:01</td><td>400m</td><td><a href=\"NoResult.aspx\">Result</a></td></tr><tr class=\"rgAltRow\"><td>Romford</td><td>A5</td><td>{race.UKStartTime:dd/MM/yyyy}</td><td>{race.UKStartTime:HH:mm}</td><td>400m</td><td><a href=\"RaceResult.aspx?raceId=700001\">Result</a></td></tr></table>");
+			p.Invoke(() => { GlobalModule.OutstandingDogResults.Add(early); GlobalModule.OutstandingDogResults.Add(race.TheDogsID); });
+			Call(p, "GetGreyhoundResults");
+			p.WaitFor(() => !GlobalModule.OutstandingDogResults.Contains(race.TheDogsID), 30, "the GBGB result");
+			Assert.Equal("2. Dark Arrow, 1. Swift Blaze, 3. Rapid Rocket, 4. Lucky Lad, 5. Misty Moon, 6. Bold Buster", ((TheDogsFeedItem)GlobalModule.DogResults[race.TheDogsID]).Winner);
 		});
 
 		[Fact]

@@ -61,6 +61,7 @@ namespace SyveVo.Tasks
             {
                
                 Utils.LogException("GetBookieOdds failed", ex);
+                (ex as WebException)?.Response?.Close();
 
                 // A null response tells listeners the fetch failed, so they still hear about this
                 // race.
