@@ -631,6 +631,7 @@ namespace SyveVo
                     Utils.LogError(string.Format("GetSLMeetings returned an error - {0}", webEx.Message));
                     GlobalModule.SLStatus = "Unknown";
                 }
+                webEx.Response?.Close();
             }
             catch (Exception ex)
             {

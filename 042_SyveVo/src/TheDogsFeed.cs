@@ -206,7 +206,7 @@ namespace SyveVo
                     sWinners = sWinners + ", " + StripNumber(sParts[i]);
                 }
             }
-            if (sWinners != string.Empty) sWinners = sWinners.Substring(1, sWinners.Length - 2);
+            if (sWinners != string.Empty) sWinners = sWinners.Substring(1);
             return sWinners.Trim();
         }
 
