@@ -363,6 +363,42 @@ namespace MainProgramTests
 		});
 	}
 
+	/// <summary>Lay dutching (AdjustDutchStakes' lay branch), in a program of its own so that its tab starts from the defaults.</summary>
+	public class RacingJobsLayDutchTests : IClassFixture<HarnessFixture>
+	{
+		readonly HarnessFixture program;
+
+		public RacingJobsLayDutchTests(HarnessFixture program)
+		{
+			this.program = program;
+		}
+
+		// Ranks 1 and 2 up to odds of 5.0 laid as a Profit dutch with the max multiplier left at 0 (no cap, as for backs),
+		// Live: both lays reach the exchange.
+		[Fact]
+		public void LayDutchWithNoMaxMultiplierIsPlaced() => program.Run(p =>
+		{
+			p.WaitFor(RacingTab.Idle, 90, "today's races");
+			p.Invoke(() =>
+			{
+				BettingSystem tab = RacingTab.Tab(0);
+				RacingTab.Pick(tab, "cbBetType", 1);
+				RacingTab.Check(tab, "chkHorseAllowMultiple", true);
+				RacingTab.Check(tab, "chkHorseRank1", true);
+				RacingTab.Check(tab, "chkHorseRank2", true);
+				RacingTab.Control<TextEdit>(tab, "txtHorseMaxOdds").Text = "5.00";
+				RacingTab.Check(tab, "chkHorseDutch", true);
+				RacingTab.Control<RadioGroup>(tab, "rgHorseDutchType").SelectedIndex = 1;
+				RacingTab.Control<TextEdit>(tab, "txtHorseDutchMaxMultiplier").Text = "0";
+			});
+			RacingTab.Activate(p, 0, true);
+			p.WaitFor(() => RacingTab.ExchangeBets("1.300000001").Count == 2, 60, "the dutched lays on the exchange");
+			var bets = p.Invoke(() => RacingTab.ExchangeBets("1.300000001").OrderBy(b => b.SelectionId).Select(b => new { b.SelectionId, b.Side }).ToArray());
+			Assert.Equal(new[] { 1001L, 1002L }, bets.Select(b => b.SelectionId));
+			Assert.All(bets, b => Assert.Equal(TBEBetSide.Lay, b.Side));
+		});
+	}
+
 	/// <summary>
 	/// Profit targets and stop-losses of a cycle (issue 17, CheckCycleLimits): checked when a Live tab's bet is settled
 	/// by the stand-in; the default action stops the tab.
