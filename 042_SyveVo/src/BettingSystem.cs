@@ -557,7 +557,7 @@ namespace SyveVo
             }
             // The all-bits-set value in both course sets is shown as "All". Any other combination
             // is shown as "Selected".
-            if (dogCoursesForm.UKCourses == Math.Pow(2, 63) - 1 && dogCoursesForm.AUSCourses == Math.Pow(2, 63) - 1) {
+            if (dogCoursesForm.UKCourses == long.MaxValue && dogCoursesForm.AUSCourses == long.MaxValue) {
                 labDogCourse.Text = "All";
             } else {
                 labDogCourse.Text = "Selected";
@@ -706,14 +706,14 @@ namespace SyveVo
                 btnReloadRaces.Enabled = true;
             }
             // "All" is shown only when every region's set is at its all-bits-set value.
-            if (coursesForm.UKCourses == Math.Pow(2, 63) - 1 && coursesForm.IRECourses == Math.Pow(2, 63) - 1 &&
-                coursesForm.USACourses1 == Math.Pow(2, 63) - 1 && coursesForm.USACourses2 == Math.Pow(2, 63) - 1 &&
-                coursesForm.USACourses3 == Math.Pow(2, 63) - 1 && coursesForm.USACourses4 == Math.Pow(2, 63) - 1 &&
-                coursesForm.RSACourses == Math.Pow(2, 63) - 1 && coursesForm.AUSCourses1 == Math.Pow(2, 63) - 1 &&
-                coursesForm.AUSCourses2 == Math.Pow(2, 63) - 1 && coursesForm.AUSCourses3 == Math.Pow(2, 63) - 1 &&
-                coursesForm.AUSCourses4 == Math.Pow(2, 63) - 1 && coursesForm.AUSCourses5 == Math.Pow(2, 63) - 1 &&
-                coursesForm.NZCourses1 == Math.Pow(2, 63) - 1 && coursesForm.NZCourses2 == Math.Pow(2, 63) - 1 &&
-                coursesForm.UAECourses == Math.Pow(2, 63) - 1) {
+            if (coursesForm.UKCourses == long.MaxValue && coursesForm.IRECourses == long.MaxValue &&
+                coursesForm.USACourses1 == long.MaxValue && coursesForm.USACourses2 == long.MaxValue &&
+                coursesForm.USACourses3 == long.MaxValue && coursesForm.USACourses4 == long.MaxValue &&
+                coursesForm.RSACourses == long.MaxValue && coursesForm.AUSCourses1 == long.MaxValue &&
+                coursesForm.AUSCourses2 == long.MaxValue && coursesForm.AUSCourses3 == long.MaxValue &&
+                coursesForm.AUSCourses4 == long.MaxValue && coursesForm.AUSCourses5 == long.MaxValue &&
+                coursesForm.NZCourses1 == long.MaxValue && coursesForm.NZCourses2 == long.MaxValue &&
+                coursesForm.UAECourses == long.MaxValue) {
                 labHorseCourse.Text = "All";
             } else {
                 labHorseCourse.Text = "Selected";

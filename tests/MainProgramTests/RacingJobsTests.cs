@@ -399,6 +399,28 @@ namespace MainProgramTests
 		});
 	}
 
+	// A class of its own: its second tab bets the dog races each way.
+	public class RacingJobsEachWayTests : IClassFixture<HarnessFixture>
+	{
+		readonly HarnessFixture program;
+
+		public RacingJobsEachWayTests(HarnessFixture program)
+		{
+			this.program = program;
+		}
+
+		// Each way with in-play bets allowed: a dog race with no place market (1.300000023) is still assessed, and its
+		// favourite is bet.
+		[Fact]
+		public void EachWayDogRaceWithoutAPlaceMarketIsStillBet() => program.Run(p =>
+		{
+			RacingTab.Reload(p, 1, t => { RacingTab.Check(t, "chkHorses", false); RacingTab.Check(t, "chkDogs", true); RacingTab.Check(t, "chkDogUK", true); RacingTab.Check(t, "chkDogPlace", true); RacingTab.Check(t, "chkDogEWBet", true); RacingTab.Check(t, "chkDogAllowInPlay", true); });
+			RacingTab.Activate(p, 1, false);
+			p.WaitFor(() => RacingTab.Race(1, "1.300000023").Bets.Count > 0, 60, "a test bet on 1.300000023");
+			Assert.Equal(new[] { 2011 }, p.Invoke(() => RacingTab.Race(1, "1.300000023").Bets.Select(b => b.SelectionID).ToArray()));
+		});
+	}
+
 	/// <summary>
 	/// Profit targets and stop-losses of a cycle (issue 17, CheckCycleLimits): checked when a Live tab's bet is settled
 	/// by the stand-in; the default action stops the tab.
