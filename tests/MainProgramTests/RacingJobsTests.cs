@@ -104,6 +104,18 @@ namespace MainProgramTests
 			// A place market carries its places from the exchange, and its win market is paired with it.
 			Assert.Equal(2, p.Invoke(() => GlobalModule.TodaysBetfairRaces.First(r => r.MarketID == "1.300000002").NumberOfWinners));
 			Assert.Equal("1.300000002", p.Invoke(() => GlobalModule.TodaysBetfairRaces.First(r => r.MarketID == "1.300000001").AssocMarketID));
+			// The place market takes the live show odds of its win market, which keeps its own.
+			double[] odds = p.Invoke(() =>
+			{
+				int win = GlobalModule.TodaysBetfairRaces.FindIndex(r => r.MarketID == "1.300000001"), place = GlobalModule.TodaysBetfairRaces.FindIndex(r => r.MarketID == "1.300000002");
+				GlobalModule.TodaysBetfairRaces[win].Runners.First(r => r.SelectionID == 1001).TracksideOdds = 3.25;
+				RacingTab.Call(p.Form, "CopyLiveOdds", place, win);
+				return new[] { place, win }.Select(i => GlobalModule.TodaysBetfairRaces[i].Runners.First(r => r.SelectionID == 1001).TracksideOdds).ToArray();
+			});
+			Assert.Equal(new[] { 3.25, 3.25 }, odds);
+			// An Australian race type of one word has no distance: horses take 1000m, dogs 400m.
+			Assert.Equal(RacingTab.Call(typeof(MainForm), "AnalyseRaceDistance", 1, 16, "R1 1000m"), RacingTab.Call(typeof(MainForm), "AnalyseRaceDistance", 1, 16, "R1"));
+			Assert.Equal(RacingTab.Call(typeof(MainForm), "AnalyseRaceDistance", 2, 16, "R1 400m"), RacingTab.Call(typeof(MainForm), "AnalyseRaceDistance", 2, 16, "R1"));
 		});
 
 		// A tab whose filters changed is not made ACTIVE until its races are reloaded.
@@ -157,6 +169,9 @@ namespace MainProgramTests
 			Assert.Equal(new object[] { "g", 5, 165, 21, "1-23" }, new object[] { runners["PRINCEVALIANT"].BFSex, runners["PRINCEVALIANT"].Age, runners["PRINCEVALIANT"].Weight, runners["PRINCEVALIANT"].DSLR, runners["PRINCEVALIANT"].Form });
 			Assert.Equal(3, p.Invoke(() => (int)RacingTab.Call(p.Form, "GetRaceClass", race.SLRaceID)));
 			Assert.Equal(1, p.Invoke(() => ((System.Collections.SortedList)RacingTab.Control<object>(p.Form, "slistCourseInfo")).Count));
+			// Loaded horse data stays when the load runs again (as while the race data is still missing).
+			p.Invoke(() => RacingTab.Call(p.Form, "LoadHorseInfo", false));
+			Assert.Equal(2, GlobalModule.slistHorseData.Count);
 
 			// Forced: the remote database only (its connection needs the hidden credentials): nothing behind the check.
 			p.Invoke(() =>
@@ -345,6 +360,64 @@ namespace MainProgramTests
 			p.WaitFor(() => RacingTab.Race(1, "1.300000023").Bets.Count > 0, 60, "the manual selection's bet");
 			Assert.Equal(new[] { 2013 }, p.Invoke(() => RacingTab.Race(1, "1.300000023").Bets.Select(b => b.SelectionID).ToArray()));
 			Assert.Empty(p.Invoke(() => RacingTab.Race(1, "1.300000021").Bets));
+		});
+	}
+
+	/// <summary>Lay dutching (AdjustDutchStakes' lay branch), in a program of its own so that its tab starts from the defaults.</summary>
+	public class RacingJobsLayDutchTests : IClassFixture<HarnessFixture>
+	{
+		readonly HarnessFixture program;
+
+		public RacingJobsLayDutchTests(HarnessFixture program)
+		{
+			this.program = program;
+		}
+
+		// Ranks 1 and 2 up to odds of 5.0 laid as a Profit dutch with the max multiplier left at 0 (no cap, as for backs),
+		// Live: both lays reach the exchange.
+		[Fact]
+		public void LayDutchWithNoMaxMultiplierIsPlaced() => program.Run(p =>
+		{
+			p.WaitFor(RacingTab.Idle, 90, "today's races");
+			p.Invoke(() =>
+			{
+				BettingSystem tab = RacingTab.Tab(0);
+				RacingTab.Pick(tab, "cbBetType", 1);
+				RacingTab.Check(tab, "chkHorseAllowMultiple", true);
+				RacingTab.Check(tab, "chkHorseRank1", true);
+				RacingTab.Check(tab, "chkHorseRank2", true);
+				RacingTab.Control<TextEdit>(tab, "txtHorseMaxOdds").Text = "5.00";
+				RacingTab.Check(tab, "chkHorseDutch", true);
+				RacingTab.Control<RadioGroup>(tab, "rgHorseDutchType").SelectedIndex = 1;
+				RacingTab.Control<TextEdit>(tab, "txtHorseDutchMaxMultiplier").Text = "0";
+			});
+			RacingTab.Activate(p, 0, true);
+			p.WaitFor(() => RacingTab.ExchangeBets("1.300000001").Count == 2, 60, "the dutched lays on the exchange");
+			var bets = p.Invoke(() => RacingTab.ExchangeBets("1.300000001").OrderBy(b => b.SelectionId).Select(b => new { b.SelectionId, b.Side }).ToArray());
+			Assert.Equal(new[] { 1001L, 1002L }, bets.Select(b => b.SelectionId));
+			Assert.All(bets, b => Assert.Equal(TBEBetSide.Lay, b.Side));
+		});
+	}
+
+	// A class of its own: its second tab bets the dog races each way.
+	public class RacingJobsEachWayTests : IClassFixture<HarnessFixture>
+	{
+		readonly HarnessFixture program;
+
+		public RacingJobsEachWayTests(HarnessFixture program)
+		{
+			this.program = program;
+		}
+
+		// Each way with in-play bets allowed: a dog race with no place market (1.300000023) is still assessed, and its
+		// favourite is bet.
+		[Fact]
+		public void EachWayDogRaceWithoutAPlaceMarketIsStillBet() => program.Run(p =>
+		{
+			RacingTab.Reload(p, 1, t => { RacingTab.Check(t, "chkHorses", false); RacingTab.Check(t, "chkDogs", true); RacingTab.Check(t, "chkDogUK", true); RacingTab.Check(t, "chkDogPlace", true); RacingTab.Check(t, "chkDogEWBet", true); RacingTab.Check(t, "chkDogAllowInPlay", true); });
+			RacingTab.Activate(p, 1, false);
+			p.WaitFor(() => RacingTab.Race(1, "1.300000023").Bets.Count > 0, 60, "a test bet on 1.300000023");
+			Assert.Equal(new[] { 2011 }, p.Invoke(() => RacingTab.Race(1, "1.300000023").Bets.Select(b => b.SelectionID).ToArray()));
 		});
 	}
 
