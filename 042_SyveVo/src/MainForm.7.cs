@@ -95,25 +95,25 @@ namespace SyveVo
 
 			// nCount counts every bet in the batch, so the logged order number is its position in
 			// the list.
-			foreach (TBEBet syveRen in theBets)
+			foreach (TBEBet bet in theBets)
 			{
-				syveRen.BetMatchedStatus = GetBetMatchedStatus(syveRen);
-				syveRen.BetStatus = GetBetStatus(syveRen);
+				bet.BetMatchedStatus = GetBetMatchedStatus(bet);
+				bet.BetStatus = GetBetStatus(bet);
 
-				if (!Utils.IsBlank(syveRen.BetId))
+				if (!Utils.IsBlank(bet.BetId))
 				{
-					if (GlobalModule.BetsByID.ContainsKey(syveRen.BetId))
+					if (GlobalModule.BetsByID.ContainsKey(bet.BetId))
 					{
-						if (GlobalModule.BetsByID[syveRen.BetId].BetMatchedStatus != syveRen.BetMatchedStatus)
+						if (GlobalModule.BetsByID[bet.BetId].BetMatchedStatus != bet.BetMatchedStatus)
 						{
-							Utils.SafeLog($"CURRENT(ID): BetReference: {GlobalModule.BetsByID[syveRen.BetId].TBEReference}  BetId: {syveRen.BetId}  BetStatus: {syveRen.BetMatchedStatus} Was: {GlobalModule.BetsByID[syveRen.BetId].BetMatchedStatus}");
+							Utils.SafeLog($"CURRENT(ID): BetReference: {GlobalModule.BetsByID[bet.BetId].TBEReference}  BetId: {bet.BetId}  BetStatus: {bet.BetMatchedStatus} Was: {GlobalModule.BetsByID[bet.BetId].BetMatchedStatus}");
 						}
 
-						UpdateBetDetails(GlobalModule.BetsByID[syveRen.BetId], syveRen);
+						UpdateBetDetails(GlobalModule.BetsByID[bet.BetId], bet);
 					}
 					else
 					{
-						Utils.SafeLog($"CURRENT(ID): BetId: {syveRen.BetId} - not located in list");
+						Utils.SafeLog($"CURRENT(ID): BetId: {bet.BetId} - not located in list");
 					}
 				}
 				else
@@ -136,26 +136,26 @@ namespace SyveVo
 
 			int nCount = 0;
 
-			foreach (TBEBet syveRen in theBets)
+			foreach (TBEBet bet in theBets)
 			{
-				syveRen.BetMatchedStatus = GetBetMatchedStatus(syveRen);
-				syveRen.BetStatus = GetBetStatus(syveRen);
+				bet.BetMatchedStatus = GetBetMatchedStatus(bet);
+				bet.BetStatus = GetBetStatus(bet);
 
 				// The guard tests BetId, but the lookup below is keyed by TBEReference.
-				if (!Utils.IsBlank(syveRen.BetId))
+				if (!Utils.IsBlank(bet.BetId))
 				{
-					if (GlobalModule.BetsByReference.ContainsKey(syveRen.TBEReference))
+					if (GlobalModule.BetsByReference.ContainsKey(bet.TBEReference))
 					{
-						if (GlobalModule.BetsByReference[syveRen.TBEReference].BetMatchedStatus != syveRen.BetMatchedStatus)
+						if (GlobalModule.BetsByReference[bet.TBEReference].BetMatchedStatus != bet.BetMatchedStatus)
 						{
-							Utils.SafeLog($"CURRENT(REF): BetReference: {GlobalModule.BetsByReference[syveRen.TBEReference].TBEReference}  BetId: {syveRen.BetId}  BetStatus: {syveRen.BetMatchedStatus} Was: {GlobalModule.BetsByReference[syveRen.TBEReference].BetMatchedStatus}");
+							Utils.SafeLog($"CURRENT(REF): BetReference: {GlobalModule.BetsByReference[bet.TBEReference].TBEReference}  BetId: {bet.BetId}  BetStatus: {bet.BetMatchedStatus} Was: {GlobalModule.BetsByReference[bet.TBEReference].BetMatchedStatus}");
 						}
 
-						UpdateBetDetails(GlobalModule.BetsByReference[syveRen.TBEReference], syveRen);
+						UpdateBetDetails(GlobalModule.BetsByReference[bet.TBEReference], bet);
 					}
 					else
 					{
-						Utils.SafeLog($"CURRENT(REF): BetReference: {syveRen.TBEReference} - not located in list");
+						Utils.SafeLog($"CURRENT(REF): BetReference: {bet.TBEReference} - not located in list");
 					}
 				}
 				else
@@ -167,69 +167,69 @@ namespace SyveVo
 			}
 		}
 
-		private void UpdateBetDetails(TBEBet syveRen, TBEBet betDetails, bool updateRefreshTime = true)
+		private void UpdateBetDetails(TBEBet theBet, TBEBet betDetails, bool updateRefreshTime = true)
 		{
 			try
 			{
 				#region Checks
 				// The id and reference are only filled when they are empty here. An existing value
 				// is never overwritten by the update.
-				if (string.IsNullOrEmpty(syveRen.BetId))
+				if (string.IsNullOrEmpty(theBet.BetId))
 				{
-					syveRen.BetId = betDetails.BetId;
+					theBet.BetId = betDetails.BetId;
 				}
 
-				if (string.IsNullOrEmpty(syveRen.TBEReference))
+				if (string.IsNullOrEmpty(theBet.TBEReference))
 				{
-					syveRen.TBEReference = betDetails.TBEReference;
+					theBet.TBEReference = betDetails.TBEReference;
 				}
 				#endregion
 
-				syveRen.OrderStatus = betDetails.OrderStatus;
-				syveRen.AverageMatchedPrice = betDetails.AverageMatchedPrice;
-				syveRen.SizeMatched = betDetails.SizeMatched;
-				syveRen.SizeCancelled = betDetails.SizeCancelled;
-				syveRen.SizeLapsed = betDetails.SizeLapsed;
-				syveRen.SizeVoided = betDetails.SizeVoided;
-				syveRen.SizeRemaining = betDetails.SizeRemaining;
+				theBet.OrderStatus = betDetails.OrderStatus;
+				theBet.AverageMatchedPrice = betDetails.AverageMatchedPrice;
+				theBet.SizeMatched = betDetails.SizeMatched;
+				theBet.SizeCancelled = betDetails.SizeCancelled;
+				theBet.SizeLapsed = betDetails.SizeLapsed;
+				theBet.SizeVoided = betDetails.SizeVoided;
+				theBet.SizeRemaining = betDetails.SizeRemaining;
 
 				// Closed is kept once reached, so a later update cannot reopen processing.
-				if (syveRen.ProcessingStatus != TBEBetProcessingStatus.Closed)
+				if (theBet.ProcessingStatus != TBEBetProcessingStatus.Closed)
 				{
-					syveRen.ProcessingStatus = betDetails.ProcessingStatus;
+					theBet.ProcessingStatus = betDetails.ProcessingStatus;
 				}
 
 				TBEBetMatchedStatus matchedStatus = GetBetMatchedStatus(betDetails);
 
-				if (syveRen.BetMatchedStatus != matchedStatus)
+				if (theBet.BetMatchedStatus != matchedStatus)
 				{
 					// Once a bet is Matched, only a change to Voided is accepted. Any other new
 					// status is logged together with the full bet and then ignored.
-					if (syveRen.BetMatchedStatus == TBEBetMatchedStatus.Matched)
+					if (theBet.BetMatchedStatus == TBEBetMatchedStatus.Matched)
 					{
 						if (matchedStatus == TBEBetMatchedStatus.Voided)
 						{
-							Utils.SafeLog($"BetID: {syveRen.BetId} BetMatchedStatus changed from MATCHED to {matchedStatus}");
-							syveRen.BetMatchedStatus = matchedStatus;
+							Utils.SafeLog($"BetID: {theBet.BetId} BetMatchedStatus changed from MATCHED to {matchedStatus}");
+							theBet.BetMatchedStatus = matchedStatus;
 						}
 						else
 						{
-							Utils.SafeLog($"BetID: {syveRen.BetId} Received status of {matchedStatus} but current status was {syveRen.BetMatchedStatus}. Status change ignored");
-							Utils.SafeLog(Newtonsoft.Json.JsonConvert.SerializeObject(syveRen));
+							Utils.SafeLog($"BetID: {theBet.BetId} Received status of {matchedStatus} but current status was {theBet.BetMatchedStatus}. Status change ignored");
+							Utils.SafeLog(Newtonsoft.Json.JsonConvert.SerializeObject(theBet));
 						}
 					}
 					else
 					{
-						Utils.SafeLog($"BetID: {syveRen.BetId} BetMatchedStatus changed from {syveRen.BetMatchedStatus} to {matchedStatus}");
-						syveRen.BetMatchedStatus = matchedStatus;
+						Utils.SafeLog($"BetID: {theBet.BetId} BetMatchedStatus changed from {theBet.BetMatchedStatus} to {matchedStatus}");
+						theBet.BetMatchedStatus = matchedStatus;
 					}
 				}
 
-				syveRen.BetStatus = GetBetStatus(betDetails);
+				theBet.BetStatus = GetBetStatus(betDetails);
 
-				syveRen.PlacedDate = betDetails.PlacedDate;
-				syveRen.MatchedDate = betDetails.MatchedDate;
-				syveRen.SettledDate = betDetails.SettledDate;
+				theBet.PlacedDate = betDetails.PlacedDate;
+				theBet.MatchedDate = betDetails.MatchedDate;
+				theBet.SettledDate = betDetails.SettledDate;
 			}
 			catch (Exception err)
 			{
@@ -242,34 +242,34 @@ namespace SyveVo
 		/// decide the status, with 0.01 as the tolerance. For example, Size 10 with SizeMatched
 		/// 9.995 counts as Matched, and 5 matched out of 10 is PartMatched.
 		/// </summary>
-		private TBEBetMatchedStatus GetBetMatchedStatus(TBEBet syveRen)
+		private TBEBetMatchedStatus GetBetMatchedStatus(TBEBet bet)
 		{
-			if (syveRen.BetMatchedStatus == TBEBetMatchedStatus.Cancelled)
+			if (bet.BetMatchedStatus == TBEBetMatchedStatus.Cancelled)
 			{
 				return TBEBetMatchedStatus.Cancelled;
 			}
 
-			if (syveRen.BetMatchedStatus == TBEBetMatchedStatus.Voided)
+			if (bet.BetMatchedStatus == TBEBetMatchedStatus.Voided)
 			{
 				return TBEBetMatchedStatus.Voided;
 			}
 
-			if (syveRen.BetMatchedStatus == TBEBetMatchedStatus.Matched)
+			if (bet.BetMatchedStatus == TBEBetMatchedStatus.Matched)
 			{
 				return TBEBetMatchedStatus.Matched;
 			}
 
-			if (syveRen.SizeMatched < 0.01)
+			if (bet.SizeMatched < 0.01)
 			{
 				return TBEBetMatchedStatus.Unmatched;
 			}
 
-			if (syveRen.Size < 0.01)
+			if (bet.Size < 0.01)
 			{
 				return TBEBetMatchedStatus.Unmatched;
 			}
 
-			if (syveRen.Size - syveRen.SizeMatched < 0.01)
+			if (bet.Size - bet.SizeMatched < 0.01)
 			{
 				return TBEBetMatchedStatus.Matched;
 			}
@@ -281,51 +281,51 @@ namespace SyveVo
 		/// Once a settled date is set, only an Outstanding status is reclassified. Any other
 		/// existing status is returned unchanged.
 		/// </summary>
-		private TBEBetStatus GetBetStatus(TBEBet syveRen)
+		private TBEBetStatus GetBetStatus(TBEBet bet)
 		{
-			if (syveRen.SettledDate > GlobalModule.nullDate)
+			if (bet.SettledDate > GlobalModule.nullDate)
 			{
-				if (syveRen.BetStatus == TBEBetStatus.Outstanding)
+				if (bet.BetStatus == TBEBetStatus.Outstanding)
 				{
-					// A profit or loss of at least one cent in either direction makes syveren an
+					// A profit or loss of at least one cent in either direction makes the bet an
 					// Adjustment before any size test is made.
-					if ((syveRen.ProfitLoss <= -0.01) || (syveRen.ProfitLoss >= 0.01))
+					if ((bet.ProfitLoss <= -0.01) || (bet.ProfitLoss >= 0.01))
 					{
 						return TBEBetStatus.Adjustment;
 					}
 					// For a settled bet that was fully cancelled, the result is Lapsed rather than
 					// Cancelled.
-					if (syveRen.Size - syveRen.SizeCancelled < 0.01)
+					if (bet.Size - bet.SizeCancelled < 0.01)
 					{
 						return TBEBetStatus.Lapsed;
 					}
 
-					if (syveRen.Size - syveRen.SizeVoided < 0.01)
+					if (bet.Size - bet.SizeVoided < 0.01)
 					{
 						return TBEBetStatus.Voided;
 					}
 					return TBEBetStatus.Adjustment;
 				}
-				return syveRen.BetStatus;
+				return bet.BetStatus;
 			}
 
 			// For an unsettled bet, the size checks run in the order cancelled, voided, lapsed. A
 			// bet meeting more than one of them takes the first match.
-			if ((syveRen.ProfitLoss <= -0.01) || (syveRen.ProfitLoss >= 0.01))
+			if ((bet.ProfitLoss <= -0.01) || (bet.ProfitLoss >= 0.01))
 			{
 				return TBEBetStatus.Adjustment;
 			}
-			if (syveRen.Size - syveRen.SizeCancelled < 0.01)
+			if (bet.Size - bet.SizeCancelled < 0.01)
 			{
 				return TBEBetStatus.Cancelled;
 			}
 
-			if (syveRen.Size - syveRen.SizeVoided < 0.01)
+			if (bet.Size - bet.SizeVoided < 0.01)
 			{
 				return TBEBetStatus.Voided;
 			}
 
-			if (syveRen.Size - syveRen.SizeLapsed < 0.01)
+			if (bet.Size - bet.SizeLapsed < 0.01)
 			{
 				return TBEBetStatus.Lapsed;
 			}
@@ -342,12 +342,12 @@ namespace SyveVo
 				return;
 			}
 
-			foreach (TBEBet syveRen in theBets)
+			foreach (TBEBet bet in theBets)
 			{
 				// Cleared bets that are not already tracked are skipped and not logged.
-				if (GlobalModule.BetsByID.ContainsKey(syveRen.BetId))
+				if (GlobalModule.BetsByID.ContainsKey(bet.BetId))
 				{
-					UpdateBetDetails(GlobalModule.BetsByID[syveRen.BetId], syveRen);
+					UpdateBetDetails(GlobalModule.BetsByID[bet.BetId], bet);
 				}
 			}
 		}
@@ -361,11 +361,11 @@ namespace SyveVo
 				return;
 			}
 
-			foreach (TBEBet syveRen in theBets)
+			foreach (TBEBet bet in theBets)
 			{
-				if (GlobalModule.BetsByReference.ContainsKey(syveRen.TBEReference))
+				if (GlobalModule.BetsByReference.ContainsKey(bet.TBEReference))
 				{
-					UpdateBetDetails(GlobalModule.BetsByReference[syveRen.TBEReference], syveRen);
+					UpdateBetDetails(GlobalModule.BetsByReference[bet.TBEReference], bet);
 				}
 			}
 		}
