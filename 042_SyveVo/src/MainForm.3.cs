@@ -647,7 +647,7 @@ namespace SyveVo
         private void GetSLMeetingDetails(string rawHTML)
         {
             string slurl = string.Empty;
-            string striveshow = string.Empty;
+            string slLiveShowUrl = string.Empty;
             string strCourse = string.Empty;
             string strSLDate = DateTime.Now.ToString("yyyy-MM-dd");
             string strSLTime = string.Empty;
@@ -705,7 +705,7 @@ namespace SyveVo
                 }
 
                 // V2.5 need to replace the URL with one for Live show
-                striveshow = (ConfigurationManager.AppSettings["SLSiteURL"] ?? "https://www.sportinglife.com") + slurl.Replace("/racecard/", "/live-show/");
+                slLiveShowUrl = (ConfigurationManager.AppSettings["SLSiteURL"] ?? "https://www.sportinglife.com") + slurl.Replace("/racecard/", "/live-show/");
 
                 // only store raceid and specific detail pages from the events page
                 if (!urls.Contains(slurl))
@@ -723,7 +723,7 @@ namespace SyveVo
                     SLRace found = new SyveVo.SLRace();
                     found.SLRaceID = strSLRaceId;
                     found.SLRaceURL = (ConfigurationManager.AppSettings["SLSiteURL"] ?? "https://www.sportinglife.com") + slurl;
-                    found.SLLiveShowsURL = striveshow;
+                    found.SLLiveShowsURL = slLiveShowUrl;
                     GlobalModule.TodaysSLRaces.Add(found);
                 }
             }
@@ -755,7 +755,7 @@ namespace SyveVo
         private void GetSLMeetingDetailsFromResultsPage(string rawHTML)
         {
             string slurl = string.Empty;
-            string striveshow = string.Empty;
+            string slLiveShowUrl = string.Empty;
             string strCourse = string.Empty;
             string strSLDate = DateTime.Now.ToString("yyyy-MM-dd");
             string strSLTime = string.Empty;
@@ -777,7 +777,7 @@ namespace SyveVo
                     foreach (var urlNode in urlNodes)
                     {
                         slurl = string.Empty;
-                        striveshow = string.Empty;
+                        slLiveShowUrl = string.Empty;
                         // extract URLs and time
                         HtmlNode link = urlNode.SelectSingleNode("a");
                         if (link != null)
@@ -795,21 +795,21 @@ namespace SyveVo
                                 {
                                     case 2:
                                         slurl = string.Format("{0}/racecards", slurl);
-                                        striveshow = string.Format("{0}/racecards", striveshow);
+                                        slLiveShowUrl = string.Format("{0}/racecards", slLiveShowUrl);
                                         break;
                                     case 3:
                                         strSLDate = parts[3];
                                         slurl = string.Format("{0}/{1}", slurl, parts[n]);
-                                        striveshow = string.Format("{0}/{1}", striveshow, parts[n]);
+                                        slLiveShowUrl = string.Format("{0}/{1}", slLiveShowUrl, parts[n]);
                                         break;
                                     case 4:
                                         strCourse = parts[4];
                                         slurl = string.Format("{0}/{1}/racecard", slurl, parts[n]);
-                                        striveshow = string.Format("{0}/{1}/live-show", striveshow, parts[n]);
+                                        slLiveShowUrl = string.Format("{0}/{1}/live-show", slLiveShowUrl, parts[n]);
                                         break;
                                     default:
                                         slurl = string.Format("{0}/{1}", slurl, parts[n]);
-                                        striveshow = string.Format("{0}/{1}", striveshow, parts[n]);
+                                        slLiveShowUrl = string.Format("{0}/{1}", slLiveShowUrl, parts[n]);
                                         break;
                                 }
                             }
@@ -834,7 +834,7 @@ namespace SyveVo
                         SLRace found = new SyveVo.SLRace();
                         found.SLRaceID = strSLRaceId;
                         found.SLRaceURL = (ConfigurationManager.AppSettings["SLSiteURL"] ?? "https://www.sportinglife.com") + slurl;
-                        found.SLLiveShowsURL = (ConfigurationManager.AppSettings["SLSiteURL"] ?? "https://www.sportinglife.com") + striveshow;
+                        found.SLLiveShowsURL = (ConfigurationManager.AppSettings["SLSiteURL"] ?? "https://www.sportinglife.com") + slLiveShowUrl;
                         GlobalModule.TodaysSLRaces.Add(found);
                     }
                 }
