@@ -706,19 +706,19 @@ namespace SyveVo
             {
                 // Letters are stripped before parsing so that Version.TryParse sees only numeric
                 // parts.
-                string latestMajor = Utils.StripAZ(GlobalModule.programVersion);
-                string cloudMajor = Utils.StripAZ(versionInfo.Latest);
+                string currentVersion = Utils.StripAZ(GlobalModule.programVersion);
+                string latestVersion = Utils.StripAZ(versionInfo.Latest);
 
-                Version lm;
-                Version.TryParse(latestMajor, out lm);
-                Version cm;
-                Version.TryParse(cloudMajor, out cm);
+                Version current;
+                Version.TryParse(currentVersion, out current);
+                Version latest;
+                Version.TryParse(latestVersion, out latest);
 
-                if (lm != null && cm != null)
+                if (current != null && latest != null)
                 {
                     // Version compares each part as a number, so 2.10 counts as newer than 2.9. An
                     // unparsable string on either side gives false.
-                    return (cm.CompareTo(lm) > 0);
+                    return (latest.CompareTo(current) > 0);
                 }
             }
             return false;
