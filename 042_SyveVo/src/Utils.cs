@@ -3698,10 +3698,10 @@ namespace SyveVo
             }
         }
 
-        public static string StripAZ(string htmlString)
+        public static string StripAZ(string text)
         {
             string pattern = "[A-Za-z]";
-            return Regex.Replace(htmlString, pattern, string.Empty);
+            return Regex.Replace(text, pattern, string.Empty);
         }
 
         public static string StripHTML(string htmlString)
