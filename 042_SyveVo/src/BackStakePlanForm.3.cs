@@ -669,10 +669,10 @@ namespace SyveVo {
     /// </summary>
     private void txtLabouchereSeq_Validating(System.Object sender, CancelEventArgs e) {
         if (txtLabouchereSeq.Text.Trim() != String.Empty) {
-            String[] edgeVal = txtLabouchereSeq.Text.Trim().Split('|');
+            String[] entries = txtLabouchereSeq.Text.Trim().Split('|');
             // At most 30 entries, checked before parsing; empty entries from "1||2" or a trailing
             // '|' count toward the limit and then fail the parse.
-            if (edgeVal.Length > 30) {
+            if (entries.Length > 30) {
                 ErrorSound.Play();
                 txtLabouchereSeq.ForeColor = Color.Red;
                 slStatus.Text = "Sequence can contain 30 elements max";
@@ -685,8 +685,8 @@ namespace SyveVo {
                 // beyond the Int32 range throw and are caught below. The parsed values are
                 // discarded, so the text is left exactly as typed, including any spaces around
                 // entries.
-                for (int i = 0; (i < edgeVal.Length); i++) {
-                    var n = System.Convert.ToInt32(edgeVal[i]);
+                for (int i = 0; (i < entries.Length); i++) {
+                    var n = System.Convert.ToInt32(entries[i]);
                 }
                 // Reached only if every entry parsed; the text is not reformatted, unlike the
                 // numeric fields.
