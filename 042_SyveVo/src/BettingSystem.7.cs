@@ -68,26 +68,26 @@ namespace SyveVo
             int np = Parameters.Lay_RecoveryXYZ_RecoverOver;
 
             
-            bool tasOutside = false;
-            bool tasLoss = false;
+            bool outsideTolerance = false;
+            bool treatAsLoss = false;
             if (profit > 0)
             {
-                tasOutside = IsOutsideRecoveryTolerance(profit, Parameters.RecoveryXYZTargetThisBet, Parameters.Commission,
+                outsideTolerance = IsOutsideRecoveryTolerance(profit, Parameters.RecoveryXYZTargetThisBet, Parameters.Commission,
                     GlobalModule.TodaysBetfairRaces[nRaceNo].Commission, Utils.GetDiscount(nRaceNo));
 
                 // A win that falls short of the recovery target counts as a loss, but only on or
                 // after the last race of the recovery spread (RecoveryRace >= np). Earlier short
                 // wins are instead carried forward as insideTolerance.
-                if (tasOutside && Parameters.RecoveryRace > 0 && Parameters.RecoveryRace >= np)
+                if (outsideTolerance && Parameters.RecoveryRace > 0 && Parameters.RecoveryRace >= np)
                 {
-                    tasLoss = true;
+                    treatAsLoss = true;
                 }
             }
 
             if (Parameters.LogDebug)
             {
                 Utils.LogDebug(DebugLog, string.Format("{0}: Profit:{1} IsOutsideRecoveryTolerance={2}  TreatAsLoss={3}",
-                    nRaceNo, profit, tasOutside, tasLoss));
+                    nRaceNo, profit, outsideTolerance, treatAsLoss));
             }
 
             Parameters.RecoveryXYZTotalLoss += profit;
@@ -99,7 +99,7 @@ namespace SyveVo
             // Half a penny is the boundary, so a rounding residue such as -0.004 is neither a loss
             // nor, by the check at 208, a win. A profit inside that band leaves every recovery
             // counter and the stake unchanged.
-            if (profit <= -0.005 || tasLoss)
+            if (profit <= -0.005 || treatAsLoss)
             {
                 if (Parameters.LogDebug)
                 {
@@ -160,7 +160,7 @@ namespace SyveVo
                 // This grosses the loss up so that the recovered amount is still net of commission
                 // after it is won. For example, -10.00 at a 5% rate becomes -10.53. It is skipped
                 // for a short win treated as a loss, because that was already netted at 125.
-                if (!Parameters.Commission && !tasLoss)
+                if (!Parameters.Commission && !treatAsLoss)
                 {
                     profit = Math.Round(profit / (1 - rate), 2, MidpointRounding.AwayFromZero);
                 }
@@ -212,7 +212,7 @@ namespace SyveVo
                     }
                 }
 
-                if (!tasLoss)
+                if (!treatAsLoss)
                 {
                     // A real loss is added to whatever is still outstanding from the current
                     // cycle. Profit is negative here, so the -1 turns it into a positive amount to
@@ -233,7 +233,7 @@ namespace SyveVo
                 Parameters.RecoveryXYZTargetThisBet = Math.Round(Parameters.RecoveryAmount / Parameters.Lay_RecoveryXYZ_RecoverOver, 2, MidpointRounding.ToEven);
                 Parameters.Lay_RecoveryXYZ_RecoveryStake = Parameters.RecoveryXYZTargetThisBet;
 
-                if (!tasLoss && Parameters.Lay_RecoveryXYZ_RecoverAim)
+                if (!treatAsLoss && Parameters.Lay_RecoveryXYZ_RecoverAim)
                 {
                     // With RecoverAim set, the next bet also aims to win the base stake on top of
                     // the recovery share.
@@ -260,7 +260,7 @@ namespace SyveVo
                     }
 
                     double insideTolerance = 0;
-                    if (tasOutside)
+                    if (outsideTolerance)
                     {
                         // This is how far a win fell short of its target. It is passed on so that
                         // the remaining races can make up the difference.
@@ -514,26 +514,26 @@ namespace SyveVo
 
             int np = Parameters.BetType == 0 ? Parameters.Back_PctRecovery_RecoverOver : Parameters.Lay_PctRecovery_RecoverOver;
 
-            bool tasOutside = false;
-            bool tasLoss = false;
+            bool outsideTolerance = false;
+            bool treatAsLoss = false;
             if (profit > 0)
             {
-                tasOutside = IsOutsideRecoveryTolerance(profit, Parameters.PctRecoveryTargetThisBet, Parameters.Commission,
+                outsideTolerance = IsOutsideRecoveryTolerance(profit, Parameters.PctRecoveryTargetThisBet, Parameters.Commission,
                     GlobalModule.TodaysBetfairRaces[nRaceNo].Commission, Utils.GetDiscount(nRaceNo));
 
-                if (tasOutside && Parameters.RecoveryRace > 0 && Parameters.RecoveryRace >= np)
+                if (outsideTolerance && Parameters.RecoveryRace > 0 && Parameters.RecoveryRace >= np)
                 {
-                    tasLoss = true;
+                    treatAsLoss = true;
                 }
             }
 
             if (Parameters.LogDebug)
             {
                 Utils.LogDebug(DebugLog, string.Format("{0}: Profit:{1} IsOutsideRecoveryTolerance={2}  TreatAsLoss={3}",
-                    nRaceNo, profit, tasOutside, tasLoss));
+                    nRaceNo, profit, outsideTolerance, treatAsLoss));
             }
 
-            if (profit <= -0.005 || tasLoss)
+            if (profit <= -0.005 || treatAsLoss)
             {
                 Parameters.RecoveryRace = 1;
                 Parameters.RecoveryBets = 0;
@@ -646,7 +646,7 @@ namespace SyveVo
                         Parameters.PctRecoveryLastWin = Parameters.TotalRecoveryRaces;
                     }
 
-                    if (!Parameters.Commission && !tasLoss)
+                    if (!Parameters.Commission && !treatAsLoss)
                     {
                         profit = Math.Round(profit / (1 - rate), 2, MidpointRounding.AwayFromZero);
                     }
@@ -694,7 +694,7 @@ namespace SyveVo
                         }
                     }
 
-                    if (!tasLoss)
+                    if (!treatAsLoss)
                     {
                         Parameters.RecoveryAmount += -1 * profit * (Parameters.Lay_PctRecovery_PctToRecover / 100);
                     }
@@ -706,7 +706,7 @@ namespace SyveVo
                     Parameters.PctRecoveryTargetThisBet = Math.Round(Parameters.RecoveryAmount / Parameters.Lay_PctRecovery_RecoverOver, 2, MidpointRounding.ToEven);
                     Parameters.Lay_PctRecovery_RecoveryStake = Parameters.PctRecoveryTargetThisBet;
 
-                    if (!tasLoss && Parameters.Lay_PctRecovery_RecoverAim)
+                    if (!treatAsLoss && Parameters.Lay_PctRecovery_RecoverAim)
                     {
                         Parameters.Stake = Parameters.Lay_PctRecovery_RecoveryStake + Parameters.Lay_PctRecovery_DefaultStake;
                         Parameters.AdjStake = Parameters.Stake;
@@ -729,7 +729,7 @@ namespace SyveVo
                 if (profit >= 0.005)
                 {
                     double insideTolerance = 0;
-                    if (tasOutside)
+                    if (outsideTolerance)
                     {
                         insideTolerance = Parameters.PctRecoveryTargetThisBet - profit;
                     }
