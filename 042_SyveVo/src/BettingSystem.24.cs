@@ -99,7 +99,7 @@ namespace SyveVo
             int[] iTmpRank = null;                                  //last race ranks
             int selectionRow = 1;
             int i, j, horseIndex, tmpInt;
-            double snapshot1Odds = 0, snapshot2Odds = 0, steamerPcMovement = 0, drifterPcMovement = 0, steamerd = 0;
+            double snapshot1Odds = 0, snapshot2Odds = 0, steamerPcMovement = 0, drifterPcMovement = 0, pctVolMovement = 0;
             string almsg;
             string sTemp = string.Empty;
             MIVEFEN.Data.BetfairMarketInfo oldMarketInfo = null, tmpBfMarketInfo = null;
@@ -2621,7 +2621,7 @@ namespace SyveVo
                                     oldMarketInfo = (MIVEFEN.Data.BetfairMarketInfo)GlobalModule.TodaysBetfairRaces[snapRaceIndex].Snapshot1.GetByIndex(snapIndex);
                                     tmpBfMarketInfo = GlobalModule.TodaysBetfairRaces[snapRaceIndex].MarketInfo;
 
-                                    if (GetSnapshotMovement(nRace, snapRaceIndex, iRankSelectionIDs[i], oldMarketInfo, tmpBfMarketInfo, out steamerPcMovement, out drifterPcMovement, out steamerd, out snapshot1Odds, out snapshot2Odds) == 0)
+                                    if (GetSnapshotMovement(nRace, snapRaceIndex, iRankSelectionIDs[i], oldMarketInfo, tmpBfMarketInfo, out steamerPcMovement, out drifterPcMovement, out pctVolMovement, out snapshot1Odds, out snapshot2Odds) == 0)
                                     {
                                         // bChecked is reset for each runner that has snapshot
                                         // data. Once the steamer test reaches a decision, the
@@ -2631,7 +2631,7 @@ namespace SyveVo
                                         theRace.Runners[rowIndex].Snap2Odds = snapshot2Odds;
                                         theRace.Runners[rowIndex].SteamerMovement = steamerPcMovement;
                                         theRace.Runners[rowIndex].DrifterMovement = drifterPcMovement;
-                                        theRace.Runners[rowIndex].PctVolMovement = steamerd;
+                                        theRace.Runners[rowIndex].PctVolMovement = pctVolMovement;
                                         if (bContinue && Criteria.Horses.SteamerEnabled)
                                         {
                                             // A non-positive movement means the price shortened.
