@@ -855,7 +855,7 @@ namespace SyveVo
 		{
 			// Counts how many runners share the current weight, so that the next distinct weight
 			// can advance the rank past all of them.
-			int hed = 1;
+			int nRankHelper = 1;
 			if (GlobalModule.TodaysBetfairRaces == null || GlobalModule.TodaysBetfairRaces[nRace].Runners == null || GlobalModule.TodaysBetfairRaces[nRace].Runners.Length == 0)
 				return;
 
@@ -881,14 +881,14 @@ namespace SyveVo
 					if (weights[n] == nCurWeight)
 					{
 						GlobalModule.TodaysBetfairRaces[nRace].Runners[nIndex].WeightRankWithGaps = nCurRank;
-						hed++;
+						nRankHelper++;
 					}
 					else
 					{
 						// Moves past every runner tied at the previous weight, then resets the tie
 						// count for the new weight.
-						nCurRank += hed;
-						hed = 1;
+						nCurRank += nRankHelper;
+						nRankHelper = 1;
 						GlobalModule.TodaysBetfairRaces[nRace].Runners[nIndex].WeightRankWithGaps = nCurRank;
 						nCurWeight = weights[n];
 					}
