@@ -39,34 +39,34 @@ namespace SyveVo
             }
 
             int[] DSLRList = new int[GlobalModule.TodaysBetfairRaces[nRace].Runners.Length];
-            long[] unorderedRunnerNames = new long[GlobalModule.TodaysBetfairRaces[nRace].Runners.Length];
+            long[] selectionIDs = new long[GlobalModule.TodaysBetfairRaces[nRace].Runners.Length];
 
             for (int r = 0; r < GlobalModule.TodaysBetfairRaces[nRace].Runners.Length; r++)
             {
                 DSLRList[r] = GlobalModule.TodaysBetfairRaces[nRace].Runners[r].DSLR;
-                unorderedRunnerNames[r] = GlobalModule.TodaysBetfairRaces[nRace].Runners[r].SelectionID;
+                selectionIDs[r] = GlobalModule.TodaysBetfairRaces[nRace].Runners[r].SelectionID;
             }
             // Sorts the days-since-last-run values ascending and reorders the selection IDs with
             // them, so each ID stays paired with its own value. Equal values may come out in any
             // order, which does not matter because tied runners get the same rank.
-            Array.Sort(DSLRList, unorderedRunnerNames);
+            Array.Sort(DSLRList, selectionIDs);
 
             int rank = 0;
-            int? lastweight = null;
+            int? lastDSLR = null;
 
             for (int i = 0; i < DSLRList.Length; i++)
             {
                 // Looks the runner up again by selection ID because sorting lost the original
                 // positions. If no runner is found, that entry gets no rank and the rank counters
                 // do not move.
-                int nIndex = GetIndexFromRunnerList(unorderedRunnerNames[i], GlobalModule.TodaysBetfairRaces[nRace].Runners);
+                int nIndex = GetIndexFromRunnerList(selectionIDs[i], GlobalModule.TodaysBetfairRaces[nRace].Runners);
 
                 if (nIndex >= 0)
                 {
-                    // lastweight starts empty, so the first ranked runner always takes the else
+                    // lastDSLR starts empty, so the first ranked runner always takes the else
                     // branch and is ranked 1. After a tie, nRankHelper counts how many runners
                     // shared the rank, so the next value jumps past them.
-                    if (DSLRList[i] == lastweight)
+                    if (DSLRList[i] == lastDSLR)
                     {
                         GlobalModule.TodaysBetfairRaces[nRace].Runners[nIndex].DSLRRankWithGaps = rank;
                         nRankHelper++;
@@ -78,7 +78,7 @@ namespace SyveVo
                         rank = rank + nRankHelper;
                         nRankHelper = 1;
                         GlobalModule.TodaysBetfairRaces[nRace].Runners[nIndex].DSLRRankWithGaps = rank;
-                        lastweight = DSLRList[i];
+                        lastDSLR = DSLRList[i];
                     }
                 }
             }
