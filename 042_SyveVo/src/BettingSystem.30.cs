@@ -1141,11 +1141,11 @@ namespace SyveVo
                     sTipsURL = sTipsURL.Replace("$d", GlobalModule.today.ToString("yyyyMMdd"));
                 }
 
-                int nbackSlash = sTipsURL.LastIndexOf('/');
-                if (nbackSlash >= 0)
+                int nLastSlash = sTipsURL.LastIndexOf('/');
+                if (nLastSlash >= 0)
                 {
-                    nbackSlash = nbackSlash + 1;
-                    sRet = sTipsURL.Substring(nbackSlash, sTipsURL.Length - nbackSlash);
+                    nLastSlash = nLastSlash + 1;
+                    sRet = sTipsURL.Substring(nLastSlash, sTipsURL.Length - nLastSlash);
                 }
                 else
                 {
