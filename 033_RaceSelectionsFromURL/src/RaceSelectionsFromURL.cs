@@ -129,29 +129,29 @@ namespace RaceSelectionsFromURL
         /// </summary>
         public string Config()
         {
-            RaceSelectionsFromURLConfig Grab = new RaceSelectionsFromURLConfig();
+            RaceSelectionsFromURLConfig configForm = new RaceSelectionsFromURLConfig();
 
-            Grab.TabName = TabName;
-            Grab.PluginParams = PluginParams;
+            configForm.TabName = TabName;
+            configForm.PluginParams = PluginParams;
 
-            Grab.TipsURL = TipsURL;
-            Grab.ShortData = ShortData;
-            Grab.AdjustTimes = AdjustTimes;
-            Grab.UKTime = UKTime;
+            configForm.TipsURL = TipsURL;
+            configForm.ShortData = ShortData;
+            configForm.AdjustTimes = AdjustTimes;
+            configForm.UKTime = UKTime;
 
-            if (Grab.ShowDialog() == DialogResult.OK)
+            if (configForm.ShowDialog() == DialogResult.OK)
             {
-                TipsURL = Grab.TipsURL;
-                ShortData = Grab.ShortData;
-                AdjustTimes = Grab.AdjustTimes;
-                UKTime = Grab.UKTime;
+                TipsURL = configForm.TipsURL;
+                ShortData = configForm.ShortData;
+                AdjustTimes = configForm.AdjustTimes;
+                UKTime = configForm.UKTime;
 
                 // Choosing OK counts as initialisation even if Initialise failed earlier.
                 PluginParams = SaveConfig();
                 Initialised = true;
             }
 
-            Grab.Dispose();
+            configForm.Dispose();
 
             return PluginParams;
         }
