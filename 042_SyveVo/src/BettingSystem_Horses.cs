@@ -32,7 +32,7 @@ namespace SyveVo
             bool multiPlaces = false;
             bool[] nrs, nrs2;
             double[] odds, odds2, odds3, bspNPOdds, bspOdds, liveOdds, fcOdds, ratios, ratios2, ratios3, matchedRatings, pctMatchedRatings;
-            double[] backOdds, backOdds2, backOdds3, laytOdds, laytOdds2, laytOdds3;
+            double[] backOdds, backOdds2, backOdds3, layOdds, layOdds2, layOdds3;
             long[] selectionIDs, ratings;
             int[] orderIndices, fcIndices;
             string[] names;
@@ -329,9 +329,9 @@ namespace SyveVo
             backOdds = new double[GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.Runners.Length];
             backOdds2 = new double[GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.Runners.Length];
             backOdds3 = new double[GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.Runners.Length];
-            laytOdds = new double[GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.Runners.Length];
-            laytOdds2 = new double[GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.Runners.Length];
-            laytOdds3 = new double[GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.Runners.Length];
+            layOdds = new double[GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.Runners.Length];
+            layOdds2 = new double[GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.Runners.Length];
+            layOdds3 = new double[GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.Runners.Length];
             bspNPOdds = new double[GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.Runners.Length];
             bspOdds = new double[GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.Runners.Length];
             liveOdds = new double[GlobalModule.TodaysBetfairRaces[nRace].MarketInfo.Runners.Length];
@@ -368,7 +368,7 @@ namespace SyveVo
                 // GetBFPriceArrays fills slot i of every price and ratio array in a single call.
                 // ReversePrices together with BetType decides which side of the book ends up in
                 // odds, odds2 and odds3.
-                GetBFPriceArrays(nRace, i, Parameters.BetType, Criteria.Horses.ReversePrices, odds, odds2, odds3, ratios, ratios2, ratios3, backOdds, backOdds2, backOdds3, laytOdds, laytOdds2, laytOdds3);
+                GetBFPriceArrays(nRace, i, Parameters.BetType, Criteria.Horses.ReversePrices, odds, odds2, odds3, ratios, ratios2, ratios3, backOdds, backOdds2, backOdds3, layOdds, layOdds2, layOdds3);
                 fcOdds[i] = GetFCOdds(nRace, selectionIDs[i]);
                 if (GlobalModule.TodaysBetfairRaces[nRace].Country <= 3 && Parameters.UseLiveOdds && IsLiveCommsOK())
                     liveOdds[i] = GetLiveOddsByID(nRace, selectionIDs[i], Criteria.Horses.LiveOddsType);
@@ -480,9 +480,9 @@ namespace SyveVo
                     {
                         if (GlobalModule.RankWithLayOdds)
                         {
-                            Array.Sort(laytOdds, selectionIDs);
+                            Array.Sort(layOdds, selectionIDs);
                             // Create a copy so that amends to odds doesn't get applied twice!
-                            CopyArray(laytOdds, ref newOdds, laytOdds.Length);
+                            CopyArray(layOdds, ref newOdds, layOdds.Length);
                             CopyArray(selectionIDs, ref selectionIDs2, selectionIDs.Length);
                             arrCnt = 11;
                         }
@@ -570,9 +570,9 @@ namespace SyveVo
                         {
                             if (GlobalModule.RankWithLayOdds)
                             {
-                                Array.Sort(laytOdds, selectionIDs);
+                                Array.Sort(layOdds, selectionIDs);
                                 // Create a copy so that amends to odds doesn't get applied twice!
-                                CopyArray(laytOdds, ref newOdds, laytOdds.Length);
+                                CopyArray(layOdds, ref newOdds, layOdds.Length);
                                 CopyArray(selectionIDs, ref selectionIDs2, selectionIDs.Length);
                                 arrCnt = 11;
                             }
@@ -650,9 +650,9 @@ namespace SyveVo
                         {
                             if (GlobalModule.RankWithLayOdds)
                             {
-                                Array.Sort(laytOdds, selectionIDs);
+                                Array.Sort(layOdds, selectionIDs);
                                 // Create a copy so that amends to odds doesn't get applied twice!
-                                CopyArray(laytOdds, ref newOdds, laytOdds.Length);
+                                CopyArray(layOdds, ref newOdds, layOdds.Length);
                                 CopyArray(selectionIDs, ref selectionIDs2, selectionIDs.Length);
                                 arrCnt = 11;
                             }
@@ -670,14 +670,14 @@ namespace SyveVo
 
                 // If this reorder is skipped, the odds, names and IDs no longer line up by index,
                 // and every check that follows uses the wrong runner's data.
-                ReorderArraysIntoCorrectOrder(nRace, nAssocRace, arrCnt, ref liveOdds, ref fcOdds, ref odds, ref odds2, ref odds3, ref backOdds, ref backOdds2, ref backOdds3, ref laytOdds, ref laytOdds2, ref laytOdds3, ref ratios, ref ratios2, ref ratios3, ref bspNPOdds, ref bspOdds, ref matchedRatings, ref pctMatchedRatings, ref selectionIDs, ref orderIndices, ref fcIndices, ref ratings, ref names, ref assocOdds, ref assocOdds2, ref assocOdds3, ref assocBackOdds, ref assocBackOdds2, ref assocBackOdds3, ref assocLayOdds, ref assocLayOdds2, ref assocLayOdds3, ref assocRatios, ref assocRatios2, ref assocRatios3, ref assocBspNPOdds, ref assocBspOdds, ref assocMatchedRatings, ref assocPctMatchedRatings, ref assocSelectionIDs, ref assocOrderIndices, ref assocFcIndices, ref assocRatings, ref assocNames, ref nrs, ref nrs2, selectionIDs2, origSelectionIDs, origAssocSelectionIDs);
+                ReorderArraysIntoCorrectOrder(nRace, nAssocRace, arrCnt, ref liveOdds, ref fcOdds, ref odds, ref odds2, ref odds3, ref backOdds, ref backOdds2, ref backOdds3, ref layOdds, ref layOdds2, ref layOdds3, ref ratios, ref ratios2, ref ratios3, ref bspNPOdds, ref bspOdds, ref matchedRatings, ref pctMatchedRatings, ref selectionIDs, ref orderIndices, ref fcIndices, ref ratings, ref names, ref assocOdds, ref assocOdds2, ref assocOdds3, ref assocBackOdds, ref assocBackOdds2, ref assocBackOdds3, ref assocLayOdds, ref assocLayOdds2, ref assocLayOdds3, ref assocRatios, ref assocRatios2, ref assocRatios3, ref assocBspNPOdds, ref assocBspOdds, ref assocMatchedRatings, ref assocPctMatchedRatings, ref assocSelectionIDs, ref assocOrderIndices, ref assocFcIndices, ref assocRatings, ref assocNames, ref nrs, ref nrs2, selectionIDs2, origSelectionIDs, origAssocSelectionIDs);
 
                 OutputReorderedDebugArrays(nRace, odds, bspNPOdds, bspOdds, liveOdds, fcOdds, matchedRatings, selectionIDs, orderIndices, ratings, names, assocOdds, assocBspNPOdds, assocBspOdds, assocMatchedRatings, assocSelectionIDs, assocOrderIndices, assocRatings, assocNames, nAssocRace);
 
                 if (Parameters.LogDebug)
                     Utils.LogDebug(DebugLog, string.Format("{0}: Betfair back odds (reordered) ={1}", nRace, Utils.OutputDArrayString(backOdds)));
                 if (Parameters.LogDebug)
-                    Utils.LogDebug(DebugLog, string.Format("{0}: Betfair lay odds (reordered) ={1}", nRace, Utils.OutputDArrayString(laytOdds)));
+                    Utils.LogDebug(DebugLog, string.Format("{0}: Betfair lay odds (reordered) ={1}", nRace, Utils.OutputDArrayString(layOdds)));
                 if (Parameters.LogDebug && nAssocRace >= 0)
                     Utils.LogDebug(DebugLog, string.Format("{0}: Betfair associated back odds (reordered) ={1}", nRace, Utils.OutputDArrayString(assocBackOdds)));
                 if (Parameters.LogDebug && nAssocRace >= 0)
@@ -713,7 +713,7 @@ namespace SyveVo
                 CopyArray(selectionIDs, ref selectionIDs2, selectionIDs.Length);
                 arrCnt = 3;
 
-                ReorderArraysIntoCorrectOrder(nRace, nAssocRace, arrCnt, ref liveOdds, ref fcOdds, ref odds, ref odds2, ref odds3, ref backOdds, ref backOdds2, ref backOdds3, ref laytOdds, ref laytOdds2, ref laytOdds3, ref ratios, ref ratios2, ref ratios3, ref bspNPOdds, ref bspOdds, ref matchedRatings, ref pctMatchedRatings, ref selectionIDs, ref orderIndices, ref fcIndices, ref ratings, ref names, ref assocOdds, ref assocOdds2, ref assocOdds3, ref assocBackOdds, ref assocBackOdds2, ref assocBackOdds3, ref assocLayOdds, ref assocLayOdds2, ref assocLayOdds3, ref assocRatios, ref assocRatios2, ref assocRatios3, ref assocBspNPOdds, ref assocBspOdds, ref assocMatchedRatings, ref assocPctMatchedRatings, ref assocSelectionIDs, ref assocOrderIndices, ref assocFcIndices, ref assocRatings, ref assocNames, ref nrs, ref nrs2, selectionIDs2, origSelectionIDs, origAssocSelectionIDs);
+                ReorderArraysIntoCorrectOrder(nRace, nAssocRace, arrCnt, ref liveOdds, ref fcOdds, ref odds, ref odds2, ref odds3, ref backOdds, ref backOdds2, ref backOdds3, ref layOdds, ref layOdds2, ref layOdds3, ref ratios, ref ratios2, ref ratios3, ref bspNPOdds, ref bspOdds, ref matchedRatings, ref pctMatchedRatings, ref selectionIDs, ref orderIndices, ref fcIndices, ref ratings, ref names, ref assocOdds, ref assocOdds2, ref assocOdds3, ref assocBackOdds, ref assocBackOdds2, ref assocBackOdds3, ref assocLayOdds, ref assocLayOdds2, ref assocLayOdds3, ref assocRatios, ref assocRatios2, ref assocRatios3, ref assocBspNPOdds, ref assocBspOdds, ref assocMatchedRatings, ref assocPctMatchedRatings, ref assocSelectionIDs, ref assocOrderIndices, ref assocFcIndices, ref assocRatings, ref assocNames, ref nrs, ref nrs2, selectionIDs2, origSelectionIDs, origAssocSelectionIDs);
                 // newOdds is copied after the reorder, so the odds it holds follow the index
                 // ranking rather than price order.
                 CopyArray(odds, ref newOdds, odds.Length);
@@ -723,7 +723,7 @@ namespace SyveVo
                 if (Parameters.LogDebug)
                     Utils.LogDebug(DebugLog, string.Format("{0}: Betfair back odds (reordered) ={1}", nRace, Utils.OutputDArrayString(backOdds)));
                 if (Parameters.LogDebug)
-                    Utils.LogDebug(DebugLog, string.Format("{0}: Betfair lay odds (reordered) ={1}", nRace, Utils.OutputDArrayString(laytOdds)));
+                    Utils.LogDebug(DebugLog, string.Format("{0}: Betfair lay odds (reordered) ={1}", nRace, Utils.OutputDArrayString(layOdds)));
                 if (Parameters.LogDebug && nAssocRace >= 0)
                     Utils.LogDebug(DebugLog, string.Format("{0}: Betfair associated back odds (reordered) ={1}", nRace, Utils.OutputDArrayString(assocBackOdds)));
                 if (Parameters.LogDebug && nAssocRace >= 0)
@@ -760,7 +760,7 @@ namespace SyveVo
                 CopyArray(selectionIDs, ref selectionIDs2, selectionIDs.Length);
                 arrCnt = 4;
 
-                ReorderArraysIntoCorrectOrder(nRace, nAssocRace, arrCnt, ref liveOdds, ref fcOdds, ref odds, ref odds2, ref odds3, ref backOdds, ref backOdds2, ref backOdds3, ref laytOdds, ref laytOdds2, ref laytOdds3, ref ratios, ref ratios2, ref ratios3, ref bspNPOdds, ref bspOdds, ref matchedRatings, ref pctMatchedRatings, ref selectionIDs, ref orderIndices, ref fcIndices, ref ratings, ref names, ref assocOdds, ref assocOdds2, ref assocOdds3, ref assocBackOdds, ref assocBackOdds2, ref assocBackOdds3, ref assocLayOdds, ref assocLayOdds2, ref assocLayOdds3, ref assocRatios, ref assocRatios2, ref assocRatios3, ref assocBspNPOdds, ref assocBspOdds, ref assocMatchedRatings, ref assocPctMatchedRatings, ref assocSelectionIDs, ref assocOrderIndices, ref assocFcIndices, ref assocRatings, ref assocNames, ref nrs, ref nrs2, selectionIDs2, origSelectionIDs, origAssocSelectionIDs);
+                ReorderArraysIntoCorrectOrder(nRace, nAssocRace, arrCnt, ref liveOdds, ref fcOdds, ref odds, ref odds2, ref odds3, ref backOdds, ref backOdds2, ref backOdds3, ref layOdds, ref layOdds2, ref layOdds3, ref ratios, ref ratios2, ref ratios3, ref bspNPOdds, ref bspOdds, ref matchedRatings, ref pctMatchedRatings, ref selectionIDs, ref orderIndices, ref fcIndices, ref ratings, ref names, ref assocOdds, ref assocOdds2, ref assocOdds3, ref assocBackOdds, ref assocBackOdds2, ref assocBackOdds3, ref assocLayOdds, ref assocLayOdds2, ref assocLayOdds3, ref assocRatios, ref assocRatios2, ref assocRatios3, ref assocBspNPOdds, ref assocBspOdds, ref assocMatchedRatings, ref assocPctMatchedRatings, ref assocSelectionIDs, ref assocOrderIndices, ref assocFcIndices, ref assocRatings, ref assocNames, ref nrs, ref nrs2, selectionIDs2, origSelectionIDs, origAssocSelectionIDs);
                 CopyArray(odds, ref newOdds, odds.Length);
 
                 OutputReorderedDebugArrays(nRace, odds, bspNPOdds, bspOdds, liveOdds, fcOdds, matchedRatings, selectionIDs, orderIndices, ratings, names, assocOdds, assocBspNPOdds, assocBspOdds, assocMatchedRatings, assocSelectionIDs, assocOrderIndices, assocRatings, assocNames, nAssocRace);
@@ -768,7 +768,7 @@ namespace SyveVo
                 if (Parameters.LogDebug)
                     Utils.LogDebug(DebugLog, string.Format("{0}: Betfair back odds (reordered) ={1}", nRace, Utils.OutputDArrayString(backOdds)));
                 if (Parameters.LogDebug)
-                    Utils.LogDebug(DebugLog, string.Format("{0}: Betfair lay odds (reordered) ={1}", nRace, Utils.OutputDArrayString(laytOdds)));
+                    Utils.LogDebug(DebugLog, string.Format("{0}: Betfair lay odds (reordered) ={1}", nRace, Utils.OutputDArrayString(layOdds)));
                 if (Parameters.LogDebug && nAssocRace >= 0)
                     Utils.LogDebug(DebugLog, string.Format("{0}: Betfair associated back odds (reordered) ={1}", nRace, Utils.OutputDArrayString(assocBackOdds)));
                 if (Parameters.LogDebug && nAssocRace >= 0)
@@ -819,14 +819,14 @@ namespace SyveVo
                     arrCnt = 1;
                 }
 
-                ReorderArraysIntoCorrectOrder(nRace, nAssocRace, arrCnt, ref liveOdds, ref fcOdds, ref odds, ref odds2, ref odds3, ref backOdds, ref backOdds2, ref backOdds3, ref laytOdds, ref laytOdds2, ref laytOdds3, ref ratios, ref ratios2, ref ratios3, ref bspNPOdds, ref bspOdds, ref matchedRatings, ref pctMatchedRatings, ref selectionIDs, ref orderIndices, ref fcIndices, ref ratings, ref names, ref assocOdds, ref assocOdds2, ref assocOdds3, ref assocBackOdds, ref assocBackOdds2, ref assocBackOdds3, ref assocLayOdds, ref assocLayOdds2, ref assocLayOdds3, ref assocRatios, ref assocRatios2, ref assocRatios3, ref assocBspNPOdds, ref assocBspOdds, ref assocMatchedRatings, ref assocPctMatchedRatings, ref assocSelectionIDs, ref assocOrderIndices, ref assocFcIndices, ref assocRatings, ref assocNames, ref nrs, ref nrs2, selectionIDs2, origSelectionIDs, origAssocSelectionIDs);
+                ReorderArraysIntoCorrectOrder(nRace, nAssocRace, arrCnt, ref liveOdds, ref fcOdds, ref odds, ref odds2, ref odds3, ref backOdds, ref backOdds2, ref backOdds3, ref layOdds, ref layOdds2, ref layOdds3, ref ratios, ref ratios2, ref ratios3, ref bspNPOdds, ref bspOdds, ref matchedRatings, ref pctMatchedRatings, ref selectionIDs, ref orderIndices, ref fcIndices, ref ratings, ref names, ref assocOdds, ref assocOdds2, ref assocOdds3, ref assocBackOdds, ref assocBackOdds2, ref assocBackOdds3, ref assocLayOdds, ref assocLayOdds2, ref assocLayOdds3, ref assocRatios, ref assocRatios2, ref assocRatios3, ref assocBspNPOdds, ref assocBspOdds, ref assocMatchedRatings, ref assocPctMatchedRatings, ref assocSelectionIDs, ref assocOrderIndices, ref assocFcIndices, ref assocRatings, ref assocNames, ref nrs, ref nrs2, selectionIDs2, origSelectionIDs, origAssocSelectionIDs);
 
                 OutputReorderedDebugArrays(nRace, odds, bspNPOdds, bspOdds, liveOdds, fcOdds, matchedRatings, selectionIDs, orderIndices, ratings, names, assocOdds, assocBspNPOdds, assocBspOdds, assocMatchedRatings, assocSelectionIDs, assocOrderIndices, assocRatings, assocNames, nAssocRace);
 
                 if (Parameters.LogDebug)
                     Utils.LogDebug(DebugLog, string.Format("{0}: Betfair back odds (reordered) ={1}", nRace, Utils.OutputDArrayString(backOdds)));
                 if (Parameters.LogDebug)
-                    Utils.LogDebug(DebugLog, string.Format("{0}: Betfair lay odds (reordered) ={1}", nRace, Utils.OutputDArrayString(laytOdds)));
+                    Utils.LogDebug(DebugLog, string.Format("{0}: Betfair lay odds (reordered) ={1}", nRace, Utils.OutputDArrayString(layOdds)));
                 if (Parameters.LogDebug && nAssocRace >= 0)
                     Utils.LogDebug(DebugLog, string.Format("{0}: Betfair associated back odds (reordered) ={1}", nRace, Utils.OutputDArrayString(assocBackOdds)));
                 if (Parameters.LogDebug && nAssocRace >= 0)
@@ -863,7 +863,7 @@ namespace SyveVo
                 CopyArray(selectionIDs, ref selectionIDs2, selectionIDs.Length);
                 arrCnt = 9;
 
-                ReorderArraysIntoCorrectOrder(nRace, nAssocRace, arrCnt, ref liveOdds, ref fcOdds, ref odds, ref odds2, ref odds3, ref backOdds, ref backOdds2, ref backOdds3, ref laytOdds, ref laytOdds2, ref laytOdds3, ref ratios, ref ratios2, ref ratios3, ref bspNPOdds, ref bspOdds, ref matchedRatings, ref pctMatchedRatings, ref selectionIDs, ref orderIndices, ref fcIndices, ref ratings, ref names, ref assocOdds, ref assocOdds2, ref assocOdds3, ref assocBackOdds, ref assocBackOdds2, ref assocBackOdds3, ref assocLayOdds, ref assocLayOdds2, ref assocLayOdds3, ref assocRatios, ref assocRatios2, ref assocRatios3, ref assocBspNPOdds, ref assocBspOdds, ref assocMatchedRatings, ref assocPctMatchedRatings, ref assocSelectionIDs, ref assocOrderIndices, ref assocFcIndices, ref assocRatings, ref assocNames, ref nrs, ref nrs2, selectionIDs2, origSelectionIDs, origAssocSelectionIDs);
+                ReorderArraysIntoCorrectOrder(nRace, nAssocRace, arrCnt, ref liveOdds, ref fcOdds, ref odds, ref odds2, ref odds3, ref backOdds, ref backOdds2, ref backOdds3, ref layOdds, ref layOdds2, ref layOdds3, ref ratios, ref ratios2, ref ratios3, ref bspNPOdds, ref bspOdds, ref matchedRatings, ref pctMatchedRatings, ref selectionIDs, ref orderIndices, ref fcIndices, ref ratings, ref names, ref assocOdds, ref assocOdds2, ref assocOdds3, ref assocBackOdds, ref assocBackOdds2, ref assocBackOdds3, ref assocLayOdds, ref assocLayOdds2, ref assocLayOdds3, ref assocRatios, ref assocRatios2, ref assocRatios3, ref assocBspNPOdds, ref assocBspOdds, ref assocMatchedRatings, ref assocPctMatchedRatings, ref assocSelectionIDs, ref assocOrderIndices, ref assocFcIndices, ref assocRatings, ref assocNames, ref nrs, ref nrs2, selectionIDs2, origSelectionIDs, origAssocSelectionIDs);
                 CopyArray(odds, ref newOdds, odds.Length);
 
                 OutputReorderedDebugArrays(nRace, odds, bspNPOdds, bspOdds, liveOdds, fcOdds, matchedRatings, selectionIDs, orderIndices, ratings, names, assocOdds, assocBspNPOdds, assocBspOdds, assocMatchedRatings, assocSelectionIDs, assocOrderIndices, assocRatings, assocNames, nAssocRace);
@@ -871,7 +871,7 @@ namespace SyveVo
                 if (Parameters.LogDebug)
                     Utils.LogDebug(DebugLog, string.Format("{0}: Betfair back odds (reordered) ={1}", nRace, Utils.OutputDArrayString(backOdds)));
                 if (Parameters.LogDebug)
-                    Utils.LogDebug(DebugLog, string.Format("{0}: Betfair lay odds (reordered) ={1}", nRace, Utils.OutputDArrayString(laytOdds)));
+                    Utils.LogDebug(DebugLog, string.Format("{0}: Betfair lay odds (reordered) ={1}", nRace, Utils.OutputDArrayString(layOdds)));
                 if (Parameters.LogDebug && nAssocRace >= 0)
                     Utils.LogDebug(DebugLog, string.Format("{0}: Betfair associated back odds (reordered) ={1}", nRace, Utils.OutputDArrayString(assocBackOdds)));
                 if (Parameters.LogDebug && nAssocRace >= 0)
@@ -910,7 +910,7 @@ namespace SyveVo
                 CopyArray(selectionIDs, ref selectionIDs2, selectionIDs.Length);
                 arrCnt = 10;
 
-                ReorderArraysIntoCorrectOrder(nRace, nAssocRace, arrCnt, ref liveOdds, ref fcOdds, ref odds, ref odds2, ref odds3, ref backOdds, ref backOdds2, ref backOdds3, ref laytOdds, ref laytOdds2, ref laytOdds3, ref ratios, ref ratios2, ref ratios3, ref bspNPOdds, ref bspOdds, ref matchedRatings, ref pctMatchedRatings, ref selectionIDs, ref orderIndices, ref fcIndices, ref ratings, ref names, ref assocOdds, ref assocOdds2, ref assocOdds3, ref assocBackOdds, ref assocBackOdds2, ref assocBackOdds3, ref assocLayOdds, ref assocLayOdds2, ref assocLayOdds3, ref assocRatios, ref assocRatios2, ref assocRatios3, ref assocBspNPOdds, ref assocBspOdds, ref assocMatchedRatings, ref assocPctMatchedRatings, ref assocSelectionIDs, ref assocOrderIndices, ref assocFcIndices, ref assocRatings, ref assocNames, ref nrs, ref nrs2, selectionIDs2, origSelectionIDs, origAssocSelectionIDs);
+                ReorderArraysIntoCorrectOrder(nRace, nAssocRace, arrCnt, ref liveOdds, ref fcOdds, ref odds, ref odds2, ref odds3, ref backOdds, ref backOdds2, ref backOdds3, ref layOdds, ref layOdds2, ref layOdds3, ref ratios, ref ratios2, ref ratios3, ref bspNPOdds, ref bspOdds, ref matchedRatings, ref pctMatchedRatings, ref selectionIDs, ref orderIndices, ref fcIndices, ref ratings, ref names, ref assocOdds, ref assocOdds2, ref assocOdds3, ref assocBackOdds, ref assocBackOdds2, ref assocBackOdds3, ref assocLayOdds, ref assocLayOdds2, ref assocLayOdds3, ref assocRatios, ref assocRatios2, ref assocRatios3, ref assocBspNPOdds, ref assocBspOdds, ref assocMatchedRatings, ref assocPctMatchedRatings, ref assocSelectionIDs, ref assocOrderIndices, ref assocFcIndices, ref assocRatings, ref assocNames, ref nrs, ref nrs2, selectionIDs2, origSelectionIDs, origAssocSelectionIDs);
                 CopyArray(odds, ref newOdds, odds.Length);
 
                 OutputReorderedDebugArrays(nRace, odds, bspNPOdds, bspOdds, liveOdds, fcOdds, matchedRatings, selectionIDs, orderIndices, ratings, names, assocOdds, assocBspNPOdds, assocBspOdds, assocMatchedRatings, assocSelectionIDs, assocOrderIndices, assocRatings, assocNames, nAssocRace);
@@ -918,7 +918,7 @@ namespace SyveVo
                 if (Parameters.LogDebug)
                     Utils.LogDebug(DebugLog, string.Format("{0}: Betfair back odds (reordered) ={1}", nRace, Utils.OutputDArrayString(backOdds)));
                 if (Parameters.LogDebug)
-                    Utils.LogDebug(DebugLog, string.Format("{0}: Betfair lay odds (reordered) ={1}", nRace, Utils.OutputDArrayString(laytOdds)));
+                    Utils.LogDebug(DebugLog, string.Format("{0}: Betfair lay odds (reordered) ={1}", nRace, Utils.OutputDArrayString(layOdds)));
                 if (Parameters.LogDebug && nAssocRace >= 0)
                     Utils.LogDebug(DebugLog, string.Format("{0}: Betfair associated back odds (reordered) ={1}", nRace, Utils.OutputDArrayString(assocBackOdds)));
                 if (Parameters.LogDebug && nAssocRace >= 0)
@@ -959,7 +959,7 @@ namespace SyveVo
                 CopyArray(selectionIDs, ref selectionIDs2, selectionIDs.Length);
                 arrCnt = 9;
 
-                ReorderArraysIntoCorrectOrder(nRace, nAssocRace, arrCnt, ref liveOdds, ref fcOdds, ref odds, ref odds2, ref odds3, ref backOdds, ref backOdds2, ref backOdds3, ref laytOdds, ref laytOdds2, ref laytOdds3, ref ratios, ref ratios2, ref ratios3, ref bspNPOdds, ref bspOdds, ref matchedRatings, ref pctMatchedRatings, ref selectionIDs, ref orderIndices, ref fcIndices, ref ratings, ref names, ref assocOdds, ref assocOdds2, ref assocOdds3, ref assocBackOdds, ref assocBackOdds2, ref assocBackOdds3, ref assocLayOdds, ref assocLayOdds2, ref assocLayOdds3, ref assocRatios, ref assocRatios2, ref assocRatios3, ref assocBspNPOdds, ref assocBspOdds, ref assocMatchedRatings, ref assocPctMatchedRatings, ref assocSelectionIDs, ref assocOrderIndices, ref assocFcIndices, ref assocRatings, ref assocNames, ref nrs, ref nrs2, selectionIDs2, origSelectionIDs, origAssocSelectionIDs);
+                ReorderArraysIntoCorrectOrder(nRace, nAssocRace, arrCnt, ref liveOdds, ref fcOdds, ref odds, ref odds2, ref odds3, ref backOdds, ref backOdds2, ref backOdds3, ref layOdds, ref layOdds2, ref layOdds3, ref ratios, ref ratios2, ref ratios3, ref bspNPOdds, ref bspOdds, ref matchedRatings, ref pctMatchedRatings, ref selectionIDs, ref orderIndices, ref fcIndices, ref ratings, ref names, ref assocOdds, ref assocOdds2, ref assocOdds3, ref assocBackOdds, ref assocBackOdds2, ref assocBackOdds3, ref assocLayOdds, ref assocLayOdds2, ref assocLayOdds3, ref assocRatios, ref assocRatios2, ref assocRatios3, ref assocBspNPOdds, ref assocBspOdds, ref assocMatchedRatings, ref assocPctMatchedRatings, ref assocSelectionIDs, ref assocOrderIndices, ref assocFcIndices, ref assocRatings, ref assocNames, ref nrs, ref nrs2, selectionIDs2, origSelectionIDs, origAssocSelectionIDs);
                 CopyArray(odds, ref newOdds, odds.Length);
 
                 OutputReorderedDebugArrays(nRace, odds, bspNPOdds, bspOdds, liveOdds, fcOdds, matchedRatings, selectionIDs, orderIndices, ratings, names, assocOdds, assocBspNPOdds, assocBspOdds, assocMatchedRatings, assocSelectionIDs, assocOrderIndices, assocRatings, assocNames, nAssocRace);
@@ -967,7 +967,7 @@ namespace SyveVo
                 if (Parameters.LogDebug)
                     Utils.LogDebug(DebugLog, string.Format("{0}: Betfair back odds (reordered) ={1}", nRace, Utils.OutputDArrayString(backOdds)));
                 if (Parameters.LogDebug)
-                    Utils.LogDebug(DebugLog, string.Format("{0}: Betfair lay odds (reordered) ={1}", nRace, Utils.OutputDArrayString(laytOdds)));
+                    Utils.LogDebug(DebugLog, string.Format("{0}: Betfair lay odds (reordered) ={1}", nRace, Utils.OutputDArrayString(layOdds)));
                 if (Parameters.LogDebug && nAssocRace >= 0)
                     Utils.LogDebug(DebugLog, string.Format("{0}: Betfair associated back odds (reordered) ={1}", nRace, Utils.OutputDArrayString(assocBackOdds)));
                 if (Parameters.LogDebug && nAssocRace >= 0)
@@ -2177,9 +2177,9 @@ namespace SyveVo
                                 dataIn.dBFBackOdds1 = backOdds;
                                 dataIn.dBFBackOdds2 = backOdds2;
                                 dataIn.dBFBackOdds3 = backOdds3;
-                                dataIn.dBFLayOdds1 = laytOdds;
-                                dataIn.dBFLayOdds2 = laytOdds2;
-                                dataIn.dBFLayOdds3 = laytOdds3;
+                                dataIn.dBFLayOdds1 = layOdds;
+                                dataIn.dBFLayOdds2 = layOdds2;
+                                dataIn.dBFLayOdds3 = layOdds3;
                                 dataIn.dTotalMatched = totalMatched;
                                 dataIn.nRunnerID = selectionIDs2;
                                 dataIn.nBFIndex = bfIndices;
