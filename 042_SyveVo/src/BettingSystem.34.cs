@@ -43,16 +43,16 @@ namespace SyveVo
             int maxBets = Criteria.Dogs.MaxBets;
             int maxPct = Criteria.Dogs.MaxPct;
             int nUseOdds = Criteria.Dogs.UseOdds;
-            bool nEWBetting = false;
+            bool bEWBetting = false;
             string denyReason = string.Empty;
             int nRunnerIndex;
             string selectionName;
-            string nEntryType;
-            string nOdds;
+            string sEntryType;
+            string sOdds;
             string[] arrSelectionIDs;
             int[] arrMultipliers;
             double[] arrUnits;
-            bool nIsSplitBet;
+            bool bIsSplitBet;
             int selectedPct;
             bool valid;
 
@@ -69,10 +69,10 @@ namespace SyveVo
                 if ((nBetType == (int)TBEBetMode.Back && Parameters.PlacingBackBets == string.Empty) ||
                     (nBetType == (int)TBEBetMode.Lay && Parameters.PlacingLayBets == string.Empty))
                 {
-                    // nEWBetting is set again for each runner below. Once that runner's win bet
+                    // bEWBetting is set again for each runner below. Once that runner's win bet
                     // is refused it stays false, so the runner gets no place bet either.
                     if (Criteria.Dogs.EWBet)
-                        nEWBetting = true;
+                        bEWBetting = true;
 
                     if (nBetType == (int)TBEBetMode.Back)
                         Parameters.PlacingBackBets = GlobalModule.TodaysBetfairRaces[nRace].MarketID;
@@ -119,7 +119,7 @@ namespace SyveVo
                                 // must be cleared before the staking plan runs.
                                 stake = 0;
                                 if (Criteria.Dogs.EWBet)
-                                    nEWBetting = true;
+                                    bEWBetting = true;
                                 // The name is looked up before the runner index, so the "not
                                 // found" log message below can still report it.
                                 selectionName = GetSelectionByID(nRace, Convert.ToInt32(arrSelectionIDs[i]), string.Empty, false);
@@ -152,36 +152,36 @@ namespace SyveVo
 
                                     if (nUseOdds == 0)  //Get BSP
                                     {
-                                        // nEntryType is only a label here. In the place-odds
+                                        // sEntryType is only a label here. In the place-odds
                                         // branch below it is reused to hold the place odds string.
-                                        nEntryType = "BSP";
+                                        sEntryType = "BSP";
                                         // With UseBestForExact, the live price is read only to
                                         // record and validate odds. The BSP cap still comes from
                                         // the runner's own BSPOddsLimit.
                                         if (Criteria.UseBestForExact)
                                         {
                                             if (GlobalModule.TodaysBetfairRaces[nRace].MarketType == (int)TBEMarketType.Place)
-                                                GetPlaceOddsByID(nIndex, Convert.ToInt32(arrSelectionIDs[i]), out nOdds, out rawOdds);
+                                                GetPlaceOddsByID(nIndex, Convert.ToInt32(arrSelectionIDs[i]), out sOdds, out rawOdds);
                                             else
-                                                GetOddsByID(nIndex, Convert.ToInt32(arrSelectionIDs[i]), out nOdds, out rawOdds);
+                                                GetOddsByID(nIndex, Convert.ToInt32(arrSelectionIDs[i]), out sOdds, out rawOdds);
 
                                             // odds stays 0 when the source returns the literal
                                             // "BSP" or the text does not parse. Odds outside 1.01
                                             // to 1000 are logged but kept; the validity check
                                             // further down is what rejects them.
                                             odds = 0;
-                                            if (nOdds != "BSP")
+                                            if (sOdds != "BSP")
                                             {
                                                 try
                                                 {
-                                                    odds = Convert.ToDouble(nOdds);
+                                                    odds = Convert.ToDouble(sOdds);
 
                                                     if (odds < 1.01 || odds > 1000)
-                                                        Utils.LogError(string.Format("{0}-{1}: Invalid odds [{2}]", (int)Tag, nRace, nOdds));
+                                                        Utils.LogError(string.Format("{0}-{1}: Invalid odds [{2}]", (int)Tag, nRace, sOdds));
                                                 }
                                                 catch
                                                 {
-                                                    Utils.LogError(string.Format("{0}-{1}: Invalid odds [{2}]", (int)Tag, nRace, nOdds));
+                                                    Utils.LogError(string.Format("{0}-{1}: Invalid odds [{2}]", (int)Tag, nRace, sOdds));
                                                 }
                                             }
                                             // Per-runner BSP cap. Later it is passed to
@@ -216,23 +216,23 @@ namespace SyveVo
                                         // Realtime path. The odds getter is chosen to match the
                                         // market type of the race being bet.
                                         if (GlobalModule.TodaysBetfairRaces[nRace].MarketType == (int)TBEMarketType.Place)
-                                            GetPlaceOddsByID(nIndex, Convert.ToInt32(arrSelectionIDs[i]), out nOdds, out rawOdds);
+                                            GetPlaceOddsByID(nIndex, Convert.ToInt32(arrSelectionIDs[i]), out sOdds, out rawOdds);
                                         else
-                                            GetOddsByID(nIndex, Convert.ToInt32(arrSelectionIDs[i]), out nOdds, out rawOdds);
+                                            GetOddsByID(nIndex, Convert.ToInt32(arrSelectionIDs[i]), out sOdds, out rawOdds);
 
                                         odds = 0;
-                                        if (nOdds != "BSP")
+                                        if (sOdds != "BSP")
                                         {
                                             try
                                             {
-                                                odds = Convert.ToDouble(nOdds);
+                                                odds = Convert.ToDouble(sOdds);
 
                                                 if (odds < 1.01 || odds > 1000)
-                                                    Utils.LogError(string.Format("{0}-{1}: Invalid odds [{2}]", (int)Tag, nRace, nOdds));
+                                                    Utils.LogError(string.Format("{0}-{1}: Invalid odds [{2}]", (int)Tag, nRace, sOdds));
                                             }
                                             catch
                                             {
-                                                Utils.LogError(string.Format("{0}-{1}: Invalid odds [{2}]", (int)Tag, nRace, nOdds));
+                                                Utils.LogError(string.Format("{0}-{1}: Invalid odds [{2}]", (int)Tag, nRace, sOdds));
                                             }
                                         }
                                     }
@@ -244,7 +244,7 @@ namespace SyveVo
                                     {
                                         if (nUseOdds == 0)  //Get BSP
                                         {
-                                            nEntryType = "BSP";
+                                            sEntryType = "BSP";
                                             bspplimit = bspLimit;
                                             if (Criteria.Dogs.BetWithBSPOdds)
                                             {
@@ -259,26 +259,26 @@ namespace SyveVo
                                         else
                                         {
                                             if (GlobalModule.TodaysBetfairRaces[nRace].MarketType == (int)TBEMarketType.Win)
-                                                GetPlaceOddsByID(nIndex, Convert.ToInt32(arrSelectionIDs[i]), out nEntryType, out rawPlaceOdds);
+                                                GetPlaceOddsByID(nIndex, Convert.ToInt32(arrSelectionIDs[i]), out sEntryType, out rawPlaceOdds);
                                             else
-                                                GetOddsByID(nIndex, Convert.ToInt32(arrSelectionIDs[i]), out nEntryType, out rawPlaceOdds);
+                                                GetOddsByID(nIndex, Convert.ToInt32(arrSelectionIDs[i]), out sEntryType, out rawPlaceOdds);
 
                                             // Same rule as the win odds: the value stays 0 when
                                             // "BSP" is returned or parsing fails, and out-of-range
                                             // odds are only logged.
                                             oddsPlace = 0;
-                                            if (nEntryType != "BSP")
+                                            if (sEntryType != "BSP")
                                             {
                                                 try
                                                 {
-                                                    oddsPlace = Convert.ToDouble(nEntryType);
+                                                    oddsPlace = Convert.ToDouble(sEntryType);
 
                                                     if (oddsPlace < 1.01 || oddsPlace > 1000)
-                                                        Utils.LogError(string.Format("{0}-{1}: Invalid place odds [{2}]", (int)Tag, nRace, nEntryType));
+                                                        Utils.LogError(string.Format("{0}-{1}: Invalid place odds [{2}]", (int)Tag, nRace, sEntryType));
                                                 }
                                                 catch
                                                 {
-                                                    Utils.LogError(string.Format("{0}-{1}: Invalid place odds [{2}]", (int)Tag, nRace, nEntryType));
+                                                    Utils.LogError(string.Format("{0}-{1}: Invalid place odds [{2}]", (int)Tag, nRace, sEntryType));
                                                 }
                                             }
                                         }
@@ -287,7 +287,7 @@ namespace SyveVo
                                     // These are cleared per runner because the staking plans below
                                     // write into them, and leftover values would leak into the
                                     // next bet.
-                                    nIsSplitBet = false;
+                                    bIsSplitBet = false;
                                     liability = 0;
                                     adjStake = 0;
                                     // Parameters.Liability is shared with the staking
@@ -308,11 +308,11 @@ namespace SyveVo
                                             // Fixed Liability looks up a per-runner overridden
                                             // liability.
                                             bsplimit = 0;
-                                            CalculateFixedLiabiltyStake(odds, Criteria.Dogs.Dutch, nUseOdds, Criteria.Dogs.BetWithBSPOdds, Criteria.Dogs.BSPFixedLiability, bsplimit, out nIsSplitBet);
+                                            CalculateFixedLiabiltyStake(odds, Criteria.Dogs.Dutch, nUseOdds, Criteria.Dogs.BetWithBSPOdds, Criteria.Dogs.BSPFixedLiability, bsplimit, out bIsSplitBet);
                                             break;
                                         case "Fixed Liability":
                                             bsplimit = GetOveriddenLiability(nRace, nIndex, nRunnerIndex);
-                                            CalculateFixedLiabiltyStake(odds, Criteria.Dogs.Dutch, nUseOdds, Criteria.Dogs.BetWithBSPOdds, Criteria.Dogs.BSPFixedLiability, bsplimit, out nIsSplitBet);
+                                            CalculateFixedLiabiltyStake(odds, Criteria.Dogs.Dutch, nUseOdds, Criteria.Dogs.BetWithBSPOdds, Criteria.Dogs.BSPFixedLiability, bsplimit, out bIsSplitBet);
 
                                             if (nUseOdds == 0)  //Is BSP selection
                                             {
@@ -320,7 +320,7 @@ namespace SyveVo
                                                 // stake. AdjStake then holds a liability, and stake
                                                 // is forced to 0 so the fallback after the switch
                                                 // does not copy it back in as a stake.
-                                                if (nIsSplitBet)
+                                                if (bIsSplitBet)
                                                 {
                                                     stake = 0;
                                                     liability = Parameters.AdjStake;
@@ -342,10 +342,10 @@ namespace SyveVo
                                             // Mixed follows the same split-bet rule as the
                                             // liability plans: for BSP, a split bet carries its
                                             // size in liability.
-                                            CalculateLayMixedStake(odds, Criteria.Dogs.Dutch, nUseOdds, Criteria.Dogs.BetWithBSPOdds, out nIsSplitBet);
+                                            CalculateLayMixedStake(odds, Criteria.Dogs.Dutch, nUseOdds, Criteria.Dogs.BetWithBSPOdds, out bIsSplitBet);
                                             if (nUseOdds == 0)  //Is BSP selection
                                             {
-                                                if (nIsSplitBet)
+                                                if (bIsSplitBet)
                                                 {
                                                     stake = 0;
                                                     liability = Parameters.AdjStake;
@@ -359,16 +359,16 @@ namespace SyveVo
                                         case "% Profit":
                                             bsplimit = 0;
                                             CalculatePctLiabilityStake(GlobalModule.TodaysBetfairRaces[nRace].Country, odds, Criteria.Dogs.Dutch,
-                                                nUseOdds, Criteria.Dogs.BetWithBSPOdds, bsplimit, out nIsSplitBet);
+                                                nUseOdds, Criteria.Dogs.BetWithBSPOdds, bsplimit, out bIsSplitBet);
                                             break;
                                         case "% Liability":
                                             bsplimit = GetOveriddenLiability(nRace, nIndex, nRunnerIndex);
                                             CalculatePctLiabilityStake(GlobalModule.TodaysBetfairRaces[nRace].Country, odds, Criteria.Dogs.Dutch, nUseOdds,
-                                                Criteria.Dogs.BetWithBSPOdds, bsplimit, out nIsSplitBet);
+                                                Criteria.Dogs.BetWithBSPOdds, bsplimit, out bIsSplitBet);
 
                                             if (nUseOdds == 0)  //Is BSP selection
                                             {
-                                                if (nIsSplitBet)
+                                                if (bIsSplitBet)
                                                 {
                                                     stake = 0;
                                                     liability = Parameters.AdjStake;
@@ -428,8 +428,8 @@ namespace SyveVo
                                             // worked out before the staking switch.
                                             Parameters.Back_Platinum_WinOdds = odds;
                                             Parameters.Back_Platinum_PlaceOdds = oddsPlace;
-                                            nIsSplitBet = IsSplitBet((int)TBEBackPlatinumQualification.SelectionIndex, nPlaceIndex, odds, oddsPlace);
-                                            CalculateBackPlatinumStake(nIsSplitBet);
+                                            bIsSplitBet = IsSplitBet((int)TBEBackPlatinumQualification.SelectionIndex, nPlaceIndex, odds, oddsPlace);
+                                            CalculateBackPlatinumStake(bIsSplitBet);
                                             break;
                                     }
 
@@ -566,7 +566,7 @@ namespace SyveVo
                                                 if (Races[nIndex].Bets.Count == 1)
                                                     Races[nIndex].Commentary = string.Format("{0} - bet exceeded max liability - bet ignored", Races[nIndex].Runners[nRunnerIndex].Name);
 
-                                                nEWBetting = false;
+                                                bEWBetting = false;
                                             }
                                             else if (!Parameters.UseVirtualBank || (Parameters.UseVirtualBank && Math.Round(exposure, 2) <= Math.Round(Parameters.CurrentBank - Parameters.CurrentExposure, 2)))
                                             {
@@ -691,7 +691,7 @@ namespace SyveVo
                                                 if (Parameters.LogDebug)
                                                     Utils.LogDebug(DebugLog, Races[nIndex].Runners[nRunnerIndex].Commentary);
 
-                                                nEWBetting = false;
+                                                bEWBetting = false;
                                             }
                                         }
                                         else
@@ -706,7 +706,7 @@ namespace SyveVo
                                                 if (Parameters.LogDebug)
                                                     Utils.LogDebug(DebugLog, Races[nIndex].Runners[nRunnerIndex].Commentary);
 
-                                                nEWBetting = false;
+                                                bEWBetting = false;
                                             }
                                         }
                                     }
@@ -718,14 +718,14 @@ namespace SyveVo
                                         if (Parameters.LogDebug)
                                             Utils.LogDebug(DebugLog, Races[nIndex].Runners[nRunnerIndex].Commentary);
 
-                                        nEWBetting = false;
+                                        bEWBetting = false;
                                     }
 
                                     // The place bet for a runner is built only after its win bet
-                                    // succeeded, since every win refusal clears nEWBetting.
+                                    // succeeded, since every win refusal clears bEWBetting.
                                     if (nPlaceIndex >= 0 && Criteria.Dogs.EWBet)
                                     {
-                                        if (nEWBetting)
+                                        if (bEWBetting)
                                         {
                                             // The runner is looked up again in the place race,
                                             // because runner positions can differ between the two
