@@ -528,7 +528,7 @@ namespace SyveVo
         /// </summary>
         private double[] ReorderArrayUsingSelectionID(int nRace, long[] nOrderedIDs, long[] nUnorderedIDs, double[] dToBeOrdered)
         {
-            double[] bAns = new double[dToBeOrdered.Length];
+            double[] dAns = new double[dToBeOrdered.Length];
 
             for (int jdx = 0; jdx < nOrderedIDs.Length; jdx++)
             {
@@ -538,16 +538,16 @@ namespace SyveVo
 
                     if (kdx >= 0)
                     {
-                        bAns[jdx] = dToBeOrdered[kdx];
+                        dAns[jdx] = dToBeOrdered[kdx];
                     }
                     else
                     {
-                        bAns[jdx] = 0.0;
+                        dAns[jdx] = 0.0;
                     }
                 }
             }
 
-            return bAns;
+            return dAns;
         }
 
         /// <summary>
