@@ -336,7 +336,7 @@ namespace SyveVo
                                         {
                                             Races[i].AwaitingResultFlag = status;
                                             // Zero means no market type is awaited.
-                                            Races[i].AwaitingResult = (int)(TBEMarketType)0;
+                                            Races[i].AwaitingResult = 0;
                                             Parameters.AwaitingResult = false;
                                             Parameters.ActiveBetMarket = string.Empty;
                                         }
@@ -344,7 +344,7 @@ namespace SyveVo
                                     else
                                     {
                                         Races[i].AwaitingResultFlag = status;
-                                        Races[i].AwaitingResult = (int)(TBEMarketType)0;
+                                        Races[i].AwaitingResult = 0;
                                     }
                                 }
                             }
@@ -362,7 +362,7 @@ namespace SyveVo
                                         if (IsCurrentBettingMarket(nRace, Parameters.ActiveBetMarket))
                                         {
                                             Races[i].AwaitingResultFlag = status;
-                                            Races[i].AwaitingResult = (int)(TBEMarketType)0;
+                                            Races[i].AwaitingResult = 0;
                                             Parameters.AwaitingResult = false;
                                             Parameters.ActiveBetMarket = string.Empty;
                                         }
@@ -370,7 +370,7 @@ namespace SyveVo
                                     else
                                     {
                                         Races[i].AwaitingResultFlag = status;
-                                        Races[i].AwaitingResult = (int)(TBEMarketType)0;
+                                        Races[i].AwaitingResult = 0;
                                     }
                                 }
                             }
@@ -389,7 +389,7 @@ namespace SyveVo
                                     if (IsCurrentBettingMarket(nRace, Parameters.ActiveBetMarket))
                                     {
                                         Races[i].AwaitingResultFlag = status;
-                                        Races[i].AwaitingResult = (int)(TBEMarketType)0;
+                                        Races[i].AwaitingResult = 0;
                                         Parameters.AwaitingResult = false;
                                         Parameters.ActiveBetMarket = string.Empty;
                                     }
@@ -397,7 +397,7 @@ namespace SyveVo
                                 else
                                 {
                                     Races[i].AwaitingResultFlag = status;
-                                    Races[i].AwaitingResult = (int)(TBEMarketType)0;
+                                    Races[i].AwaitingResult = 0;
                                 }
                             }
                         }
