@@ -408,8 +408,7 @@ namespace SyveVo
                         // SequenceLowPoint is the lowest sequence profit reached and is capped at
                         // 0. For example, with the low point at -10 a sequence profit of -15 makes
                         // it -15; a sequence profit of -5 leaves it at -10.
-                        double checkLow = Parameters.SequenceProfit;
-                        Parameters.SequenceLowPoint = Math.Min(Parameters.SequenceLowPoint, checkLow);
+                        Parameters.SequenceLowPoint = Math.Min(Parameters.SequenceLowPoint, Parameters.SequenceProfit);
                         Parameters.SequenceLowPoint = Math.Min(0, Parameters.SequenceLowPoint);
 
                         // Need to update highest properly or SS session stop isn't accurate

@@ -430,8 +430,7 @@ namespace SyveVo
 											// reached, only moves down and is never above zero.
 											// Example: at -10, a sequence profit of -15 gives -15,
 											// while a sequence profit of -5 leaves it at -10.
-											double newLowPoint = this.Parameters.SequenceProfit;
-											this.Parameters.SequenceLowPoint = Math.Min(this.Parameters.SequenceLowPoint, newLowPoint);
+											this.Parameters.SequenceLowPoint = Math.Min(this.Parameters.SequenceLowPoint, this.Parameters.SequenceProfit);
 											this.Parameters.SequenceLowPoint = Math.Min(0.0, this.Parameters.SequenceLowPoint);
 											if (this.Parameters.CurrentProfit > this.Parameters.HighestProfit)
 											{
