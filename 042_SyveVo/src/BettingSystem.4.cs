@@ -623,7 +623,7 @@ namespace SyveVo {
           else if (GlobalModule.TodaysBetfairRaces[nRace].AbandonedRaceDetected && RaceContainsLiveBets(nRace))
             resultType = 2;
           else if (horseSource == 0)
-            resultType = GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nRace].MarketType != 2 ? 1 : 2;
+            resultType = GlobalModule.TodaysBetfairRaces[nRace].GoesInPlay && GlobalModule.TodaysBetfairRaces[nRace].MarketType != (int)TBEUtilities.TelteDex.BETFAIR_MARKETTYPES.PLACE ? 1 : 2;
           break;
         case 2:
           int dogSource = GetDogResultsSource();
