@@ -264,7 +264,7 @@ namespace MinBookValue
                     rr.SelectionID = bri.SelectionID;
                     // The price side follows nBetType: 1 takes the best lay price, and any other
                     // value takes the best back price.
-                    rr.Odds        = nBetType == 1 ? bri.Lay1Price : bri.Back1Price;
+                    rr.Odds        = nBetType == (int)TBE.Common.enumBetType.Lay ? bri.Lay1Price : bri.Back1Price;
                     // This is the implied probability as a percentage, rounded to two places: odds
                     // 3.0 give 33.33 and odds 2.0 give 50. A runner with no offered price is left
                     // out of both the ranking and the sum.

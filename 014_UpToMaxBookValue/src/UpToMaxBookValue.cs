@@ -232,7 +232,7 @@ namespace UpToMaxBookValue
                 {
                     RaceRunner theRunner = new RaceRunner();
                     theRunner.SelectionID = runner.SelectionID;
-                    theRunner.Odds = nBetType == 1 ? runner.Lay1Price : runner.Back1Price;
+                    theRunner.Odds = nBetType == (int)TBE.Common.enumBetType.Lay ? runner.Lay1Price : runner.Back1Price;
                     // Book percentage is 100 / odds, rounded to 2 dp. Odds of 2.5 give 40.00 and
                     // odds of 3.0 give 33.33. Odds of 0 give infinity, which always exceeds the
                     // maximum.

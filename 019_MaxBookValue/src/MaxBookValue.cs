@@ -287,7 +287,7 @@ namespace MaxBookValue
                     RaceRunner theRunner = new RaceRunner();
                     theRunner.SelectionID = info.SelectionID;
                     // Use back or lay to reflect what we are doing
-                    theRunner.Odds = (nBetType == 1) ? info.Lay1Price : info.Back1Price;
+                    theRunner.Odds = (nBetType == (int)TBE.Common.enumBetType.Lay) ? info.Lay1Price : info.Back1Price;
                     // Implied percentage rounded to 2 dp: odds 2.0 give 50.00 and odds 3.0 give
                     // 33.33. A runner with no offered price is left out of both the ranking and
                     // the sum.
