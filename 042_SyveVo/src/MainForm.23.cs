@@ -195,7 +195,7 @@ namespace SyveVo
         private static string GetRaceLoadStatus(int sport, int country, out int raceStatus, out int placeStatus)
         {
             raceStatus = placeStatus = 0;
-            if (sport == 2)
+            if (sport == InternalsModule.GREYHOUND_RACING)
             {
                 switch (country)
                 {
