@@ -10,7 +10,7 @@ using Xunit;
 
 namespace MainProgramTests
 {
-	// Issue 17, second half: plug-ins in the host, races and selections from files and URLs, a live bet's life from the
+	// Plug-ins in the host, races and selections from files and URLs, a live bet's life from the
 	// stand-in's settlement to the tab's profit, the stake plan, balance, statistics, the bets database and the logs,
 	// and the day's reload. The first tab (Sys1) takes the stand-in's GB horse WIN markets; tests that settle or suspend a
 	// market have a class (so a stand-in) of their own.

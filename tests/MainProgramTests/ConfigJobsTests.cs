@@ -16,7 +16,7 @@ using Xunit;
 namespace MainProgramTests
 {
 	/// <summary>
-	/// The main program's configuration jobs (issue 16, second half): tab status, mode and bet type; selection
+	/// The main program's configuration jobs: tab status, mode and bet type; selection
 	/// criteria; the filter forms; stake plans; linked tabs and a tab's settings files; the Settings form and its
 	/// sounds; the Help menu; the tray icon and the save on close. Each drives a tab of the started program.
 	/// </summary>

@@ -76,7 +76,7 @@ namespace MainProgramTests
 	}
 
 	/// <summary>
-	/// Today's races and their form data (issue 17): the race loader (timLoadRaces -> LoadSpecifiedRaces -> bwRaceLoader
+	/// Today's races and their form data: the race loader (timLoadRaces -> LoadSpecifiedRaces -> bwRaceLoader
 	/// -> AddRace) fills each tab's race grid by its filters; the Info\*.csv form files feed the runners.
 	/// </summary>
 	public class RacingJobsLoadTests : IClassFixture<HarnessFixture>
@@ -186,7 +186,7 @@ namespace MainProgramTests
 	}
 
 	/// <summary>
-	/// Automatic betting (issue 17): the monitoring cycle (timTicker -> ProcessActiveMarket) computes each ACTIVE tab's
+	/// Automatic betting: the monitoring cycle (timTicker -> ProcessActiveMarket) computes each ACTIVE tab's
 	/// selections by its rank and odds rules and places them (ProcessHorseSelections / ProcessDogSelections ->
 	/// PlaceLiveBetsTask) on the stand-in exchange in Live mode.
 	/// </summary>
@@ -234,7 +234,7 @@ namespace MainProgramTests
 	}
 
 	/// <summary>
-	/// Test mode and the monitoring cycle (issue 17): timTicker -> ProcessActiveMarket / ProcessSuspendedMarket /
+	/// Test mode and the monitoring cycle: timTicker -> ProcessActiveMarket / ProcessSuspendedMarket /
 	/// ProcessClosedMarket over a market the stand-in moves on, with its prices polled before the off (GetPrices) and in
 	/// play (GetPricesInPlay).
 	/// </summary>
@@ -305,7 +305,7 @@ namespace MainProgramTests
 	}
 
 	/// <summary>
-	/// Computing selections (issue 17): the ranking and odds rules with dutching (GetSystemHorseSelections,
+	/// Computing selections: the ranking and odds rules with dutching (GetSystemHorseSelections,
 	/// AdjustDutchStakes, Live) and a manual selection of dogs (the runner grid's tick, Test mode).
 	/// </summary>
 	public class RacingJobsSelectionTests : IClassFixture<HarnessFixture>
@@ -422,7 +422,7 @@ namespace MainProgramTests
 	}
 
 	/// <summary>
-	/// Profit targets and stop-losses of a cycle (issue 17, CheckCycleLimits): checked when a Live tab's bet is settled
+	/// Profit targets and stop-losses of a cycle (CheckCycleLimits): checked when a Live tab's bet is settled
 	/// by the stand-in; the default action stops the tab.
 	/// </summary>
 	public class RacingJobsLimitsTests : IClassFixture<HarnessFixture>
@@ -485,7 +485,7 @@ namespace MainProgramTests
 	}
 
 	/// <summary>
-	/// SYSTEM bets on odds snapshots (issue 17): GetSnapshots takes a tab's first snapshot, and at its betting time
+	/// SYSTEM bets on odds snapshots: GetSnapshots takes a tab's first snapshot, and at its betting time
 	/// the tab backs a runner that steamed since (GetAutoHorseSelections' movement checks).
 	/// </summary>
 	public class RacingJobsSystemTests : IClassFixture<HarnessFixture>
@@ -536,7 +536,7 @@ namespace MainProgramTests
 		});
 	}
 
-	/// <summary>The unmatched-bet action (issue 17): the persistence a Live tab gives its bets on the exchange.</summary>
+	/// <summary>The unmatched-bet action: the persistence a Live tab gives its bets on the exchange.</summary>
 	public class RacingJobsUnmatchedTests : IClassFixture<HarnessFixture>
 	{
 		readonly HarnessFixture program;
@@ -566,7 +566,7 @@ namespace MainProgramTests
 		});
 	}
 
-	/// <summary>A linked group's profit target (issue 17, CheckLinkedLimits): reached by one tab, it stops the whole group.</summary>
+	/// <summary>A linked group's profit target (CheckLinkedLimits): reached by one tab, it stops the whole group.</summary>
 	public class RacingJobsLinkedTests : IClassFixture<HarnessFixture>
 	{
 		readonly HarnessFixture program;

@@ -8,7 +8,7 @@ using Xunit;
 namespace MainProgramTests
 {
 	/// <summary>
-	/// App-key activation at the start (issue 16): this class's stand-in admits listed app keys only, so the program's
+	/// App-key activation at the start: this class's stand-in admits listed app keys only, so the program's
 	/// key needs activation (a new user) and MainForm_Load shows the Activation form.
 	/// </summary>
 	public class SetupJobsActivationTests : IClassFixture<HarnessFixture>

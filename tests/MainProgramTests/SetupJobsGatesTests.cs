@@ -5,7 +5,7 @@ using Xunit;
 namespace MainProgramTests
 {
 	/// <summary>
-	/// The start's two gates (issue 16): no database, and a mandated version on the update server; both show their
+	/// The start's two gates: no database, and a mandated version on the update server; both show their
 	/// form and end the program. A class of its own, since the mandated version is put into this class's stand-in.
 	/// </summary>
 	public class SetupJobsGatesTests : IClassFixture<HarnessFixture>

@@ -13,7 +13,7 @@ using Xunit;
 namespace MainProgramTests
 {
 	/// <summary>
-	/// The main program's set-up jobs (issue 16, first half): command-line credentials and flags, the settings file,
+	/// The main program's set-up jobs: command-line credentials and flags, the settings file,
 	/// Betfair login (stored, login form, two-factor, re-login), app-key activation, system tabs and lookup tables.
 	/// </summary>
 	public class SetupJobsTests : IClassFixture<HarnessFixture>
