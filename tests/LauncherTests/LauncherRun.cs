@@ -44,7 +44,7 @@ namespace LauncherTests
 			using (var con = new SqliteConnection($"Data Source={Path.Combine(dir, "TheBetEngine.mdb")}"))
 			{
 				con.Open();
-				new SqliteCommand(File.ReadAllText(Path.Combine(Root, "042_SyveVo", "Database", "TheBetEngine.sql")), con).ExecuteNonQuery();
+				new SqliteCommand(File.ReadAllText(Path.Combine(Root, "SyveVo", "Database", "TheBetEngine.sql")), con).ExecuteNonQuery();
 			}
 			return dir;
 		}

@@ -156,7 +156,7 @@ namespace MainProgramTests
 			Copy(Path.Combine(root, "bin", "Sounds"), Path.Combine(dir, "Sounds"));
 			// The program's appSettings with every outside address at the stand-in (as README's sed line does).
 			string host = new Uri(standIn.BaseUrl).Authority;
-			XDocument settings = XDocument.Load(Path.Combine(root, "042_SyveVo", "App.config"));
+			XDocument settings = XDocument.Load(Path.Combine(root, "SyveVo", "App.config"));
 			foreach (XElement add in settings.Descendants("add"))
 			{
 				string key = (string)add.Attribute("key"), value = (string)add.Attribute("value");
@@ -173,7 +173,7 @@ namespace MainProgramTests
 			using (SqliteConnection con = new SqliteConnection($"Data Source={Path.Combine(dir, "TheBetEngine.mdb")}"))
 			{
 				con.Open();
-				new SqliteCommand(File.ReadAllText(Path.Combine(root, "042_SyveVo", "Database", "TheBetEngine.sql")), con).ExecuteNonQuery();
+				new SqliteCommand(File.ReadAllText(Path.Combine(root, "SyveVo", "Database", "TheBetEngine.sql")), con).ExecuteNonQuery();
 			}
 			return dir;
 		}

@@ -23,7 +23,7 @@ namespace PluginTests2
             using (var con = new SqliteConnection($"Data Source={db}"))
             {
                 con.Open();
-                Exec(con, File.ReadAllText(Path.Combine(Root, "030_ProformLive", "Database", "Proform.sql")));
+                Exec(con, File.ReadAllText(Path.Combine(Root, "ProformLive", "Database", "Proform.sql")));
                 Exec(con, "INSERT INTO SavedSystems (SS_Name) VALUES ('Sys A'), ('Sys B')");
                 foreach (var row in new[] { (14.5, "Ascot", "Dobbin", "Sys A"), (14.5, "Ascot", "Arrow", "Sys B"), (15.0, "Ascot", "Later", "Sys A"), (38.5, "Ascot", "Tomorrow", "Sys A") })
                 {
