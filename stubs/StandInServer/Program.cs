@@ -69,7 +69,7 @@ namespace StandInServer
                 }
                 else if (path.EndsWith("/wp-json/mp/v1/members"))
                 {
-                    // A membership server (plug-in 021): nobody is a member, so the search finds no one.
+                    // A membership server (plug-in LanmeRo): nobody is a member, so the search finds no one.
                     text = "[]";
                 }
                 else if (path == "/json")

@@ -12,7 +12,7 @@ using SyveVo;
 namespace MainProgramTests
 {
 	/// <summary>
-	/// The main program (042 MainForm) in this process, driven by a test body (see HarnessFixture): started on a UI
+	/// The main program (SyveVo's MainForm) in this process, driven by a test body (see HarnessFixture): started on a UI
 	/// thread of its own with a message loop, from this folder (Application.StartupPath), against the stand-in server.
 	/// Dialogs it shows are recorded (<see cref="Dialogs"/>) and answered by the rules in <see cref="Answers"/>.
 	/// </summary>

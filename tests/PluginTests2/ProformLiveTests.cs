@@ -10,7 +10,7 @@ namespace PluginTests2
 {
     /// <summary>
     /// ProformLive reads the local Proform database through the SqlClient stand-in: PRODB.db beside
-    /// the program (here the test's folder), made from 030's schema.
+    /// the program (here the test's folder), made from ProformLive's schema.
     /// </summary>
     public class ProformLiveTests : IDisposable
     {

@@ -1,5 +1,5 @@
 // Stand-in for System.Data.SqlClient (SqlConnection, SqlCommand, SqlDataReader, SqlException) for
-// plug-in 030's local SQL Server (Mono has no SQL Server): the connection string's Initial Catalog
+// plug-in ProformLive's local SQL Server (Mono has no SQL Server): the connection string's Initial Catalog
 // names a SQLite file beside the program, {Initial Catalog}.db, opened through Mono.Data.Sqlite.
 // Three-part names [catalog].[schema].[table] become [table]; parameters bind by @name. A missing
 // file or a failed statement raises SqlException, as an unreachable or failing server does.
