@@ -98,14 +98,14 @@ namespace PluginTests
             };
         }
 
-        /// <summary>Calls a post-select filter as BettingSystem.HorseRaceProcessing.cs does; returns back, lay and the error.</summary>
+        /// <summary>Calls a post-select filter as BettingSystem.35.cs does; returns back, lay and the error.</summary>
         public string[] Filter(IPostSelectPluginInterface plugin, string back, string lay)
         {
             plugin.GetSelections(1, Parameters, Criteria, Global, System, ref back, ref lay, out string error);
             return new[] { back, lay, error };
         }
 
-        /// <summary>Calls a custom selector as BettingSystem.HorseRaceProcessing.cs does; returns back, lay and the error.</summary>
+        /// <summary>Calls a custom selector as BettingSystem.35.cs does; returns back, lay and the error.</summary>
         public string[] Select(ICustomSelectPluginInterface plugin, string back, string lay)
         {
             plugin.GetSelections(1, Parameters, Criteria, Global, System, new List<RaceResult>(), ref back, ref lay, out string error);
@@ -113,7 +113,7 @@ namespace PluginTests
         }
 
         /// <summary>
-        /// Asks a processor about every runner in rank order, as BettingSystem.ManualHorseSelections.cs does: the per-race
+        /// Asks a processor about every runner in rank order, as BettingSystem.24.cs does: the per-race
         /// arrays are indexed by rank position and nRunner is that position. Returns the verdicts in runner order.
         /// </summary>
         public bool[] Process(IProcessingPluginInterface plugin)
