@@ -216,7 +216,8 @@ namespace SyveVo
                 for (int i = 0; i < MaxParallelStreams; i++)
                 {
                     DateTime lastRefresh;
-                    List<string> itemList = GetItemsToProcess(out lastRefresh);
+                    List<string> itemList;
+                    lock (lockItems) itemList = GetItemsToProcess(out lastRefresh);
 
                     if (itemList != null && itemList.Count > 0)
                         GetBetStatusForStream(itemList, lastRefresh);
@@ -241,8 +242,6 @@ namespace SyveVo
             if (Active) return null; // Already cooking.
             Active = true;
             List<string> returnData = new List<string>();
-            lock (lockItems)
-            {
             // Pulls the round-robin cursor back into range after items have been removed.
             if (Indexer >= ItemsToProcess.Count) Indexer = ItemsToProcess.Count - 1;
             int startingIndex = Indexer;
@@ -279,7 +278,6 @@ namespace SyveVo
                 }
                 // Stops after one full lap even if the batch is not full.
                 if (Indexer == startingIndex) listScaned = true;
-            }
             }
             if (returnData.Count > 0)
                 Console.WriteLine("{0:HH:mm:ss.fff} - {1} - CBSE: {2} items added - LastRefresh: {3:HH:mm:ss.fff}", DateTime.UtcNow, ID, returnData.Count, lastRefresh);

@@ -145,7 +145,8 @@ namespace SyveVo
             {
                 for (int stream = 0; stream < MaxParallelStreams; stream++)
                 {
-                    List<string> racesToProcess = GetRacesToProcess();
+                    List<string> racesToProcess;
+                    lock (lockRaces) racesToProcess = GetRacesToProcess();
                     if (racesToProcess != null && racesToProcess.Count > 0)
                     {
                         GetRaceStatusForStream(racesToProcess);
@@ -163,8 +164,6 @@ namespace SyveVo
             if (Active) return null;
             Active = true;
             List<string> racesToSend = new List<string>();
-            lock (lockRaces)
-            {
             if (Indexer >= RacesToProcess.Count) Indexer = RacesToProcess.Count - 1;
             int startIndexer = Indexer;
             int tested = 0;
@@ -189,7 +188,6 @@ namespace SyveVo
                     Indexer = 0;
                 }
                 if (Indexer == startIndexer) finished = true;
-            }
             }
             if (racesToSend.Count == 0) racesToSend = null;
             Active = false;
