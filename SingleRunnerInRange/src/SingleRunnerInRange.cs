@@ -193,6 +193,7 @@ namespace SingleRunnerInRange
         {
 
             int count = 0;
+            long inRangeID = 0;
             string selectiontoReturn;
 
             // A list such as "a|b" splits into two entries and the pick is cleared, so only a
@@ -235,6 +236,7 @@ namespace SingleRunnerInRange
                         {
                             Diagnostics.LogDebug(this.TabName, this.PluginName, $"Runner:{globalRaceDetails.Runners[i].DisplayName} Trackside odds:{globalRaceDetails.Runners[i].TracksideOdds.ToString("F2")} [{Criteria.Horses.MinOdds.ToString("F2")}-{Criteria.Horses.MaxOdds.ToString("F2")}]");
                             count++;
+                            inRangeID = globalRaceDetails.Runners[i].SelectionID;
                         }
                         break;
                     case (int)TBE.Common.Constants.LIVE_ODDS_TYPE.BOOKIE:
@@ -243,6 +245,7 @@ namespace SingleRunnerInRange
                         {
                             Diagnostics.LogDebug(this.TabName, this.PluginName, $"Runner:{globalRaceDetails.Runners[i].DisplayName} Bookie odds:{globalRaceDetails.Runners[i].SLBookieOdds.ToString("F2")} [{Criteria.Horses.MinOdds.ToString("F2")}-{Criteria.Horses.MaxOdds.ToString("F2")}]");
                             count++;
+                            inRangeID = globalRaceDetails.Runners[i].SelectionID;
                         }
                         break;
                 }
@@ -251,8 +254,9 @@ namespace SingleRunnerInRange
 
             //If we only have one, return it!
             selectiontoReturn = StripOutSelectionID(selArray[0]);
-            // Having no runner in range clears the pick, and so does having more than one.
-            if ( count == 0 || count > 1 ) 
+            // Having no runner in range clears the pick, and so does having more than one or
+            // having the one in range be a runner other than the selection.
+            if ( count == 0 || count > 1 || inRangeID.ToString() != selectiontoReturn ) 
             {
                 selectiontoReturn = string.Empty;
             }

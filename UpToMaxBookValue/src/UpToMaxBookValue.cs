@@ -143,10 +143,10 @@ namespace UpToMaxBookValue
             return MIVEFEN.Utils.Utils.EDCode(string.Format("{0}", MaximumBookValue), true);
         }
         /// <summary>
-        /// Returns "" for any race that already has attempted bets. Otherwise selections are
-        /// matched to ranked runners by position, not by SelectionID. For example, with a maximum
-        /// of 100 and books of 40, 35 and 30, the running totals are 40, 75 and 105, so the first
-        /// two selections are kept.
+        /// Returns "" for any race that already has attempted bets. Otherwise each selection adds
+        /// the book of the ranked runner with its SelectionID. For example, with a maximum of 100
+        /// and selection books of 40, 35 and 30, the running totals are 40, 75 and 105, so the
+        /// first two selections are kept.
         /// </summary>
         private string CheckMaxBook(BetParameters Parameters, BetfairRaces globalRaceDetails, MonitoredRaces systemRaceDetails, string selectionsToCheck, int nBetType, out string errorMsg)
         {
@@ -175,9 +175,9 @@ namespace UpToMaxBookValue
             {
                 // Evaluate each runner...
                 int nRunnerNo = 0;
-                double nBookValue = lRankedRunners[nRunnerNo].BookValue;
-                // do-while, so the favourite is always tested once even when there is only one
-                // runner.
+                double nBookValue = GetSelectionBookValue(lRankedRunners, selections[nRunnerNo]);
+                // do-while, so the first selection is always tested once even when there is only
+                // one runner.
                 do
                 {
                     // Evaluate all the selections as they have a selectionID
@@ -186,10 +186,10 @@ namespace UpToMaxBookValue
 
                     // Get next runner
                     nRunnerNo++;
-                    // Only adds the next book when that runner exists, so the index never runs
+                    // Only adds the next book when that selection exists, so the index never runs
                     // past the list.
-                    if (nRunnerNo < lRankedRunners.Count)
-                        nBookValue += lRankedRunners[nRunnerNo].BookValue;
+                    if (nRunnerNo < selections.Length)
+                        nBookValue += GetSelectionBookValue(lRankedRunners, selections[nRunnerNo]);
                 }
                 while ((nBookValue <= MaximumBookValue) && (nRunnerNo < lRankedRunners.Count) && (nRunnerNo < selections.Length));
 
@@ -199,6 +199,15 @@ namespace UpToMaxBookValue
                 }
             }
             return goodSelections;
+        }
+        /// <summary>
+        /// Book of the ranked runner named by the selection ("id" or "id_Name"). A selection with
+        /// no ranked runner gets infinity, like an unpriced runner, so it always exceeds the maximum.
+        /// </summary>
+        private static double GetSelectionBookValue(List<RaceRunner> lRankedRunners, string selection)
+        {
+            RaceRunner theRunner = lRankedRunners.Find(r => r.SelectionID == Convert.ToInt64(selection.Split('_')[0]));
+            return theRunner == null ? double.PositiveInfinity : theRunner.BookValue;
         }
         /// <summary>
         /// Returns -2 when the race has no runner array, -1 when no runner matches, and otherwise

@@ -110,6 +110,7 @@ namespace PluginTests
             Assert.Equal(new[] { "101|102", "", "" }, race.Filter(plugin, "101|102|103|104", ""));
             Assert.True(plugin.Initialise("Tab1", Encode("40")));
             Assert.Equal(new[] { "", "", "PLUGIN: UpToMaxBookValue - Book value of 1st fav (50.00) greater than specified maximum (40.00)" }, race.Filter(plugin, "101|102", ""));
+            Assert.Equal(new[] { "103_1|104_1", "", "" }, race.Filter(plugin, "103_1|104_1", ""));   // their own books: 20 + 10
         }
 
         [Fact]
@@ -204,6 +205,7 @@ namespace PluginTests
             horses.MaxOdds = 5;
             Assert.Equal(new[] { "102", "", "" }, race.Filter(plugin, "102_1", ""));
             Assert.Equal(new[] { "", "", "" }, race.Filter(plugin, "101|102", ""));
+            Assert.Equal(new[] { "", "", "" }, race.Filter(plugin, "103_1", ""));   // 102 is the one in range
             race.Global.Runners[3].TracksideOdds = 4.0;
             Assert.Equal(new[] { "", "", "" }, race.Filter(plugin, "102_1", ""));
             horses.LiveOddsType = 1;   // First Show (SL)
