@@ -1733,8 +1733,9 @@ namespace BetfairNGHorses
         }
 
         /// <summary>
-        /// Each request replaces theOrders and errorCode, so after the loop they describe only the
-        /// last request; the return code is also the last one's.
+        /// Sends each request in turn. theOrders gathers every request's orders, in request order.
+        /// The return code and errorCode are those of the first request that did not return 1, or
+        /// the last request's if all returned 1.
         /// </summary>
         public int PlaceBetRequests(List<TBEBetRequest> theBets, string customerStrategyRef, out List<TBEBetResponse> theOrders, out TBEExecutionReportErrorCode errorCode)
         {
@@ -1745,31 +1746,45 @@ namespace BetfairNGHorses
             for (int i = 0; i < theBets.Count; i++)
             {
                 string marketId = theBets[i].MarketId;
+                int result = 1;
+                List<TBEBetResponse> orders = null;
+                TBEExecutionReportErrorCode code = errorCode;
                 switch (theBets[i].BetRequestType)
                 {
                     case TBEBetRequestType.BetPlace:
                         List<TBEPlaceInstruction> placeBet = new List<TBEPlaceInstruction>();
                         placeBet.Add(theBets[i].Params as TBEPlaceInstruction);
-                        response = PlaceBets(placeBet, customerStrategyRef, theBets[i].MaximiseChances, theBets[i].BelowMinLayOdds, out theOrders, out errorCode);
+                        result = PlaceBets(placeBet, customerStrategyRef, theBets[i].MaximiseChances, theBets[i].BelowMinLayOdds, out orders, out code);
                         break;
 
                     case TBEBetRequestType.BetCancel:
                         List<TBECancelInstruction> cancelBet = new List<TBECancelInstruction>();
                         cancelBet.Add(theBets[i].Params as TBECancelInstruction);
-                        response = CancelBets(cancelBet, customerStrategyRef, out theOrders, out errorCode);
+                        result = CancelBets(cancelBet, customerStrategyRef, out orders, out code);
                         break;
 
                     case TBEBetRequestType.BetUpdate:
                         List<TBEUpdateInstruction> updateBet = new List<TBEUpdateInstruction>();
                         updateBet.Add(theBets[i].Params as TBEUpdateInstruction);
-                        response = UpdateBets(updateBet, customerStrategyRef, out theOrders, out errorCode);
+                        result = UpdateBets(updateBet, customerStrategyRef, out orders, out code);
                         break;
 
                     case TBEBetRequestType.BetReplace:
                         List<TBEReplaceInstruction> replaceBet = new List<TBEReplaceInstruction>();
                         replaceBet.Add(theBets[i].Params as TBEReplaceInstruction);
-                        response = ReplaceBets(replaceBet, customerStrategyRef, out theOrders, out errorCode);
+                        result = ReplaceBets(replaceBet, customerStrategyRef, out orders, out code);
                         break;
+                }
+
+                if (orders != null)
+                {
+                    if (theOrders == null) theOrders = new List<TBEBetResponse>();
+                    theOrders.AddRange(orders);
+                }
+                if (response == 1)
+                {
+                    response = result;
+                    errorCode = code;
                 }
             }
 

@@ -156,6 +156,21 @@ namespace BetfairTests
         }
 
         [Fact]
+        public void ABatchOfTwoPlacesReturnsBothResponses()
+        {
+            LogIn();
+            var requests = new[] { (Ascot1m, 1011L, TBEBetSide.Back, 2.0, 2000.0), (Leopardstown, 1021L, TBEBetSide.Back, 2.5, 10.0) }
+                .Select(r => new TBEBetRequest { BetRequestType = TBEBetRequestType.BetPlace, MarketId = r.Item1, Params = new TBEPlaceInstruction { TBEReference = Guid.NewGuid().ToString("N"), Exchange = TBEExchangeType.UK, MarketId = r.Item1, SelectionId = r.Item2, Side = r.Item3, BetType = TBEBetType.Normal, Persistence = TBEBetPersistence.Lapse, Price = r.Item4, Size = r.Item5 } }).ToList();
+
+            int result = api.PlaceBetRequests(requests, "tests", out List<TBEBetResponse> orders, out TBEExecutionReportErrorCode errorCode);
+
+            Assert.Equal((-2, TBEExecutionReportErrorCode.InsufficientFunds), (result, errorCode));
+            Assert.Equal(requests.Select(r => ((TBEPlaceInstruction)r.Params).TBEReference), orders.Select(o => o.TBEReference));
+            Assert.Equal((TBEExecutionReportStatus.Failure, TBEExecutionReportStatus.Success), (orders[0].BetDetails.Status, orders[1].BetDetails.Status));
+            Assert.Equal(orders[1].BetDetails.BetId, api.ListCurrentBetsByMarket(TBEExchangeType.UK, new HashSet<string> { Leopardstown }).Single().BetId);
+        }
+
+        [Fact]
         public void ARejectedOrderReportsFailureAndErrorCode()
         {
             LogIn();
