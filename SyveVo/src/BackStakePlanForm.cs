@@ -523,9 +523,9 @@ namespace SyveVo
             cbPlatinumMaxPts.SelectedIndex = (betParams.Back_Platinum_MaxPoints < 1 ? 0 : betParams.Back_Platinum_MaxPoints - 1);
             txtPlatinumLowCutoff.Text = betParams.Back_Platinum_LowCutoff.ToString("F2");
             txtPlatinumHighCutoff.Text = betParams.Back_Platinum_HighCutoff.ToString("F2");
-            // Index is derived from Back_Platinum_MinPoints with the same clamp as the
+            // Index is derived from Back_Platinum_MinSplit with the same clamp as the
             // minimum-points combo.
-            cbPlatinumMinSplit.SelectedIndex = (betParams.Back_Platinum_MinPoints < 1 ? 0 : betParams.Back_Platinum_MinPoints - 1);
+            cbPlatinumMinSplit.SelectedIndex = (betParams.Back_Platinum_MinSplit < 1 ? 0 : betParams.Back_Platinum_MinSplit - 1);
         }
 
         #endregion EVENT HANDLERS

@@ -361,6 +361,21 @@ namespace MainProgramTests
 		});
 
 		[Fact]
+		public void BackPlatinumMinSplitSurvivesTheStakePlanDialog() => program.Run(p =>
+		{
+			p.WaitFor(RacesLoaded, 90, "races");
+			BettingSystem t = p.Invoke(() => Tab(1));
+			p.Invoke(() =>
+			{
+				Combo(t, "cbBetType").SelectedIndex = 0;
+				t.Parameters.Back_Platinum_MinPoints = 2;
+				t.Parameters.Back_Platinum_MinSplit = 4;
+			});
+			Dialog(p, () => Click(t, "btnConfigure"), d => d is BackStakePlanForm, d => F<Button>(d, "btnSave").PerformClick());
+			Assert.Equal(new[] { 2, 4 }, p.Invoke(() => new[] { t.Parameters.Back_Platinum_MinPoints, t.Parameters.Back_Platinum_MinSplit }));
+		});
+
+		[Fact]
 		public void TabsAreLinkedAndATabsSettingsAreSavedAndLoaded() => program.Run(p =>
 		{
 			p.WaitFor(RacesLoaded, 90, "races");
