@@ -38,12 +38,12 @@ namespace SyveVo
             {
                 // Each DLL in the Plugins folder under the startup path is loaded and scanned for
                 // types that implement the interface, matched by name.
-                Assembly ass = Assembly.LoadFile(file);
-                // Any exception while listing types or creating an instance ends the scan of this
-                // file only. Items already added from it stay in the list, and the next file is
-                // still scanned.
+                // Any exception while loading the file, listing types or creating an instance ends
+                // the scan of this file only. Items already added from it stay in the list, and the
+                // next file is still scanned.
                 try
                 {
+                    Assembly ass = Assembly.LoadFile(file);
                     foreach (Type type in ass.GetTypes())
                     {
                         if (type.GetInterface("IPreRacePluginInterface") != null)
@@ -155,9 +155,9 @@ namespace SyveVo
             var files = Directory.GetFiles(Path.Combine(Application.StartupPath, "Plugins"), "*.dll");
             foreach (String file in files)
             {
-                Assembly ass = Assembly.LoadFile(file);
                 try
                 {
+                    Assembly ass = Assembly.LoadFile(file);
                     foreach (Type type in ass.GetTypes())
                     {
                         if (type.GetInterface("IProcessingPluginInterface") != null)
@@ -226,9 +226,9 @@ namespace SyveVo
             var files = Directory.GetFiles(Path.Combine(Application.StartupPath, "Plugins"), "*.dll");
             foreach (String file in files)
             {
-                Assembly ass = Assembly.LoadFile(file);
                 try
                 {
+                    Assembly ass = Assembly.LoadFile(file);
                     foreach (Type type in ass.GetTypes())
                     {
                         if (type.GetInterface("IPreRacePluginInterface") != null)
@@ -320,9 +320,9 @@ namespace SyveVo
             var files = Directory.GetFiles(Path.Combine(Application.StartupPath, "Plugins"), "*.dll");
             foreach (String file in files)
             {
-                Assembly ass = Assembly.LoadFile(file);
                 try
                 {
+                    Assembly ass = Assembly.LoadFile(file);
                     foreach (Type type in ass.GetTypes())
                     {
                         if (type.GetInterface("IProcessingPluginInterface") != null)
@@ -441,9 +441,9 @@ namespace SyveVo
             var files = Directory.GetFiles(Path.Combine(Application.StartupPath, "Plugins"), "*.dll");
             foreach (String file in files)
             {
-                Assembly ass = Assembly.LoadFile(file);
                 try
                 {
+                        Assembly ass = Assembly.LoadFile(file);
                         foreach (Type type in ass.GetTypes())
                         {
                             if (type.GetInterface("IOneOffPluginInterface") != null)
@@ -492,9 +492,9 @@ namespace SyveVo
             var files = Directory.GetFiles(Path.Combine(Application.StartupPath, "Plugins"), "*.dll");
             foreach (String file in files)
             {
-                Assembly ass = Assembly.LoadFile(file);
                 try
                 {
+                    Assembly ass = Assembly.LoadFile(file);
                     foreach (Type type in ass.GetTypes())
                     {
                         if (type.GetInterface("IOneOffPluginInterface") != null)
@@ -525,9 +525,9 @@ namespace SyveVo
             var files = Directory.GetFiles(Path.Combine(Application.StartupPath, "Plugins"), "*.dll");
             foreach (String file in files)
             {
-                Assembly ass = Assembly.LoadFile(file);
                 try
                 {
+                    Assembly ass = Assembly.LoadFile(file);
                     foreach (Type type in ass.GetTypes())
                     {
                         if (type.GetInterface("ICustomSelectPluginInterface") != null)
@@ -557,9 +557,9 @@ namespace SyveVo
             var files = Directory.GetFiles(Path.Combine(Application.StartupPath, "Plugins"), "*.dll");
             foreach (String file in files)
             {
-                Assembly ass = Assembly.LoadFile(file);
                 try
                 {
+                    Assembly ass = Assembly.LoadFile(file);
                     foreach (Type type in ass.GetTypes())
                     {
                         if (type.GetInterface("ICustomSelectPluginInterface") != null)
@@ -589,9 +589,9 @@ namespace SyveVo
             var files = Directory.GetFiles(Path.Combine(Application.StartupPath, "Plugins"), "*.dll");
             foreach (String file in files)
             {
-                Assembly ass = Assembly.LoadFile(file);
                 try
                 {
+                    Assembly ass = Assembly.LoadFile(file);
                     foreach (Type type in ass.GetTypes())
                     {
                         if (type.GetInterface("IPostSelectPluginInterface") != null)
@@ -621,9 +621,9 @@ namespace SyveVo
             var files = Directory.GetFiles(Path.Combine(Application.StartupPath, "Plugins"), "*.dll");
             foreach (String file in files)
             {
-                Assembly ass = Assembly.LoadFile(file);
                 try
                 {
+                    Assembly ass = Assembly.LoadFile(file);
                     foreach (Type type in ass.GetTypes())
                     {
                         if (type.GetInterface("IPostSelectPluginInterface") != null)

@@ -136,7 +136,7 @@ namespace SyveVo
       if (chkDogs.Checked == true)
       {
         // 1.) One Off
-        if (Criteria.Dogs.OneOffSelection == true)
+        if ((isValid == true) && (Criteria.Dogs.OneOffSelection == true))
         {
           if (DogOneOffSelector != null)
           {
@@ -394,14 +394,15 @@ namespace SyveVo
         // After a match, the remaining files are still enumerated but are not loaded.
         if (bFound == false)
         {
-          // load plugin
-          Assembly assembly = Assembly.LoadFile(sFile);
-
+          // LoadFile throws BadImageFormatException for a file that is not a managed assembly, and
           // GetTypes can throw ReflectionTypeLoadException when a plugin's dependencies cannot be
-          // resolved. The empty catch skips that assembly, as well as any constructor or GetName
+          // resolved. The empty catch skips that file, as well as any constructor or GetName
           // failure, and moves on to the next file.
           try
           {
+            // load plugin
+            Assembly assembly = Assembly.LoadFile(sFile);
+
             // check for reqd interface
             foreach (Type type in assembly.GetTypes())
             {
@@ -450,11 +451,11 @@ namespace SyveVo
       {
         if (bFound == false)
         {
-          // load plugin
-          Assembly assembly = Assembly.LoadFile(sFile);
-
           try
           {
+            // load plugin
+            Assembly assembly = Assembly.LoadFile(sFile);
+
             // check for correct interface
             foreach (Type type in assembly.GetTypes())
             {
@@ -494,11 +495,11 @@ namespace SyveVo
       {
         if (bFound == false)
         {
-          // load plugin
-          Assembly assembly = Assembly.LoadFile(sFile);
-
           try
           {
+            // load plugin
+            Assembly assembly = Assembly.LoadFile(sFile);
+
             // check for correct interface
             foreach (Type type in assembly.GetTypes())
             {
@@ -538,11 +539,11 @@ namespace SyveVo
       {
         if (bFound == false)
         {
-          // load plugin
-          Assembly assembly = Assembly.LoadFile(sFile);
-
           try
           {
+            // load plugin
+            Assembly assembly = Assembly.LoadFile(sFile);
+
             // check for correct interface
             foreach (Type type in assembly.GetTypes())
             {
@@ -582,11 +583,11 @@ namespace SyveVo
       {
         if (bFound == false)
         {
-          // load plugin
-          Assembly assembly = Assembly.LoadFile(sFile);
-
           try
           {
+            // load plugin
+            Assembly assembly = Assembly.LoadFile(sFile);
+
             // check for correct interface
             foreach (Type type in assembly.GetTypes())
             {

@@ -93,6 +93,62 @@ namespace MainProgramTests
 			Assert.Equal(1, p.Invoke(() => ((ComboBoxEdit)Get(Tab, "cbStatus")).SelectedIndex));
 		});
 
+		// A DLL in the Plugins folder that is no .NET assembly (a native dependency) is skipped: the slots still list their
+		// plug-ins and a plug-in chosen there is found.
+		[Fact]
+		public void ANativeDllInThePluginsFolderIsSkipped() => program.Run(p =>
+		{
+			WaitForRaces(p);
+			string native = Path.Combine(p.Folder, "Plugins", "Native.dll");
+			File.WriteAllBytes(native, new byte[] { 0x4D, 0x5A, 0x90, 0, 3, 0, 0, 0 });
+			try
+			{
+				string[][] slots = p.Invoke(() => new[] { "PreRaceSelection", "CustomProcessing" }.Select(slot =>
+				{
+					((CheckEdit)Get(Tab, "chkHorse" + slot)).Checked = false;
+					((CheckEdit)Get(Tab, "chkHorse" + slot)).Checked = true;
+					return ((ComboBoxEdit)Get(Tab, "cbHorse" + slot)).Properties.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+				}).ToArray());
+				Assert.Contains("RaceSelectionsFromURL", slots[0]);
+				Assert.Contains("ExperiencedJockey", slots[1]);
+				p.Invoke(() => ((ComboBoxEdit)Get(Tab, "cbHorsePreRaceSelection")).SelectedIndex = Array.IndexOf(slots[0], "RaceSelectionsFromURL"));
+				Assert.True(p.Invoke(() => Get(Tab, "HorsePreRaceSelector") != null));
+			}
+			finally
+			{
+				File.Delete(native);
+			}
+		});
+
+		// A tab on horses and dogs whose ticked horse slot has no plug-in of that name is refused with that message, though
+		// its dog one-off plug-in is initialised.
+		[Fact]
+		public void AMissingHorsePluginIsNotMaskedByAnInitialisedDogPlugin() => program.RunNew(p =>
+		{
+			p.Start();
+			WaitForRaces(p);
+			string[] plugins = p.Invoke(() =>
+			{
+				((CheckEdit)Get(Tab, "chkDogs")).Checked = true;
+				((CheckEdit)Get(Tab, "chkDogOneOffSelection")).Checked = true;
+				return ((ComboBoxEdit)Get(Tab, "cbDogOneOffSelection")).Properties.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+			});
+			p.Invoke(() => ((ComboBoxEdit)Get(Tab, "cbDogOneOffSelection")).SelectedIndex = Array.IndexOf(plugins, "LoadSelectionsFromURL"));
+			Configure(p, "btnDogConfigOneOffSelect_Click", "LoadSelectionsFromURLConfig", f => ((TextBox)Get(f, "txtTipsURL")).Text = p.StandInUrl + "/tips17.csv");
+			p.Answers[GlobalModule.programName] = DialogResult.OK;
+			p.Invoke(() =>
+			{
+				Tab.Criteria.Dogs.OneOffSelection = true;
+				Tab.Criteria.Horses.PostSelectFilter = true;
+				Tab.Criteria.Horses.PostSelectFilterPlugin = "NoSuchPlugin";
+				((ComboBoxEdit)Get(Tab, "cbHorsePostSelectFiltering")).Text = "NoSuchPlugin";
+				((ComboBoxEdit)Get(Tab, "cbStatus")).SelectedIndex = 1;
+				((ComboBoxEdit)Get(Tab, "cbStatus")).SelectedIndex = 0;
+			});
+			Assert.Contains(p.Dialogs, d => d.Contains("Plugin (NoSuchPlugin) not found."));
+			Assert.Equal(1, p.Invoke(() => ((ComboBoxEdit)Get(Tab, "cbStatus")).SelectedIndex));
+		});
+
 		// Plug-ins in the cycle of two TEST tabs that alone back the favourite of the +30 race: with AddRanked (rank 2 ticked
 		// in its dialog) in its post-select slot and RaceGenderChecks (male-only races) in its processing slot the first
 		// tab backs the second favourite as well, its runners being the exchange's geldings and horse; with BSPRanges
